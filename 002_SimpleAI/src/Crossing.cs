@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Crossing : MonoBehaviour {
+    public EnumData.ControlKeys key;
+
+}

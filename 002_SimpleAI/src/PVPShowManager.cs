@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PVPShowManager : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+using SimpleAI.Planning;
+using SimpleAI.Common;
+
+namespace SimpleAI.Navigation
+{
+    public interface INavTarget
+    {
+        /// <summary>
+        /// Anything steered toward needs to report only one world position.
+        /// </summary>
+        Vector3 GetNavTargetPosition();
+    }
+}

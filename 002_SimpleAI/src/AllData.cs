@@ -1,8 +1,6 @@
 using UnityEngine;
-using Hayate;
 using LitJson;
 using System;
-using CallbackDefs;
 
 /// <summary>
 /// 图标，材质，项链名称

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hayate;
 using System.Collections.Generic;
 
 /// <summary>

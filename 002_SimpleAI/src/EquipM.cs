@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Xml;
-using Hayate.Packet;
 using LitJson;
 using UnityEngine;
 
-using NetProtocol;
 
 //装备升星ID
 public class EquipUpStarID

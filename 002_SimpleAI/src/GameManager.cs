@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using System;
-using EnumData;
+using static EnumData;
 /// <summary>
 /// 游戏数据管理
 /// </summary>

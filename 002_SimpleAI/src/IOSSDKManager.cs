@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hayate;
 using LitJson;
 
 public class IOSSDKManager : MonoBehaviour

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Hayate.Packet;
 using UnityEngine;
 
 //关卡数据管理

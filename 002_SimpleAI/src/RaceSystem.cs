@@ -1,4 +1,3 @@
-using Hayate;
 using LitJson;
 using UnityEngine;
 

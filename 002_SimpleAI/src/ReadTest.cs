@@ -1,5 +1,3 @@
-using JSONClass;
-using JSONHelper;
 
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using EnumData;
+using static EnumData;
 
 /// <summary>
 /// Singleton that holds the achievement config and the player's progress. Other code reaches it

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using EnumData;
+using static EnumData;
 
 /// <summary>
 /// One row of a leaderboard or help list, filled from the server's JSON in SystemList.InitList.

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-using ActiveSystem;
+using static ActiveSystem;
 /// <summary>
 /// 探索的资格活动界面
 /// </summary>
@@ -43,7 +43,7 @@ public class UIActive_GetPurple_TE : MonoBehaviourBase
     private void Awake()
     {
         instance = this;
-        activeInfo = ActiveSystem.ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveSystem.ActiveType.TanSuoDeZiZhuang);
+        activeInfo = ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveType.TanSuoDeZiZhuang);
         bt_back = this.transform.FindChild("Container_down").FindChild("Image Button_Back").gameObject;
         btLingQu = transform.FindChild("Container_down").FindChild("Image Button_LiangQU").gameObject;
         banner = this.transform.FindChild("Banner").GetComponent<UITexture>();
@@ -109,9 +109,9 @@ public class UIActive_GetPurple_TE : MonoBehaviourBase
         {
             // Only the first award of each entry is shown; the others are ignored on this screen.
             var data = activeInfo.Info[i].award[0]["attachType"].ToString();
-            icos[i].spriteName = ServerData.ServerData.Instance.GetItemIconName(data);
+            icos[i].spriteName = ServerData.Instance.GetItemIconName(data);
             rewardCounts[i].text = "x" + activeInfo.Info[i].award[0]["attachCount"].ToString();
-            if (ServerData.ServerData.Instance.IsWareHouseId(data))
+            if (ServerData.Instance.IsWareHouseId(data))
             {
                 
                    UISpritePromptInfo.Get(icos[i].gameObject).SetInfo(data);
@@ -121,24 +121,24 @@ public class UIActive_GetPurple_TE : MonoBehaviourBase
             yiLingQus[i].SetActive(false);
             targetCount[i].text = "x"+activeInfo.Info[i].targetCount.ToString();
             //查找active基本数据
-            for (int j = 0; j < ActiveSystem.ActiveSystem.Instance.mCompletes.Count; j++)
+            for (int j = 0; j < ActiveSystem.Instance.mCompletes.Count; j++)
             {
-                if (activeInfo.Info[i].id == ActiveSystem.ActiveSystem.Instance.mCompletes[j].id)
+                if (activeInfo.Info[i].id == ActiveSystem.Instance.mCompletes[j].id)
                 {
                     // curSuiPianCount keeps the highest curTimes found over all matched entries;
                     // int.Parse fails unless the label already starts out holding an integer.
-                    if (ActiveSystem.ActiveSystem.Instance.mCompletes[j].curTimes > int.Parse(curSuiPianCount.text))
+                    if (ActiveSystem.Instance.mCompletes[j].curTimes > int.Parse(curSuiPianCount.text))
                     {
-                          curSuiPianCount.text=ActiveSystem.ActiveSystem.Instance.mCompletes[j].curTimes.ToString();
+                          curSuiPianCount.text=ActiveSystem.Instance.mCompletes[j].curTimes.ToString();
                     }
                     // Progress is checked against the completion record's targetTime, not against
                     // the Info targetCount shown in the label.
-                    if (ActiveSystem.ActiveSystem.Instance.mCompletes[j].curTimes >= ActiveSystem.ActiveSystem.Instance.mCompletes[j].targetTime)//进度满足目标要求
+                    if (ActiveSystem.Instance.mCompletes[j].curTimes >= ActiveSystem.Instance.mCompletes[j].targetTime)//进度满足目标要求
                     {
                         // Once the target is reached, the target label is hidden so the claimable
                         // or claimed marker shows in its place.
                         targetCount[i].gameObject.SetActive(false);
-                        if (ActiveSystem.ActiveSystem.Instance.mCompletes[j].isGet)//已领取，已完成
+                        if (ActiveSystem.Instance.mCompletes[j].isGet)//已领取，已完成
                         {
                             yiLingQus[i].SetActive(true);
                         }
@@ -167,7 +167,7 @@ public class UIActive_GetPurple_TE : MonoBehaviourBase
             // Estimated server time is the last server timestamp plus the real seconds since
             // gameStartTime. For example, 100 s after sync with an end time one day later, this
             // shows 00天 23:58:20.
-            TimeSpan t_span = ServerManager.GetServerDate(activeInfo.endTime) - ServerManager.GetServerDate(ActiveSystem.ActiveSystem.Instance.serverTime).AddSeconds(Time.realtimeSinceStartup - ActiveSystem.ActiveSystem.Instance.gameStartTime);
+            TimeSpan t_span = ServerManager.GetServerDate(activeInfo.endTime) - ServerManager.GetServerDate(ActiveSystem.Instance.serverTime).AddSeconds(Time.realtimeSinceStartup - ActiveSystem.Instance.gameStartTime);
             if (t_span.TotalSeconds <= 0)
             {
                 time.text = "活动结束";
@@ -190,16 +190,16 @@ public class UIActive_GetPurple_TE : MonoBehaviourBase
         // so one click claims a single reward.
         for (int i = 0; i < activeInfo.Info.Count; i++)
         {
-            for (int j = 0; j < ActiveSystem.ActiveSystem.Instance.mCompletes.Count; j++)
+            for (int j = 0; j < ActiveSystem.Instance.mCompletes.Count; j++)
             {
-                if (activeInfo.Info[i].id == ActiveSystem.ActiveSystem.Instance.mCompletes[j].id
-                    && ActiveSystem.ActiveSystem.Instance.mCompletes[j].curTimes >= ActiveSystem.ActiveSystem.Instance.mCompletes[j].targetTime
-                    && !ActiveSystem.ActiveSystem.Instance.mCompletes[j].isGet)
+                if (activeInfo.Info[i].id == ActiveSystem.Instance.mCompletes[j].id
+                    && ActiveSystem.Instance.mCompletes[j].curTimes >= ActiveSystem.Instance.mCompletes[j].targetTime
+                    && !ActiveSystem.Instance.mCompletes[j].isGet)
                 {
                     // The markers switch at once, before GetActiveGift runs.
                     yiLingQus[i].SetActive(true);
                     keLingQus[i].SetActive(false);
-                    ActiveSystem.ActiveSystem.Instance.GetActiveGift(activeInfo.Info[i], ActiveType.TanSuoDeZiZhuang);
+                    ActiveSystem.Instance.GetActiveGift(activeInfo.Info[i], ActiveType.TanSuoDeZiZhuang);
                     return;
                 }
             }
@@ -221,6 +221,6 @@ public class UIActive_GetPurple_TE : MonoBehaviourBase
     {
         UIMananger.Instance.DestroyUI(this.gameObject);
         // The activity center is rebuilt and told whether this activity still has a gift to claim.
-        UIMananger.Instance.InstantiateUI(GameUI.ActiveCenter).GetComponent<UIActive_TE>().Init(ActiveSystem.ActiveSystem.Instance.IsGiftActive(activeInfo.typeID));
+        UIMananger.Instance.InstantiateUI(GameUI.ActiveCenter).GetComponent<UIActive_TE>().Init(ActiveSystem.Instance.IsGiftActive(activeInfo.typeID));
     }
 }

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-using ActiveSystem;
+using static ActiveSystem;
 /// <summary>
 /// 黄金钥匙
 /// </summary>
@@ -45,7 +45,7 @@ public  class UIActive_GoldKey_TE:MonoBehaviourBase
 
     private void Awake()
     {
-        activeInfo = ActiveSystem.ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveSystem.ActiveType.GoldKey);
+        activeInfo = ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveType.GoldKey);
 
         banner = this.transform.FindChild("Banner").GetComponent<UITexture>();
         bt_back = this.transform.FindChild("Container_down").FindChild("Image Button_Back").gameObject;
@@ -89,7 +89,7 @@ public  class UIActive_GoldKey_TE:MonoBehaviourBase
             icos03[i] = parent.GetChild(i).FindChild("ico03").GetComponent<UISprite>();
             icos04[i] = parent.GetChild(i).FindChild("ico04").GetComponent<UISprite>();
             bts[i] = parent.GetChild(i).FindChild("btView").gameObject;
-            ActiveSystem.ActiveSystem.Instance.SetBT_ActiveJinXingZhong(bts[i]);
+            ActiveSystem.Instance.SetBT_ActiveJinXingZhong(bts[i]);
             // Every button starts hidden; only the first row and rows with progress are shown
             // again below.
             bts[i].SetActive(false);
@@ -104,31 +104,31 @@ public  class UIActive_GoldKey_TE:MonoBehaviourBase
             // Each row reads four awards, award[0] to award[3], so every entry must have at least
             // four.
             var data = activeInfo.Info[i].award[0]["attachType"].ToString();
-            icos01[i].spriteName = ServerData.ServerData.Instance.GetItemIconName(data);
-            if (ServerData.ServerData.Instance.IsWareHouseId(data))
+            icos01[i].spriteName = ServerData.Instance.GetItemIconName(data);
+            if (ServerData.Instance.IsWareHouseId(data))
             {
 
                 UISpritePromptInfo.Get(icos01[i].gameObject).SetInfo(data);
             }
             data = activeInfo.Info[i].award[1]["attachType"].ToString();
-            icos02[i].spriteName = ServerData.ServerData.Instance.GetItemIconName(data);
-            if (ServerData.ServerData.Instance.IsWareHouseId(data))
+            icos02[i].spriteName = ServerData.Instance.GetItemIconName(data);
+            if (ServerData.Instance.IsWareHouseId(data))
             {
 
                 UISpritePromptInfo.Get(icos02[i].gameObject).SetInfo(data);
             }
 
             data = activeInfo.Info[i].award[2]["attachType"].ToString();
-            icos03[i].spriteName = ServerData.ServerData.Instance.GetItemIconName(data);
-            if (ServerData.ServerData.Instance.IsWareHouseId(data))
+            icos03[i].spriteName = ServerData.Instance.GetItemIconName(data);
+            if (ServerData.Instance.IsWareHouseId(data))
             {
 
                 UISpritePromptInfo.Get(icos03[i].gameObject).SetInfo(data);
             }
 
             data = activeInfo.Info[i].award[3]["attachType"].ToString();
-            icos04[i].spriteName = ServerData.ServerData.Instance.GetItemIconName(data);
-            if (ServerData.ServerData.Instance.IsWareHouseId(data))
+            icos04[i].spriteName = ServerData.Instance.GetItemIconName(data);
+            if (ServerData.Instance.IsWareHouseId(data))
             {
 
                 UISpritePromptInfo.Get(icos04[i].gameObject).SetInfo(data);
@@ -140,30 +140,30 @@ public  class UIActive_GoldKey_TE:MonoBehaviourBase
 
             UIEventListener.Get(bts[i]).onClick = BT_ViewCallback;
             //查找active基本数据
-            for (int j = 0; j < ActiveSystem.ActiveSystem.Instance.mCompletes.Count; j++)
+            for (int j = 0; j < ActiveSystem.Instance.mCompletes.Count; j++)
             {
-                if (activeInfo.Info[i].id == ActiveSystem.ActiveSystem.Instance.mCompletes[j].id)
+                if (activeInfo.Info[i].id == ActiveSystem.Instance.mCompletes[j].id)
                 {
-                    if (ActiveSystem.ActiveSystem.Instance.mCompletes[j].curTimes >= ActiveSystem.ActiveSystem.Instance.mCompletes[j].targetTime) //进度达到目标
+                    if (ActiveSystem.Instance.mCompletes[j].curTimes >= ActiveSystem.Instance.mCompletes[j].targetTime) //进度达到目标
                     {
                         bts[i].SetActive(true);
                         // A completed row also reveals the next row's button as in progress; Min
                         // keeps the last row from going out of range, in which case it marks
                         // itself.
                         bts[Mathf.Min(i + 1, bts.Length - 1)].SetActive(true);
-                        ActiveSystem.ActiveSystem.Instance.SetBT_ActiveJinXingZhong(bts[Mathf.Min(i + 1, bts.Length - 1)]);
-                        if (ActiveSystem.ActiveSystem.Instance.mCompletes[j].isGet)//已领取过奖励
+                        ActiveSystem.Instance.SetBT_ActiveJinXingZhong(bts[Mathf.Min(i + 1, bts.Length - 1)]);
+                        if (ActiveSystem.Instance.mCompletes[j].isGet)//已领取过奖励
                         {
                             // Claimed and unclaimed states are set after the in-progress call, so
                             // on the last row they replace it.
-                            ActiveSystem.ActiveSystem.Instance.SetBT_ActiveYiLingQu(bts[i]);
+                            ActiveSystem.Instance.SetBT_ActiveYiLingQu(bts[i]);
                         }
                         else//未领取过奖励
                         {
-                            ActiveSystem.ActiveSystem.Instance.SetBT_ActiveYiWanCheng(bts[i]);
+                            ActiveSystem.Instance.SetBT_ActiveYiWanCheng(bts[i]);
                         }
                     }
-                    if (ActiveSystem.ActiveSystem.Instance.mCompletes[j].curTimes < ActiveSystem.ActiveSystem.Instance.mCompletes[j].targetTime) //进度未达到目标
+                    if (ActiveSystem.Instance.mCompletes[j].curTimes < ActiveSystem.Instance.mCompletes[j].targetTime) //进度未达到目标
                     {
                         bts[i].SetActive(true);
                     }
@@ -189,7 +189,7 @@ public  class UIActive_GoldKey_TE:MonoBehaviourBase
             DateTime _lastTime = ServerManager.GetServerDate(ServerManager.FirstLonginTime).Date;
             // The countdown ends at midnight seven days after the first login date. It has no
             // branch for a span at or below zero, so after that time it shows negative numbers.
-            TimeSpan t_span = _lastTime.AddDays(7).Date - ServerManager.GetServerDate(ActiveSystem.ActiveSystem.Instance.serverTime).AddSeconds(Time.realtimeSinceStartup - ActiveSystem.ActiveSystem.Instance.gameStartTime);
+            TimeSpan t_span = _lastTime.AddDays(7).Date - ServerManager.GetServerDate(ActiveSystem.Instance.serverTime).AddSeconds(Time.realtimeSinceStartup - ActiveSystem.Instance.gameStartTime);
            
             time.text = "剩余时间：" + t_span.Days.ToString("00") + "天 " + t_span.Hours.ToString("00") + ":" + t_span.Minutes.ToString("00") + ":" + t_span.Seconds.ToString("00");
             yield return new WaitForSeconds(1);
@@ -202,8 +202,8 @@ public  class UIActive_GoldKey_TE:MonoBehaviourBase
     {
         // The button is marked claimed before the request; the row index comes from the parent
         // name set in Awake.
-        ActiveSystem.ActiveSystem.Instance.SetBT_ActiveYiLingQu(p_bt);
-        ActiveSystem.ActiveSystem.Instance.GetActiveGift(activeInfo.Info[int.Parse(p_bt.transform.parent.name)], ActiveType.GoldKey);
+        ActiveSystem.Instance.SetBT_ActiveYiLingQu(p_bt);
+        ActiveSystem.Instance.GetActiveGift(activeInfo.Info[int.Parse(p_bt.transform.parent.name)], ActiveType.GoldKey);
     }
 
     /// <summary>
@@ -212,7 +212,7 @@ public  class UIActive_GoldKey_TE:MonoBehaviourBase
     void BT_ExitCallback(GameObject p_bt)
     {
         UIMananger.Instance.DestroyUI(this.gameObject);
-        UIMananger.Instance.InstantiateUI(GameUI.ActiveCenter).GetComponent<UIActive_TE>().Init(ActiveSystem.ActiveSystem.Instance.IsGiftActive(activeInfo.typeID));
+        UIMananger.Instance.InstantiateUI(GameUI.ActiveCenter).GetComponent<UIActive_TE>().Init(ActiveSystem.Instance.IsGiftActive(activeInfo.typeID));
     }
 
    

@@ -6,7 +6,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using LitJson;
-using ActiveSystem;
+using static ActiveSystem;
 /// <summary>
 /// 黄金关卡
 /// </summary>
@@ -51,7 +51,7 @@ public class UIActive_GoldLevel_TE : MonoBehaviourBase
 
     private void Awake()
     {
-        activeInfo = ActiveSystem.ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveSystem.ActiveType.GoldLevel);
+        activeInfo = ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveType.GoldLevel);
 
         //点灯动画
         _lightAni = this.transform.Find("Panel").Find("LightAnimation").GetComponent<LightAnimation>();
@@ -94,13 +94,13 @@ public class UIActive_GoldLevel_TE : MonoBehaviourBase
         // Turns off the sprite itself while the object stays active, so only the child label with
         // the energy cost shows.
         priceIco[0].enabled = false;
-        priceIco[0].transform.GetChild(0).GetComponent<UILabel>().text = "消耗体力" + ActiveSystem.ActiveSystem.Instance.GoldLevel_001.ToString();
+        priceIco[0].transform.GetChild(0).GetComponent<UILabel>().text = "消耗体力" + ActiveSystem.Instance.GoldLevel_001.ToString();
         priceIco[1].gameObject.SetActive(true);
         priceIco[1].enabled = false;
-        priceIco[1].transform.GetChild(0).GetComponent<UILabel>().text = "消耗体力" + ActiveSystem.ActiveSystem.Instance.GoldLevel_002.ToString();
+        priceIco[1].transform.GetChild(0).GetComponent<UILabel>().text = "消耗体力" + ActiveSystem.Instance.GoldLevel_002.ToString();
         priceIco[2].gameObject.SetActive(true);
         priceIco[2].enabled = false;
-        priceIco[2].transform.GetChild(0).GetComponent<UILabel>().text = "消耗体力" + ActiveSystem.ActiveSystem.Instance.GoldLevel_003.ToString();
+        priceIco[2].transform.GetChild(0).GetComponent<UILabel>().text = "消耗体力" + ActiveSystem.Instance.GoldLevel_003.ToString();
         for (int i = 0; i < activeInfo.Info.Count; i++)
         {
             titles[i].text = activeInfo.Info[i].title;
@@ -110,13 +110,13 @@ public class UIActive_GoldLevel_TE : MonoBehaviourBase
             icos01[1].spriteName = "IapGold_Big";
             icos01[2].spriteName = "IapGold_tuHao";
 
-            ActiveSystem.ActiveSystem.Instance.SetBT_ActiveJinRu(bts[i]);
-            timesReidue.text =  Global.Instance.GetColorValue("hu") + "今日剩余次数："  + Global.Instance.GetColorValue("lv") + ServerData.ServerData.Instance.database.goldLevelTimes + Global.Instance.GetColorValue("hu") + " 次";
+            ActiveSystem.Instance.SetBT_ActiveJinRu(bts[i]);
+            timesReidue.text =  Global.Instance.GetColorValue("hu") + "今日剩余次数："  + Global.Instance.GetColorValue("lv") + ServerData.Instance.database.goldLevelTimes + Global.Instance.GetColorValue("hu") + " 次";
             // With no tries left today, every button shows the come-back-tomorrow state and the
             // cost labels of tiers 1 and 2 are hidden.
-            if (ServerData.ServerData.Instance.database.goldLevelTimes <= 0)
+            if (ServerData.Instance.database.goldLevelTimes <= 0)
             {
-                ActiveSystem.ActiveSystem.Instance.SetBT_ActiveMingRiJinXing(bts[i]);
+                ActiveSystem.Instance.SetBT_ActiveMingRiJinXing(bts[i]);
                 priceIco[1].gameObject.SetActive(false);
                 priceIco[2].gameObject.SetActive(false);
             }
@@ -128,17 +128,17 @@ public class UIActive_GoldLevel_TE : MonoBehaviourBase
         // state.
         if (UserData.Instance.UnlockGongNeng(GongNengType.GoldLevel01) == false)
         {
-            ActiveSystem.ActiveSystem.Instance.SetBT_ActivePrompt(bts[0], "解锁条件\n完成普通7关");
+            ActiveSystem.Instance.SetBT_ActivePrompt(bts[0], "解锁条件\n完成普通7关");
             priceIco[0].gameObject.SetActive(false);
         }
         if (UserData.Instance.UnlockGongNeng(GongNengType.GoldLevel02) == false)
         {
-            ActiveSystem.ActiveSystem.Instance.SetBT_ActivePrompt(bts[1], "解锁条件\n完成普通15关");
+            ActiveSystem.Instance.SetBT_ActivePrompt(bts[1], "解锁条件\n完成普通15关");
             priceIco[1].gameObject.SetActive(false);
         }
         if (UserData.Instance.UnlockGongNeng(GongNengType.GoldLevel03) == false)
         {
-            ActiveSystem.ActiveSystem.Instance.SetBT_ActivePrompt(bts[2], "解锁条件\n完成普通25关");
+            ActiveSystem.Instance.SetBT_ActivePrompt(bts[2], "解锁条件\n完成普通25关");
             priceIco[2].gameObject.SetActive(false);
         }
         UIEventListener.Get(bt_back).onClick = BT_ExitCallback;
@@ -170,7 +170,7 @@ public class UIActive_GoldLevel_TE : MonoBehaviourBase
                     return;
                 }
                 levelId = 1;
-                needNum = ActiveSystem.ActiveSystem.Instance.GoldLevel_001;
+                needNum = ActiveSystem.Instance.GoldLevel_001;
                 break;
             case 1://中级金币副本
                 if (!UserData.Instance.UnlockGongNeng(GongNengType.GoldLevel02, true))
@@ -178,7 +178,7 @@ public class UIActive_GoldLevel_TE : MonoBehaviourBase
                     return;
                 }
                 levelId = 2;
-                needNum = ActiveSystem.ActiveSystem.Instance.GoldLevel_002;
+                needNum = ActiveSystem.Instance.GoldLevel_002;
                 break;
             case 2://高级金币副本
                 if (!UserData.Instance.UnlockGongNeng(GongNengType.GoldLevel03, true))
@@ -186,11 +186,11 @@ public class UIActive_GoldLevel_TE : MonoBehaviourBase
                     return;
                 }
                 levelId = 3;
-                needNum = ActiveSystem.ActiveSystem.Instance.GoldLevel_003;
+                needNum = ActiveSystem.Instance.GoldLevel_003;
                 break;
         }
         // Not enough energy opens the energy purchase screen instead of the animation.
-        if (ServerData.ServerData.Instance.database.lightingCount < needNum)
+        if (ServerData.Instance.database.lightingCount < needNum)
         {
             UIMananger.Instance.InstantiateUI(GameUI.LightBuy);
             return;
@@ -201,7 +201,7 @@ public class UIActive_GoldLevel_TE : MonoBehaviourBase
     void OnLightAnimationCallback()
     {
         // levelId runs from 1 to 3, so Info[levelId - 1] is that tier's entry.
-        ActiveSystem.ActiveSystem.Instance.setActiveDesc(activeInfo.Info[levelId - 1].title);
+        ActiveSystem.Instance.setActiveDesc(activeInfo.Info[levelId - 1].title);
         ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_StartGoldLevel(levelId), FHTTPStartGoldLevel);
     }
 

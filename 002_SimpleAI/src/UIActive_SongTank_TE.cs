@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using DataTable;
 using System.Collections.Generic;
 using LitJson;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using LitJson;
-using Hayate;
 using System.Collections.Generic;
 using System.Linq;
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Hayate;
 
 /// <summary>
 /// Skill cut-in: pauses the game, slides two banners in, then out, and resumes play when destroyed.

@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using EnumData;
-using mywxsdk;
+using static EnumData;
 using LitJson;
 
 /// <summary>

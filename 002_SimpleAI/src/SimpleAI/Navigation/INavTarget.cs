@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using SimpleAI.Planning;
-using SimpleAI.Common;
 
 namespace SimpleAI.Navigation
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using SimpleAI.Planning;
-using SimpleAI.Common;
 
 namespace SimpleAI.Navigation
 {

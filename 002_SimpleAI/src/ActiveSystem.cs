@@ -86,6 +86,7 @@ public class ActiveSystem : MonoBehaviour
 		HuoDongLevelAdd1,//活动关
 		LevelDropDouble,//关卡掉落翻倍
 		GetGoldChip,//领取金币碎片
+		SevenDayLogin,
 		Null,//空
 	}
 	

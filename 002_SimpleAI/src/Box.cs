@@ -61,7 +61,7 @@ public class Box : MonoBehaviour {
             Settlement();
 
             // Only player shots count toward the crate task.
-            if (_other.GetComponent<Bullet>().soure == Bullet.Soure.Player)
+            if (_other.GetComponent<Bullet>().soure == EnumData.BulletSource.friendly)
             {
                 LevelData.TaskRecord_MuXiangZiCount++;
             } 

@@ -100,7 +100,7 @@ public class Bullet : MonoBehaviour
         {
         	  // Any source other than Hero damages only the main hero; Hero bullets damage NPCs
         	  // and open PropWeiHaoXiang props.
-        	  if(soure!=EnumData.BulletSource.Hero)
+        	  if(soure!=EnumData.BulletSource.friendly)
         	  {
 	        	if( p_colliders[i].gameObject.tag == "Hero")
 	        	{

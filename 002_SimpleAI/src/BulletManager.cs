@@ -328,7 +328,7 @@ public class Straight_Bullet : Bullet
         	return;
         }
         
-        if (_other.CompareTag("Hero")&&soure==EnumData.BulletSource.Hero) 
+        if (_other.CompareTag("Hero")&&soure==EnumData.BulletSource.friendly) 
         	return;
         if (_other.CompareTag("Npc")&&soure==EnumData.BulletSource.enemy) 
         	return;  
@@ -338,7 +338,7 @@ public class Straight_Bullet : Bullet
         	return;
         // While the gcxGuo skill is active for the firing side, only the map border stops the
         // bullet, so it passes through everything else.
-        if(SkillSystem.Instance.CurSkillState_Hero==SkillSystem.SkillType.gcxGuo&&soure==EnumData.BulletSource.Hero
+        if(SkillSystem.Instance.CurSkillState_Hero==SkillSystem.SkillType.gcxGuo&&soure==EnumData.BulletSource.friendly
         ||SkillSystem.Instance.CurSkillState_Npc==SkillSystem.SkillType.gcxGuo&&soure==EnumData.BulletSource.thirdParty)
         {
         	if(_other.CompareTag("MapBorder"))
@@ -348,7 +348,7 @@ public class Straight_Bullet : Bullet
         }
         else
         {
-        	if(soure!=EnumData.BulletSource.Hero)
+        	if(soure!=EnumData.BulletSource.friendly)
         		AudioManager.Instance.Play(_bulletAudio as AudioClip, God.Instance.transform, 1f, false).Play();
         	Hide();
         }

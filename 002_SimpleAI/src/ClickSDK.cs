@@ -133,7 +133,7 @@ public class ClickSDK : MonoBehaviour
             if (p_iap.Length > 7)
                 ShopManager.Instance.PayDiamond(p_iap);
             else
-                ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_IAPBuyGift(p_iap), UIIAPGift.Instance.OnBuySuccess);
+                ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_IAPBuyGift(p_iap, string.Empty), UIIAPGift.Instance.OnBuySuccess);
         }
         else
         {
@@ -145,7 +145,7 @@ public class ClickSDK : MonoBehaviour
             else
             {
                 Umeng.Analytics.Event(_curGiftId);
-                ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_IAPBuyGift(_curGiftId), UIIAPGift.Instance.OnBuySuccess);
+                ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_IAPBuyGift(_curGiftId, string.Empty), UIIAPGift.Instance.OnBuySuccess);
             }
         }
     }

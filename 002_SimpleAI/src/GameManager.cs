@@ -169,7 +169,7 @@ public class GameManager : MonoBehaviourBase {
         {
             // Outside ordinary levels, only Coin mode gets clipGame01; Gold mode and every other
             // mode get clipGame02.
-            if (ActiveSystem.Instance.mJinJiMode == ActiveSystem.JingJiMode.Coin)
+            if (ActiveSystem.Instance.mJinJiMode == ActiveSystem.JingJiMode.Gold)
             {
                 AudioManager.Instance.PlayBG(AudioManager.Instance.clipGame01);
             }

@@ -471,7 +471,7 @@ public class Hero : Biont
 
 				// With no special active the damage is not applied here either; it only counts
 				// toward the shield charge.
-				if(curBiSha==bishaKind.NULL)
+				if(curBiSha==bishaKind.Null)
 				{ 
 					biShaTimes_baoHuZhao++;
 					return;

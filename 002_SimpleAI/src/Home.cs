@@ -36,7 +36,7 @@ public class Home:MonoBehaviour{
             return;
         }
 
-        if(_other.CompareTag("BulletStraight") && _other.GetComponent<Straight_Bullet>().soure!=EnumData.TankKind.PlayerTank)
+        if(_other.CompareTag("BulletStraight") && _other.GetComponent<Straight_Bullet>().soure!=EnumData.BulletSource.friendly)
         {
             Hp--;
         }

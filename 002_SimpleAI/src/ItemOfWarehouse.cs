@@ -95,7 +95,7 @@ public class ItemOfWarehouse : MonoBehaviour {
 	
 	void NormalShow(Equip p_equip){
 		// Gray items and materials get no action button.
-		if(p_equip.colorValue==EnumData.ColorValue.Gray || p_equip.kind==EnumData.EquipKind.CaiLiao)
+		if(p_equip.colorValue==EnumData.ColorValue.Null || p_equip.kind==EnumData.EquipKind.CaiLiao)
 		{
 			_bt.SetActive(false);
 		}

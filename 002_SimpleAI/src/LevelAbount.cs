@@ -247,7 +247,7 @@ public class LevelAbount : MonoBehaviour {
 		//仓库已满
 		if (God.Instance.levelDataM.curKind == LevelKind.puTongLevel)
 		{
-			if (ServerData.Instance.database.warehouse.GetList<EnumData.EquipKind>(EnumData.EquipKind.CaiLiao).Count >= UserData.Instance.PackageTopCount)
+			if (ServerData.Instance.database.warehouse.GetList(EnumData.EquipKind.CaiLiao).Count >= UserData.Instance.PackageTopCount)
 			{
 				UIMananger.Instance.DestroyUI(this.gameObject);
 				MenuSceneUIManager.Instance.lackOfCangKuGUI.SetActive(true);

@@ -261,7 +261,7 @@ public class MenuSceneUIManager : MonoBehaviour
                 uiBgGUI.SetActive(true);
                 // goType picks the screen to return to: the tank screen, the driver UI, or level
                 // select by default.
-                if(LevelData.goType == UIGotoType.Tank){
+                if(LevelData.goType == UIGotoType.TankBase){
                     tankGUI.SetActive(true);
                 }else if(LevelData.goType == UIGotoType.Driver){
                     UIMananger.Instance.InstantiateUI( GameUI.Driver );

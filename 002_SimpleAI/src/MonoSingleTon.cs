@@ -517,7 +517,8 @@ public enum DiffusionPlatform
         /// dr017 follows maBiTa, so it is 33, outside the pattern of the other dr members.
         /// </summary>
         dr017 = 33,
-        drHome = 34
+        drHome = 34,
+        None = 35
 		 
 	}
 	//价格类型
@@ -673,6 +674,12 @@ public enum DiffusionPlatform
 		XianYu=3,//101 1.8版本服务器
 		
 		IOSYueYue=4,//IOS越狱服务器
+		
+		LorvoTix=5,
+		
+		SolviVex=6,
+		
+		LorvoTixTest=7,
 	}
 
 	/// <summary>
@@ -688,6 +695,8 @@ public enum DiffusionPlatform
 		Port_XianYuSanHu=2,//闲鱼sanhuo
 		
 		Port_IosYueYue=3,//IOS越狱服务器
+		
+		Port_LorvoTixSanHu=4,
 	}
 	/// <summary>
 	/// The members after none are implicit, 1 to 11, ending with baoZou at 11.

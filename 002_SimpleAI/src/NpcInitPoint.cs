@@ -90,7 +90,7 @@ public class NpcInitPoint : MonoBehaviour {
 				}
 				// Normal AI takes the four per-tier kinds; a boss kind gets its own component and
 				// ignores aia..aid. A boss kind not listed adds no AI at all.
-				if(tanks[i].aiBoss==AIBossKind.None){
+				if(tanks[i].aiBoss==AIBossKind.Null){
 					NormalAI mai = obj_testNpc.AddComponent<NormalAI>();
 					mai.Init(tanks[i].aia, tanks[i].aib, tanks[i].aib_boss, tanks[i].aic, tanks[i].aid);
 				}else{

@@ -209,33 +209,33 @@ public class SDKMananger : MonoBehaviour
                 break;
             case ChannelType.PPHelper:
 
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
 
                 break;
             case ChannelType.BaiDu91:
 
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.Itools:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.KuaiYong:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.AiSi:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.TongBuTui:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.AiBei:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.XYHelper:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.IApple:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
         }
     }
@@ -284,33 +284,33 @@ public class SDKMananger : MonoBehaviour
                 break;
             case ChannelType.PPHelper:
 
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
 
                 break;
             case ChannelType.BaiDu91:
 
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.Itools:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.KuaiYong:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.AiSi:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.TongBuTui:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.AiBei:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.XYHelper:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.IApple:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
         }
     }
@@ -354,33 +354,33 @@ public class SDKMananger : MonoBehaviour
                 break;
             case ChannelType.PPHelper:
 
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
 
                 break;
             case ChannelType.BaiDu91:
 
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.Itools:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.KuaiYong:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.AiSi:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.TongBuTui:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.AiBei:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.XYHelper:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
             case ChannelType.IApple:
-                IOSForXcodeManager.yueYuPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
+                IOSForXcodeManager.belveVelPay(_cpOrderId, ServerManager.UserName, ServerManager.UserID, iapInfo.buyId, iapInfo.name, iapInfo.price, SystemServer.Instance.selectZong.index.ToString());
                 break;
         }
     }

@@ -102,7 +102,7 @@ public class ServerData : UnityEngine.MonoBehaviour
     /// </summary>
     public void SetLevelPassData()
     {
-        if (God.Instance.levelDataM.curKind == LevelKind.One && God.Instance.levelDataM.curLevelIndex != -1)
+        if (God.Instance.levelDataM.curKind == LevelKind.puTongLevel && God.Instance.levelDataM.curLevelIndex != -1)
         {
             Instance.database.passNumber[God.Instance.levelDataM.curLevelIndex + 1]++;
             if (Instance.database.passOfFirst[God.Instance.levelDataM.curLevelIndex + 1] == 0)

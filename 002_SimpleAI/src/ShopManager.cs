@@ -86,7 +86,7 @@ public class ShopManager : MonoBehaviour {
 				// Only packs with id below 100 go to the standard client, and only ids above 100
 				// go to the Yi_Dong_Ji_Di client. An id of exactly 100 is dropped for both. The
 				// icon is picked before this filter, so the index counts only packs already kept.
-				if(iapClient == IAP_CLIENT.Standard &&t_id<100){
+				if(iapClient == IAP_CLIENT.Normal &&t_id<100){
 					mIAPDiamond.Add(t_iap);
 				}
 				if(iapClient == IAP_CLIENT.Yi_Dong_Ji_Di &&t_id>100){

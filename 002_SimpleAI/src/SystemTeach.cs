@@ -203,7 +203,7 @@ public class SystemTeach : MonoBehaviour
             if (FinishTeach(_stepID)) continue;
 
             bool _canShow = false;
-            if (_info.opentype == enTeachOpenType.k_opentype_nomal)
+            if (_info.opentype == enTeachOpenType.k_opentype_force)
             {
                 // Step 9 is treated as the first step of the chain and has no predecessor check.
                 if (_stepID == 9)   //开启教学

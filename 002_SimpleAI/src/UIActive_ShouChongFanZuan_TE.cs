@@ -155,7 +155,7 @@ public class UIActive_ShouChongFanZuan_TE : MonoBehaviourBase {
 		UIEventListener.Get(this.bt_back).onClick = this.BT_ExitCallback;
 	}
     void BT_LingQuCallback(GameObject p_bt) {
-        ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_GetActiveGift((int)activeInfo.index, activeInfo.id),
+        ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_GetActiveGift(activeInfo.index, activeInfo.id),
             new ServerManager.EventHandlerServerFinish(this.FHTTP_GetGift));
         // The button is switched to the claimed state right away, before the server replies. A
         // reply other than "1000" does not switch it back.

@@ -131,7 +131,7 @@ public class UIActive_ShouChong_TE : MonoBehaviourBase {
 	#endregion
     void BT_LingQuCallback(GameObject p_bt) {
         //领取
-        ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_GetActiveGift((int)activeInfo.index, activeInfo.id),
+        ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_GetActiveGift(activeInfo.index, activeInfo.id),
             new ServerManager.EventHandlerServerFinish(this.FHTTP_GetGift));
         // The button shows as claimed before the server replies.
         ActiveSystem.Instance.SetBT_ActiveYiLingQu(p_bt);

@@ -47,7 +47,7 @@ public class UIAffirmSell : MonoBehaviour
 		// request.
 		for (int i = 0; i < sellList.Count; i++)
 		{
-			if (sellList[i].kind == EnumData.EquipKind.EQUAR)
+			if (sellList[i].kind == EnumData.EquipKind.Cannon)
 				listOfE.Add(sellList[i]);
 			if (sellList[i].kind == EnumData.EquipKind.HuJia)
 				listOfHujia.Add(sellList[i]);

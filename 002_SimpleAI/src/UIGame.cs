@@ -1142,9 +1142,9 @@ public class UIGame : MonoBehaviour
             return;
         }
 
-        // Press maps to Once and release maps to Loop. The hero's skill state and openFire follow
+        // Press maps to Launch and release maps to Idle. The hero's skill state and openFire follow
         // the press.
-        GameBTManager.Instance.SkillStateRecord = _isPressed ? FireState.Once : FireState.Loop;
+        GameBTManager.Instance.SkillStateRecord = _isPressed ? FireState.Launch : FireState.Idle;
 
         if (_isPressed)
         {

@@ -13,7 +13,7 @@ public class UIGameTask : MonoBehaviour {
 
 	IEnumerator Start () {
 		// The first story level skips the intro and starts at once.
-		if (God.Instance.levelDataM.curKind == LevelKind.Story && God.Instance.levelDataM.curLevelIndex == 0) {
+		if (God.Instance.levelDataM.curKind == LevelKind.puTongLevel && God.Instance.levelDataM.curLevelIndex == 0) {
 			OnClick();
 		} else {
 			GameingDataSystem.Instance.SetGameingState(GameingDataSystem.GameingState.Pauseing);

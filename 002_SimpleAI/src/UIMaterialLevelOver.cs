@@ -58,7 +58,7 @@ public class UIMaterialLevelOver : MonoBehaviour
             ani.SetActive(true);
             descLabel.text = string.Format("完成了{0}", ActiveSystem.Instance.activeDesc);
             //1, 道具
-            ServerData.Instance.SaveBoundsObjectsNormal(jsonData["data"]["dropData"]);
+            ServerData.Instance.SaveBoundsObjectsNormal(jsonData["data"]["dropData"], null);
             ServerData.Instance.SetGold(jsonData);
             ServerData.Instance.SetDiamond(jsonData);
             ServerData.Instance.SetLighting(jsonData);

@@ -281,7 +281,7 @@ public class UISay : MonoBehaviour {
 		talk.alpha = 0;
 		// Left-side lines put the text at rightPoint so the portrait does not overlap it; level -1
 		// always uses the right portrait.
-		if(say.mPosition == LevelData.TalkPosition.Left && God.Instance.levelDataM.curLevelIndex != -1)
+		if(say.mPosition == LevelData.SayPosition.Left && God.Instance.levelDataM.curLevelIndex != -1)
 		{
 			talk.transform.localPosition = new Vector3(rightPoint,talk.transform.localPosition.y,talk.transform.localPosition.z);
 			roleOfLeft.gameObject.SetActive(true);

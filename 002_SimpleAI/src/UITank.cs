@@ -983,7 +983,7 @@ public class UITank : MonoBehaviour {
 		_objPaoGuanTanHao.SetActive (false);
 		
 		//Cannon
-		if (ModelEquip.Instance.CurrentCannon().colorValue != ColorValue.None) {
+		if (ModelEquip.Instance.CurrentCannon().colorValue != EnumData.ColorValue.Null) {
 			_sprCannonIco.gameObject.SetActive(true);
 			_sprCannonIco.transform.Find("Label_level").GetComponent<UILabel>().text = 
 				string.Format("Lv.{0}/{1}", ModelEquip.Instance.CurrentCannon().level, God.Instance.equipM.equipUpStarID[ModelEquip.Instance.CurrentCannon().emailId].maxLv);
@@ -992,14 +992,14 @@ public class UITank : MonoBehaviour {
 		} else {
 			_sprCannonIco.gameObject.SetActive(false);
 			for (int i = 0; i < ServerData.Instance.database.warehouse.mCannonList.Count; i++) {
-				if (ServerData.Instance.database.warehouse.mCannonList[i].colorValue != ColorValue.None) {
+				if (ServerData.Instance.database.warehouse.mCannonList[i].colorValue != EnumData.ColorValue.Null) {
 					_objCannonTanHao.SetActive(true);
 					break;
 				}
 			}
 		}
 		//Armoured
-		if (ModelEquip.Instance.CurrentArmoured().colorValue != ColorValue.None) {
+		if (ModelEquip.Instance.CurrentArmoured().colorValue != EnumData.ColorValue.Null) {
 			_sprHuJiaIco.gameObject.SetActive(true);
 			_sprHuJiaIco.transform.Find("Label_level").GetComponent<UILabel>().text = 
 				string.Format("Lv.{0}/{1}", ModelEquip.Instance.CurrentArmoured().level, God.Instance.equipM.equipUpStarID[ModelEquip.Instance.CurrentArmoured().emailId].maxLv);
@@ -1008,14 +1008,14 @@ public class UITank : MonoBehaviour {
 		} else {
 			_sprHuJiaIco.gameObject.SetActive(false);
 			for (int i = 0; i < ServerData.Instance.database.warehouse.mArmouredList.Count; i++) {
-				if (ServerData.Instance.database.warehouse.mArmouredList[i].colorValue != ColorValue.None) {
+				if (ServerData.Instance.database.warehouse.mArmouredList[i].colorValue != EnumData.ColorValue.Null) {
 					_objHuJiaTanHao.SetActive(true);
 					break;
 				}
 			}
 		}
 		//track
-		if (ModelEquip.Instance.CurrentTrack().colorValue != ColorValue.None) {
+		if (ModelEquip.Instance.CurrentTrack().colorValue != EnumData.ColorValue.Null) {
 			_sprLvDaiIco.gameObject.SetActive(true);
 			_sprLvDaiIco.transform.Find("Label_level").GetComponent<UILabel>().text = 
 				string.Format("Lv.{0}/{1}", ModelEquip.Instance.CurrentTrack().level, God.Instance.equipM.equipUpStarID[ModelEquip.Instance.CurrentTrack().emailId].maxLv);
@@ -1024,14 +1024,14 @@ public class UITank : MonoBehaviour {
 		} else {
 			_sprLvDaiIco.gameObject.SetActive(false);
 			for (int i = 0; i < ServerData.Instance.database.warehouse.mTrackList.Count; i++) {
-				if (ServerData.Instance.database.warehouse.mTrackList[i].colorValue != ColorValue.None) {
+				if (ServerData.Instance.database.warehouse.mTrackList[i].colorValue != EnumData.ColorValue.Null) {
 					_objLvDaiTanHao.SetActive(true);
 					break;
 				}
 			}
 		}
 		//Barrel
-		if (ModelEquip.Instance.CurrentBarrel().colorValue != ColorValue.None) {
+		if (ModelEquip.Instance.CurrentBarrel().colorValue != EnumData.ColorValue.Null) {
 			_sprPaoGuanIco.gameObject.SetActive(true);
 			_sprPaoGuanIco.transform.Find("Label_level").GetComponent<UILabel>().text = 
 				string.Format("Lv.{0}/{1}", ModelEquip.Instance.CurrentBarrel().level, God.Instance.equipM.equipUpStarID[ModelEquip.Instance.CurrentBarrel().emailId].maxLv);
@@ -1040,7 +1040,7 @@ public class UITank : MonoBehaviour {
 		} else {
 			_sprPaoGuanIco.gameObject.SetActive(false);
 			for (int i = 0; i < ServerData.Instance.database.warehouse.mBarrelList.Count; i++) {
-				if (ServerData.Instance.database.warehouse.mBarrelList[i].colorValue != ColorValue.None) {
+				if (ServerData.Instance.database.warehouse.mBarrelList[i].colorValue != EnumData.ColorValue.Null) {
 					_objPaoGuanTanHao.SetActive(true);
 					break;
 				}

@@ -87,7 +87,7 @@ public class UITankStar : MonoBehaviour {
         // _tank.curStar whenever the panel is fully opaque and the models are hidden, so a first
         // frame in that state before Init fails.
         Invoke("Init", 0.1f);
-        SystemTeach.Instance.ShowTeach(TeachStep.TankUpStar);
+        SystemTeach.Instance.ShowTeach(TeachStep.TankUpStar, 0);
     }
 
     /// <summary>

@@ -25,7 +25,7 @@ public class UIZhanLiBuZu : MonoBehaviour
 
     void OnEnable()
     {
-        SystemTeach.Instance.ShowTeach(TeachStep.LackOfFight);
+        SystemTeach.Instance.ShowTeach(TeachStep.LackOfFight, 0);
     }
 
     void OnFangQiCallback(GameObject _button)
@@ -57,7 +57,7 @@ public class UIZhanLiBuZu : MonoBehaviour
 		gameObject.SetActive(false);
 		// In the main map a warehouse holding 50 or more materials opens the full-warehouse prompt
 		// instead of the prop screen.
-		if (God.Instance.levelDataM.curKind == EnumData.MapKind.main && ServerData.Instance.database.warehouse.GetList(EnumData.EquipKind.CaiLiao).Count >= 50)
+		if (God.Instance.levelDataM.curKind == LevelKind.puTongLevel && ServerData.Instance.database.warehouse.GetList(EnumData.EquipKind.CaiLiao).Count >= 50)
 		{
 			MenuSceneUIManager.Instance.lackOfCangKuGUI.SetActive(true);
 			return;

@@ -50,12 +50,16 @@ namespace UnityEngine
             Host.Requests.Add(record);
             try
             {
-                var uri = new Uri(url);
-                if (uri.IsFile)
+                // A local file: the game writes "file:///" + an absolute path.
+                if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
                 {
-                    data = File.ReadAllBytes(uri.LocalPath);
+                    string path = Uri.UnescapeDataString(url.Substring("file://".Length));
+                    while (path.StartsWith("//"))
+                        path = path.Substring(1);
+                    data = File.ReadAllBytes(path);
                     return;
                 }
+                var uri = new Uri(url);
                 string server = Environment.GetEnvironmentVariable("GAME_SERVER");
                 if (!string.IsNullOrEmpty(server))
                     uri = new Uri("http://" + server + uri.PathAndQuery);

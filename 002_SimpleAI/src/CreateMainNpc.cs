@@ -19,7 +19,7 @@ public class CreateMainNpc : MonoBehaviour {
 		//正式用
 	public string GetCannonsDisplayId(TankKind _tank)
 	{
-		if(ModelEquip.Instance.CurrentCannon().colorValue!=CannonColor.Null)
+		if(ModelEquip.Instance.CurrentCannon().colorValue!=EnumData.ColorValue.Null)
 			return ((int)_tank)+""+Mathf.Min(((int)ModelEquip.Instance.CurrentCannon().colorValue),2).ToString();
 		else return  ((int)_tank)+"0";
 	}

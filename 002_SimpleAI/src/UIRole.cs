@@ -25,7 +25,7 @@ public class UIRole : MonoBehaviour
     UISprite ImageChipIco, ImageChipBar, ImageUpIco;
     GameObject driverChuZhanPrompt01, driverChuZhanPrompt02, driverChuZhanPrompt03, driverChuZhanPrompt04;
     GameObject driver02Lock, driver03Lock, driver04Lock;
-    StarLevel starLv, starLvBg;
+    UIStarLevel starLv, starLvBg;
     TweenRotation roleData;
     RoleIndex showRole;
 
@@ -98,8 +98,8 @@ public class UIRole : MonoBehaviour
         driver03Lock = mTransform.FindChild("TankFactory").FindChild("ZhuangBeiLan").FindChild("Image Button_03").FindChild("lock").gameObject;
         driver04Lock = mTransform.FindChild("TankFactory").FindChild("ZhuangBeiLan").FindChild("Image Button_04").FindChild("lock").gameObject;
 
-        starLv = mTransform.FindChild("TankInfo").FindChild("Stars").GetComponent<StarLevel>();
-        starLvBg = mTransform.FindChild("TankInfo").FindChild("Stars_bg").GetComponent<StarLevel>();
+        starLv = mTransform.FindChild("TankInfo").FindChild("Stars").GetComponent<UIStarLevel>();
+        starLvBg = mTransform.FindChild("TankInfo").FindChild("Stars_bg").GetComponent<UIStarLevel>();
         roleData = mTransform.FindChild("TankInfo").FindChild("dataInfo").GetComponent<TweenRotation>();
 
         UIEventListener.Get(dataUI).onDrag = BtDataInfoDragCallback;

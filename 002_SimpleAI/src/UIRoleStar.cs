@@ -39,10 +39,10 @@ public class UIRoleStar : MonoBehaviour
 
     private UISprite chipIco;
     private UILabel price;
-	private StarLevel starLeft;
-	private StarLevel starRight;
-	private StarLevel starBgLeft;
-	private StarLevel starBgRight;
+	private UIStarLevel starLeft;
+	private UIStarLevel starRight;
+	private UIStarLevel starBgLeft;
+	private UIStarLevel starBgRight;
 	private UISprite roleLeft;
 	private UISprite roleRight;
     private GameObject btShengXing_caiLiaolack;
@@ -76,8 +76,8 @@ public class UIRoleStar : MonoBehaviour
 
 		bulletSpeedLeft = left.FindChild("bulletSpeedValue").FindChild("bulletSpeed").GetComponent<UILabel>();
 
-		starLeft = left.FindChild("Stars").GetComponent<StarLevel>();
-		starBgLeft = left.FindChild("StarsBg").GetComponent<StarLevel>();
+		starLeft = left.FindChild("Stars").GetComponent<UIStarLevel>();
+		starBgLeft = left.FindChild("StarsBg").GetComponent<UIStarLevel>();
 
 		fightingRight = right.FindChild("fighting_right").GetComponent<UILabel>();
 
@@ -98,8 +98,8 @@ public class UIRoleStar : MonoBehaviour
         price = mTransform.FindChild("Price").GetComponent<UILabel>();
         chipIco = price.transform.FindChild("Sprite").GetComponent<UISprite>();
 
-		starRight = right.FindChild("Stars").GetComponent<StarLevel>();
-		starBgRight = right.FindChild("StarsBg").GetComponent<StarLevel>();
+		starRight = right.FindChild("Stars").GetComponent<UIStarLevel>();
+		starBgRight = right.FindChild("StarsBg").GetComponent<UIStarLevel>();
 
         UIEventListener.Get(btBack).onClick = BtBackCallback;
         UIEventListener.Get(btShengXing).onClick = BtShengXiongCallback;

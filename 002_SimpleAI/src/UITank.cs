@@ -37,8 +37,8 @@ public class UITank : MonoBehaviour {
 	private UILabel _labTotalFight;
 	private UILabel _labTankName;
 	private UILabel _labTankLv;
-	private StarLevel _curStarLv;
-	private StarLevel _maxStarLv;
+	private UIStarLevel _curStarLv;
+	private UIStarLevel _maxStarLv;
 	private UILabel _labTotalAtk;
 	private UILabel _labTotalHp;
 	private UILabel _labMoveSpeed;
@@ -361,8 +361,8 @@ public class UITank : MonoBehaviour {
 		_labTotalFight = _propertyInfo01.FindChild("Label_totalFighting").GetComponent<UILabel>();
 		_labTankName = _propertyInfo01.FindChild("Label_tankName").GetComponent<UILabel>();
 		_labTankLv = _propertyInfo01.FindChild("Label_tankLevel").GetComponent<UILabel>();
-		_curStarLv = _propertyInfo01.FindChild("Stars").GetComponent<StarLevel>();
-		_maxStarLv = _propertyInfo01.FindChild("Stars_bg").GetComponent<StarLevel>();
+		_curStarLv = _propertyInfo01.FindChild("Stars").GetComponent<UIStarLevel>();
+		_maxStarLv = _propertyInfo01.FindChild("Stars_bg").GetComponent<UIStarLevel>();
 		_labTotalAtk = _propertyInfo01.FindChild("Label_totalAtk").GetComponent<UILabel>();
 		_labTotalHp = _propertyInfo01.FindChild("Label_totalHp").GetComponent<UILabel>();
 		_labMoveSpeed = _propertyInfo01.FindChild("Label_moveSpeed").GetComponent<UILabel>();

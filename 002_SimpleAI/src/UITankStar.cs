@@ -17,10 +17,10 @@ public class UITankStar : MonoBehaviour {
     private UILabel _maxLv;
     private UILabel _atk;
     private UILabel _hp;
-    private StarLevel starLeft;
-    private StarLevel starRight;
-    private StarLevel starBgLeft;
-    private StarLevel starBgRight;
+    private UIStarLevel starLeft;
+    private UIStarLevel starRight;
+    private UIStarLevel starBgLeft;
+    private UIStarLevel starBgRight;
 
     private UISprite caiLiao01;
     private UISprite caiLiao02;
@@ -50,14 +50,14 @@ public class UITankStar : MonoBehaviour {
         btCaiLiao = mTransform.FindChild("Container_down").FindChild("ButtonCaiLiao").gameObject;
         UIEventListener.Get(btBack_caiLiaoLack).onClick = BtBack_lackCaiLiaoCallback;
 
-        starLeft = mTransform.FindChild("StarsCur").GetComponent<StarLevel>();
-        starBgLeft = mTransform.FindChild("StarsBgCur").GetComponent<StarLevel>();
+        starLeft = mTransform.FindChild("StarsCur").GetComponent<UIStarLevel>();
+        starBgLeft = mTransform.FindChild("StarsBgCur").GetComponent<UIStarLevel>();
         _price = mTransform.FindChild("Price").GetComponent<UILabel>();
         _maxLv = mTransform.Find("Label_Lv").GetComponent<UILabel>();
         _atk = mTransform.Find("Label_atk").GetComponent<UILabel>();
         _hp = mTransform.Find("Label_hp").GetComponent<UILabel>();
-        starRight = mTransform.FindChild("StarsNext").GetComponent<StarLevel>();
-        starBgRight = mTransform.FindChild("StarsBgNext").GetComponent<StarLevel>();
+        starRight = mTransform.FindChild("StarsNext").GetComponent<UIStarLevel>();
+        starBgRight = mTransform.FindChild("StarsBgNext").GetComponent<UIStarLevel>();
 
         tankLeft = mTransform.FindChild("Model").FindChild("Left").GetComponent<RaceTank>();
         tankRight = mTransform.FindChild("Model").FindChild("Right").GetComponent<RaceTank>();

@@ -229,24 +229,24 @@ public class User
 			t_atk += God.Instance.tankM.GetTankInfo().GetATK();
 			
 			// Equipment counts only once the equipment system is unlocked. Empty slots, whose
-			// quality is None, are skipped, and so are their table lookups.
+			// quality is Null, are skipped, and so are their table lookups.
 			if(UserData.Instance.UnlockGongNeng( GongNengType.EquipSystem, false ))
 			{
-				if (  t_cannon.colorValue != Tool.QualityType.None )
+				if (  t_cannon.colorValue != EnumData.ColorValue.Null )
 				{
 					// This throws if the equipment's emailId or level is missing from the
 					// equipment tables.
 					t_atk += God.Instance.equipM.equipInfos[t_cannon.emailId].equipLvInfo[t_cannon.level].atk;
 				}			
-				if ( t_track.colorValue != Tool.QualityType.None )
+				if ( t_track.colorValue != EnumData.ColorValue.Null )
 				{
 					t_atk += God.Instance.equipM.equipInfos[t_track.emailId].equipLvInfo[t_track.level].atk;
 				}
-				if (  t_armour.colorValue != Tool.QualityType.None )
+				if (  t_armour.colorValue != EnumData.ColorValue.Null )
 				{
 					t_atk += God.Instance.equipM.equipInfos[t_armour.emailId].equipLvInfo[t_armour.level].atk;
 				}		
-				if (  t_barrel.colorValue != Tool.QualityType.None )
+				if (  t_barrel.colorValue != EnumData.ColorValue.Null )
 				{
 					t_atk += God.Instance.equipM.equipInfos[t_barrel.emailId].equipLvInfo[t_barrel.level].atk;
 				}
@@ -278,19 +278,19 @@ public class User
 			t_hp += God.Instance.tankM.GetTankInfo().GetHp();
 			if(UserData.Instance.UnlockGongNeng( GongNengType.EquipSystem, false ))
 			{
-				if (  t_cannon.colorValue != Tool.QualityType.None )
+				if (  t_cannon.colorValue != EnumData.ColorValue.Null )
 				{
 					t_hp += God.Instance.equipM.equipInfos[t_cannon.emailId].equipLvInfo[t_cannon.level].hp;
 				}			
-				if ( t_track.colorValue != Tool.QualityType.None )
+				if ( t_track.colorValue != EnumData.ColorValue.Null )
 				{
 					t_hp += God.Instance.equipM.equipInfos[t_track.emailId].equipLvInfo[t_track.level].hp;
 				}
-				if (  t_armour.colorValue != Tool.QualityType.None )
+				if (  t_armour.colorValue != EnumData.ColorValue.Null )
 				{
 					t_hp += God.Instance.equipM.equipInfos[t_armour.emailId].equipLvInfo[t_armour.level].hp;
 				}	
-				if (  t_barrel.colorValue != Tool.QualityType.None )
+				if (  t_barrel.colorValue != EnumData.ColorValue.Null )
 				{
 					t_hp += God.Instance.equipM.equipInfos[t_barrel.emailId].equipLvInfo[t_barrel.level].hp;
 				}
@@ -321,19 +321,19 @@ public class User
 			int t_hp = 0;
 			if(UserData.Instance.UnlockGongNeng( GongNengType.EquipSystem, false ))
 			{
-				if (  t_cannon.colorValue != Tool.QualityType.None )
+				if (  t_cannon.colorValue != EnumData.ColorValue.Null )
 				{
 					t_hp += God.Instance.equipM.equipInfos[t_cannon.emailId].equipLvInfo[t_cannon.level].hp;
 				}			
-				if ( t_track.colorValue != Tool.QualityType.None )
+				if ( t_track.colorValue != EnumData.ColorValue.Null )
 				{
 					t_hp += God.Instance.equipM.equipInfos[t_track.emailId].equipLvInfo[t_track.level].hp;
 				}
-				if (  t_armour.colorValue != Tool.QualityType.None )
+				if (  t_armour.colorValue != EnumData.ColorValue.Null )
 				{
 					t_hp += God.Instance.equipM.equipInfos[t_armour.emailId].equipLvInfo[t_armour.level].hp;
 				}	
-				if (  t_barrel.colorValue != Tool.QualityType.None )
+				if (  t_barrel.colorValue != EnumData.ColorValue.Null )
 				{
 					t_hp += God.Instance.equipM.equipInfos[t_barrel.emailId].equipLvInfo[t_barrel.level].hp;
 				}
@@ -359,19 +359,19 @@ public class User
 			
 			if(UserData.Instance.UnlockGongNeng( GongNengType.EquipSystem, false ))
 			{
-				if (  t_cannon.colorValue != Tool.QualityType.None )
+				if (  t_cannon.colorValue != EnumData.ColorValue.Null )
 				{
 					t_atk += God.Instance.equipM.equipInfos[t_cannon.emailId].equipLvInfo[t_cannon.level].atk;
 				}			
-				if ( t_track.colorValue != Tool.QualityType.None )
+				if ( t_track.colorValue != EnumData.ColorValue.Null )
 				{
 					t_atk += God.Instance.equipM.equipInfos[t_track.emailId].equipLvInfo[t_track.level].atk;
 				}
-				if (  t_armour.colorValue != Tool.QualityType.None )
+				if (  t_armour.colorValue != EnumData.ColorValue.Null )
 				{
 					t_atk += God.Instance.equipM.equipInfos[t_armour.emailId].equipLvInfo[t_armour.level].atk;
 				}
-				if (  t_barrel.colorValue != Tool.QualityType.None )
+				if (  t_barrel.colorValue != EnumData.ColorValue.Null )
 				{
 					t_atk += God.Instance.equipM.equipInfos[t_barrel.emailId].equipLvInfo[t_barrel.level].atk;
 				}

@@ -1,4 +1,6 @@
 using UnityEngine;
+using System.Collections.Generic;
+using LitJson;
 
 public class RankData
 {
@@ -996,4 +998,442 @@ public class BuyLightTimes
 		this.diamond = (int)jsonData["data"]["buyLightTimes"]["diamond"];
 	}
 	
+}
+
+/// <summary>
+/// The player's settings, feature unlocks and shop state, kept on the persistent Global object
+/// like the other systems. Each Init/Set method reads the reply its caller hands it (the whole
+/// reply: "ret", "data", "timestamp" in server seconds); where no other code reads the same
+/// reply, the names inside an object are the member names. What each one reads:
+/// - SetAllConfig: ServiceConf/getSystemShowConf -> the whole reply is AllConfig (UIGongGao:
+///   data.updateIndex, data.content[]{labelTag,showType,tankSystem_show_picUrl,tankSystem_show_text});
+///   on ret 1000 it feeds data.confData: tankOpen.tank5/tank6{startTime,endTime} (TankActiveSystem),
+///   weatherSwitch.code (WeatherSystem), activityCount.activity1..5{attachType,attachCount}
+///   (ModelActiveness), driverSeatDesc.desc[0..3] (SystemRole), activityBanner.update[]{id,ver}
+///   (ActiveSystem), danChouBoundSwitch{diamondSwitch,materailSwitch} (0/1).
+/// - SetLingQuKaiFuActive: UserData/getUserGameData -> data.lingQuKaiFu (1: the opening-event login
+///   rewards, seriesConfData entries not "normal", apply to this player).
+/// - InitData: UserData/getUserGameData -> everything below but SetAllConfig and SetLingQuKaiFuActive.
+/// - mVIPInfo.Init: data.gameVip{vipLv,hadDiamond}; mVIPInfo.setVIPShop: data.gameVip.vipShopList[]{id}.
+/// - mShouChouData.Init: data.firstIap{isBuy (0/1),count (first top-up, -1 when all claimed),day,
+///   getDate,sendList[] (buyIds whose first-purchase bonus is used)}.
+/// - InitMonthCard: data.monthCard{startTime (-1: not bought),endTime,months[] (1: day claimed)}, timestamp.
+/// - InitFightFund / mFightFund.Init: data.growthFund{noBuy (0/1),boundsStat[] (1: tier claimed)}.
+/// - InitLotteryInfo: data.lottery{times,freeTimes,lastTime,freeRefreshTime,boxRefreshTime,
+///   lotteryItemList[12]{id,count},boxItemList[]{id,count (spins needed),num,getTime (0: not taken)}}, timestamp.
+/// - InitLotterLastBound: data.lastBound (what the last spin won for the next: 0 none, 1 free, 2 double, 3 triple).
+/// - InitScoreInfo: BounsPointShop replies as PropShopManager reads them: data.bounsShop{list[]{id,
+///   gift[0]{id,count},price,buy (0/1)},handtimes,timestamp (last refresh)}, timestamp.
+/// - InitFaction: UserData/updateBattleArray -> data.battleArray (0 XiongYing, 1 DuLang, 2 none).
+/// - InitFightValue: UserData/getRefreshUIByUserId -> data.tankFightValue, as ServerData reads it.
+/// Server times kept for count-downs (LotteryInfo.nowServerTime, ScoreShopInfo.nowtime) are the
+/// server time at game start (reply timestamp less the seconds run), so callers add the seconds run.
+/// </summary>
+public class UserData : MonoBehaviour
+{
+	static UserData instance;
+	public static UserData Instance { get { return instance; } }
+
+	public string[] controlType = new string[] { "touch", "joystick" };
+	private string _controlModel;
+	public List<string> nickList = new List<string> { "雷霆", "猎鹰", "铁拳", "疾风", "烈焰", "寒冰", "暗影", "苍狼", "赤焰", "飞虎", "黑豹", "银狐", "天狼", "钢牙", "战神", "孤鹰" };
+	/// <summary>
+	/// Capacity of each warehouse bag (equipment, materials).
+	/// </summary>
+	public int PackageTopCount = 100;
+	public List<BoundInfo> LoginBoundInfo = new List<BoundInfo>();
+	public List<BoundInfo> LoginKaiFu = new List<BoundInfo>();
+	public bool lingQuKaiFu;
+	public JsonData AllConfig;
+	public Faction mFaction = Faction.Null;
+	public long fightValueOfServer;
+	public VIPInfo mVIPInfo = new VIPInfo();
+	public ShouChouData mShouChouData = new ShouChouData();
+	public LotteryInfo mLotteryInfo = new LotteryInfo();
+	public LastBound mLastBound = new LastBound();
+	public ScoreShopInfo mScoreShopInfo = new ScoreShopInfo();
+	public MonthCardInfo mMonthCard = new MonthCardInfo();
+	public FightFundInfo mFightFund = new FightFundInfo();
+	public DanChouBoundSwitch mDanChouBoundSwitch = new DanChouBoundSwitch();
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	/// <summary>
+	/// The control mode (a controlType entry), kept in the save through Global.controlModel.
+	/// </summary>
+	public string controlModel
+	{
+		get
+		{
+			if ( _controlModel == null )
+				_controlModel = Global.Instance.controlModel;
+			return _controlModel;
+		}
+		set
+		{
+			_controlModel = value;
+			Global.Instance.controlModel = value;
+		}
+	}
+
+	public bool IsJoystickControl()
+	{
+		return controlModel == controlType[1];
+	}
+
+	/// <summary>
+	/// Fire button: in joystick mode; in touch mode a tap on an enemy picks the target instead.
+	/// </summary>
+	public bool IsButtonATK()
+	{
+		return IsJoystickControl();
+	}
+
+	public List<BoundInfo> LoginBound()
+	{
+		List<BoundInfo> t_list = lingQuKaiFu ? LoginKaiFu : LoginBoundInfo;
+		return t_list.Count > 0 ? t_list : null;
+	}
+
+	public bool UnlockGongNeng( GongNengType p_type )
+	{
+		return UnlockGongNeng( p_type, false );
+	}
+
+	/// <summary>
+	/// A feature opens once normal level N is passed (the thresholds of the unlock prompts), that
+	/// is once level N+1 is open: normal levels 0 to unLockLevel-1 are open. The growth fund opens at
+	/// a fight value of 1200. When it is shut and p_showPrompt is set, its prompt shows.
+	/// </summary>
+	public bool UnlockGongNeng( GongNengType p_type, bool p_showPrompt )
+	{
+		int t_level = 0;
+		PromptInfo t_prompt = PromptInfo.Null;
+		switch ( p_type )
+		{
+		case GongNengType.XingJiDuoBao: t_level = 5; t_prompt = PromptInfo.DuoBaoUnlock; break;
+		case GongNengType.EquipSystem: t_level = 5; t_prompt = PromptInfo.EquipSystem; break;
+		case GongNengType.EndlessLevel: t_level = 6; t_prompt = PromptInfo.EndessModeUnlock; break;
+		case GongNengType.GoldLevel01: t_level = 7; t_prompt = PromptInfo.LackOfGoldLevel01; break;
+		case GongNengType.EilteLevel: t_level = 10; t_prompt = PromptInfo.LockJingYingLevel; break;
+		case GongNengType.MaterialLevel01: t_level = 10; t_prompt = PromptInfo.LackOfExpLevel01; break;
+		case GongNengType.GoldLevel02: t_level = 15; t_prompt = PromptInfo.LackOfGoldLevel02; break;
+		case GongNengType.HellLevel: t_level = 20; t_prompt = PromptInfo.LockDiYuLevel; break;
+		case GongNengType.Driver: t_level = 20; t_prompt = PromptInfo.DriverUnlock; break;
+		case GongNengType.MaterialLevel02: t_level = 20; t_prompt = PromptInfo.LackOfExpLevel02; break;
+		case GongNengType.PKMode: t_level = 25; t_prompt = PromptInfo.PVPModelUnlock; break;
+		case GongNengType.GoldLevel03: t_level = 25; t_prompt = PromptInfo.LackOfGoldLevel03; break;
+		case GongNengType.MaterialLevel03: t_level = 30; t_prompt = PromptInfo.LackOfExpLevel03; break;
+		case GongNengType.FightFund: t_prompt = PromptInfo.LackOfFight1200; break;
+		}
+		bool t_open;
+		if ( p_type == GongNengType.FightFund )
+			t_open = fightValueOfServer >= 1200;
+		else
+			t_open = t_level == 0 || ServerData.Instance.database.unLockLevel > t_level + 1;
+		if ( !t_open && p_showPrompt )
+			UIMananger.Instance.InstantiateUI( GameUI.Panel_Prompt_AutoHide ).GetComponent<UIPromptInfo_AutoHide>().SetPrompt( t_prompt );
+		return t_open;
+	}
+
+	public void SetAllConfig( string p_text )
+	{
+		Debuger.Log( "SetAllConfig>>" + p_text );
+		AllConfig = JsonMapper.ToObject( p_text );
+		if ( AllConfig["ret"].ToString() != "1000" )
+			return;
+		TankActiveSystem.Instance.InitData( AllConfig );
+		WeatherSystem.Instance.InitData( AllConfig );
+		ModelActiveness.Instance.InitBounds( AllConfig );
+		SystemRole.Instance.SetDriverPosTerm( AllConfig );
+		ActiveSystem.Instance.InitBannerVersion( AllConfig );
+		mDanChouBoundSwitch.Init( AllConfig );
+	}
+
+	public void SetLingQuKaiFuActive( JsonData p_jd )
+	{
+		lingQuKaiFu = (int)p_jd["data"]["lingQuKaiFu"] == 1;
+	}
+
+	/// <summary>
+	/// Login: the player's state from the basic info reply.
+	/// </summary>
+	public void InitData( JsonData p_jd )
+	{
+		mVIPInfo.Init( p_jd );
+		mVIPInfo.setVIPShop( p_jd );
+		mShouChouData.Init( p_jd );
+		InitMonthCard( p_jd );
+		InitFightFund( p_jd );
+		InitLotteryInfo( p_jd );
+		InitLotterLastBound( p_jd );
+		InitScoreInfo( p_jd );
+		InitFaction( p_jd );
+		InitFightValue( p_jd );
+	}
+
+	public void InitLotteryInfo( JsonData p_jd ) { mLotteryInfo.Init( p_jd ); }
+	public void InitLotterLastBound( JsonData p_jd ) { mLastBound.Init( p_jd ); }
+	public void InitScoreInfo( JsonData p_jd ) { mScoreShopInfo.Init( p_jd ); }
+	public void InitMonthCard( JsonData p_jd ) { mMonthCard.Init( p_jd ); }
+	public void InitFightFund( JsonData p_jd ) { mFightFund.Init( p_jd ); }
+
+	public void InitFaction( JsonData p_jd )
+	{
+		mFaction = (Faction)(int)p_jd["data"]["battleArray"];
+	}
+
+	public void InitFightValue( JsonData p_jd )
+	{
+		fightValueOfServer = long.Parse( p_jd["data"]["tankFightValue"].ToString() );
+	}
+
+	/// <summary>
+	/// A JSON array of numbers as an int array.
+	/// </summary>
+	public static int[] ToIntArray( JsonData p_jd )
+	{
+		int[] t_array = new int[p_jd.Count];
+		for ( int i = 0; i < t_array.Length; i++ )
+			t_array[i] = int.Parse( p_jd[i].ToString() );
+		return t_array;
+	}
+}
+
+/// <summary>
+/// First top-up (首充) state: data.firstIap.
+/// </summary>
+public class ShouChouData
+{
+	public bool isBuy;
+	public int count;
+	public int day;
+	public long getDate;
+	public List<string> sendList = new List<string>();
+
+	public void Init( JsonData p_jd )
+	{
+		JsonData t_jd = p_jd["data"]["firstIap"];
+		isBuy = (int)t_jd["isBuy"] == 1;
+		count = (int)t_jd["count"];
+		day = (int)t_jd["day"];
+		getDate = long.Parse( t_jd["getDate"].ToString() );
+		sendList.Clear();
+		for ( int i = 0; i < t_jd["sendList"].Count; i++ )
+			sendList.Add( t_jd["sendList"][i].ToString() );
+	}
+}
+
+public class LotteryItem
+{
+	public string id;
+	public int count;
+
+	public LotteryItem( JsonData p_jd )
+	{
+		id = p_jd["id"].ToString();
+		count = (int)p_jd["count"];
+	}
+}
+
+/// <summary>
+/// A box of the lottery round: claimable after count spins, gives num of id; getTime is when it
+/// was taken, 0 if not yet.
+/// </summary>
+public class LotteryBoxItem
+{
+	public string id;
+	public int count;
+	public int num;
+	public long getTime;
+
+	public LotteryBoxItem( JsonData p_jd )
+	{
+		id = p_jd["id"].ToString();
+		count = (int)p_jd["count"];
+		num = (int)p_jd["num"];
+		getTime = long.Parse( p_jd["getTime"].ToString() );
+	}
+}
+
+/// <summary>
+/// Lottery wheel state: data.lottery. Free spins come one an hour (3601 s after lastTime) while
+/// freeTimes last; the prizes refresh 6 h after freeRefreshTime, the box round ends at boxRefreshTime.
+/// </summary>
+public class LotteryInfo
+{
+	public int times;
+	public int freeTimes;
+	public long lastTime;
+	public long freeRefreshTime;
+	public long boxRefreshTime;
+	/// <summary>
+	/// Server time at game start: the reply's timestamp less the seconds run when it came.
+	/// </summary>
+	public long nowServerTime;
+	public List<LotteryItem> lotteryItemList = new List<LotteryItem>();
+	public List<LotteryBoxItem> boxItemList = new List<LotteryBoxItem>();
+
+	public void Init( JsonData p_jd )
+	{
+		JsonData t_jd = p_jd["data"]["lottery"];
+		times = (int)t_jd["times"];
+		freeTimes = (int)t_jd["freeTimes"];
+		lastTime = long.Parse( t_jd["lastTime"].ToString() );
+		freeRefreshTime = long.Parse( t_jd["freeRefreshTime"].ToString() );
+		boxRefreshTime = long.Parse( t_jd["boxRefreshTime"].ToString() );
+		nowServerTime = long.Parse( p_jd["timestamp"].ToString() ) - (long)getRunTime();
+		lotteryItemList.Clear();
+		for ( int i = 0; i < t_jd["lotteryItemList"].Count; i++ )
+			lotteryItemList.Add( new LotteryItem( t_jd["lotteryItemList"][i] ) );
+		boxItemList.Clear();
+		for ( int i = 0; i < t_jd["boxItemList"].Count; i++ )
+			boxItemList.Add( new LotteryBoxItem( t_jd["boxItemList"][i] ) );
+	}
+
+	/// <summary>
+	/// Seconds the game has run, to add to nowServerTime.
+	/// </summary>
+	public double getRunTime()
+	{
+		return Time.realtimeSinceStartup;
+	}
+
+	/// <summary>
+	/// The hour between free spins is still running.
+	/// </summary>
+	public bool freeCD
+	{
+		get { return lastTime + 3601 > nowServerTime + getRunTime(); }
+	}
+}
+
+/// <summary>
+/// What the last lottery spin won for the next one (data.lastBound), and the one before, which
+/// applied to the spin just made.
+/// </summary>
+public class LastBound
+{
+	public int bound;
+	public int lastBound;
+
+	public void Init( JsonData p_jd )
+	{
+		lastBound = bound;
+		bound = (int)p_jd["data"]["lastBound"];
+	}
+
+	public bool IsFree() { return bound == 1; }
+	public bool IsDoubleBound() { return bound == 2; }
+	public bool IsSanBeiBound() { return bound == 3; }
+	public bool IsDoubleBound_Last() { return lastBound == 2; }
+
+	public string LastAbount()
+	{
+		switch ( bound )
+		{
+		case 1: return "下次抽奖免费";
+		case 2: return "下次抽奖奖励双倍";
+		case 3: return "下次抽奖奖励三倍";
+		}
+		return "命运抽奖";
+	}
+}
+
+/// <summary>
+/// The score (PVP points) shop: data.bounsShop. It refreshes 6 h after timeLastRefresh.
+/// </summary>
+public class ScoreShopInfo
+{
+	public int[] ids = new int[0];
+	public string[] boundIds = new string[0];
+	public int[] boundIdCount = new int[0];
+	public string[] descs = new string[0];
+	public int[] prices = new int[0];
+	public int[] isBuys = new int[0];
+	public int handtimes;
+	public long timeLastRefresh;
+	/// <summary>
+	/// Server time at game start, as LotteryInfo.nowServerTime.
+	/// </summary>
+	public long nowtime;
+
+	public void Init( JsonData p_jd )
+	{
+		JsonData t_jd = p_jd["data"]["bounsShop"];
+		JsonData t_list = t_jd["list"];
+		ids = new int[t_list.Count];
+		boundIds = new string[t_list.Count];
+		boundIdCount = new int[t_list.Count];
+		descs = new string[t_list.Count];
+		prices = new int[t_list.Count];
+		isBuys = new int[t_list.Count];
+		for ( int i = 0; i < t_list.Count; i++ )
+		{
+			ids[i] = int.Parse( t_list[i]["id"].ToString() );
+			boundIds[i] = t_list[i]["gift"][0]["id"].ToString();
+			boundIdCount[i] = (int)t_list[i]["gift"][0]["count"];
+			descs[i] = ServerData.Instance.BoundsObjectsToAbount( boundIds[i], boundIdCount[i].ToString() );
+			prices[i] = (int)t_list[i]["price"];
+			isBuys[i] = int.Parse( t_list[i]["buy"].ToString() );
+		}
+		handtimes = (int)t_jd["handtimes"];
+		timeLastRefresh = long.Parse( t_jd["timestamp"].ToString() );
+		nowtime = long.Parse( p_jd["timestamp"].ToString() ) - (long)Time.realtimeSinceStartup;
+	}
+}
+
+/// <summary>
+/// Month card: data.monthCard; todayTime is the reply's timestamp.
+/// </summary>
+public class MonthCardInfo
+{
+	public long startTime = -1;
+	public long endTime;
+	public long todayTime;
+	public int[] months = new int[0];
+
+	public void Init( JsonData p_jd )
+	{
+		JsonData t_jd = p_jd["data"]["monthCard"];
+		startTime = long.Parse( t_jd["startTime"].ToString() );
+		endTime = long.Parse( t_jd["endTime"].ToString() );
+		months = UserData.ToIntArray( t_jd["months"] );
+		todayTime = long.Parse( p_jd["timestamp"].ToString() );
+	}
+}
+
+/// <summary>
+/// Growth fund (战力基金): data.growthFund.
+/// </summary>
+public class FightFundInfo
+{
+	public bool noBuy = true;
+	public int[] boundsStat = new int[0];
+
+	public void Init( JsonData p_jd )
+	{
+		JsonData t_jd = p_jd["data"]["growthFund"];
+		noBuy = (int)t_jd["noBuy"] == 1;
+		boundsStat = UserData.ToIntArray( t_jd["boundsStat"] );
+	}
+}
+
+/// <summary>
+/// Which single-exploration bonuses are on: data.confData.danChouBoundSwitch of the system config.
+/// </summary>
+public class DanChouBoundSwitch
+{
+	public bool DiamondSwitch;
+	public bool MaterailSwitch;
+
+	public void Init( JsonData p_jd )
+	{
+		JsonData t_jd = p_jd["data"]["confData"]["danChouBoundSwitch"];
+		DiamondSwitch = (int)t_jd["diamondSwitch"] == 1;
+		MaterailSwitch = (int)t_jd["materailSwitch"] == 1;
+	}
 }

@@ -1013,7 +1013,8 @@ public class BuyLightTimes
 ///   (ActiveSystem), danChouBoundSwitch{diamondSwitch,materailSwitch} (0/1).
 /// - SetLingQuKaiFuActive: UserData/getUserGameData -> data.lingQuKaiFu (1: the opening-event login
 ///   rewards, seriesConfData entries not "normal", apply to this player).
-/// - InitData: UserData/getUserGameData -> everything below but SetAllConfig and SetLingQuKaiFuActive.
+/// - InitData: UserData/getUserGameData -> all that the methods below read (gameVip, firstIap,
+///   monthCard, growthFund, lottery, lastBound, bounsShop, battleArray, tankFightValue, timestamp).
 /// - mVIPInfo.Init: data.gameVip{vipLv,hadDiamond}; mVIPInfo.setVIPShop: data.gameVip.vipShopList[]{id}.
 /// - mShouChouData.Init: data.firstIap{isBuy (0/1),count (first top-up, -1 when all claimed),day,
 ///   getDate,sendList[] (buyIds whose first-purchase bonus is used)}.

@@ -6,6 +6,10 @@ namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
+        public AudioClip clip;
+        public bool loop;
+        public float volume = 1f;
+
         public void Play()
         {
         }

@@ -1,4 +1,4 @@
-using System.Linq;
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -6,18 +6,26 @@ namespace Game.Tests
 {
     public class StartupTests : GameTest
     {
+        // God.Awake, LevelStarSystem.Awake and InitGameData.Start read every table, with no error logged, and the
+        // lookups the jobs make find their rows.
         [Fact]
         public void TheDataTablesLoadAtStartUpWithNoErrorAndServeTheJobsLookups()
         {
             var global = new GameObject("Global");
+            global.AddComponent<UserData>();
             global.AddComponent<God>();
             global.AddComponent<LevelStarSystem>();
             global.AddComponent<InitGameData>();
             Host.RunFrames(2);
 
             Assert.Empty(Host.Errors);
-            foreach (TankKind kind in new[] { TankKind.NaMiTK, TankKind.HunDunZZ })
-                Assert.NotNull(God.Instance.tankM.GetTankInfo(kind));
+            foreach (TankKind kind in Enum.GetValues(typeof(TankKind)))
+                if (kind != TankKind.Null)
+                    Assert.Equal(kind, God.Instance.tankM.GetTankInfo(kind).kind);
+            LevelInfo level = God.Instance.levelDataM.GetLevelInfo(LevelKind.puTongLevel, 1);
+            Assert.NotNull(God.Instance.levelDataM.GetMapInfo(level.mapIndex));
+            UserData.Instance.mVIPInfo.vipLv = 3;
+            Assert.True(VipData.getVipStaminaPlus() > 0);
         }
     }
 }

@@ -60,6 +60,9 @@ public static class Player
         Scene.Build("Panel", ui, typeof(UIPanel)).SetActive(true);
         Scene.Build("HUDRoot", ui, typeof(HUDRoot)).SetActive(true);
         var pub = (PublicUIManager)Scene.Add(ui, typeof(PublicUIManager));
+        pub.uiOver.gameObject.SetActive(false); // set by Start from OverGUI, empty in the scene
+        UnityEngine.Object.Destroy(pub.uiOver.gameObject);
+        pub.uiOver = null;
         Panel(pub.GUIPrompt, typeof(UIFriendlyPrompt));
         Panel(pub.GUIInputBan, typeof(M_UIInputBan));
         Panel(pub.GUINetworking, typeof(UINetworking));
@@ -80,7 +83,7 @@ public static class Player
             "taskInfo/title:UILabel", "taskInfo/Effect_UI:ParticleSystem", "PropPrompt/hpBack", "PropPrompt/timeStop",
             "PropPrompt/xunZhang", "PropPrompt/tieQiao", "PropPrompt/baoHuZhao", "PropPrompt/lianjiman", "PropPrompt/skillman",
             "PropPrompt/bishaman", "FireBts/ButtonFire/fireBar:UISprite", "FireBts/fireScrap:UISprite,TweenAlpha",
-            "FireBts/skillScrap:UISprite,TweenAlpha", "skillBar:UISprite", "FireBts/btSkill_02/skillBar:UISprite");
+            "FireBts/skillScrap:UISprite,TweenAlpha", "skillBar:UISprite,UIPlayTween,TweenScale", "FireBts/btSkill_02/skillBar:UISprite");
         foreach (string button in new[] { "btSkill_01", "FireBts/btSkill_02", "btBiSha_01", "FireBts/btBiSha_02", "btHelp" })
             Scene.Layout(pub.GameGUI, button + "/time:UILabel", button + "/Sprite_ico:UISprite", button + "/Sprite_mask:UISprite");
         Scene.Layout(game.endlessTime, "time:UILabel", "npc:UILabel");

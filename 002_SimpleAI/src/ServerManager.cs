@@ -1182,7 +1182,7 @@ public class ServerManager : MonoBehaviour
         lv++;
 
         int p_kind = 0;
-        if (God.Instance.levelDataM.curKind == LevelKind.Null)
+        if (God.Instance.levelDataM.curKind == LevelKind.puTongLevel)
         {
             p_kind = 0;
         }
@@ -1214,7 +1214,7 @@ public class ServerManager : MonoBehaviour
 
         LevelKind curKind = God.Instance.levelDataM.curKind;
         int p_kind;
-        if (curKind == LevelKind.Null)
+        if (curKind == LevelKind.puTongLevel)
         {
             p_kind = 0;
         }

@@ -91,12 +91,18 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo method = Messages.Find(GetType(), methodName, true);
-            if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
+            if (method == null)
             {
                 Host.Error("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
             object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
+            // A method that is not a coroutine is just called, as Unity does.
+            if (!typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
+            {
+                Messages.Invoke(this, method, args);
+                return null;
+            }
             IEnumerator routine;
             try
             {

@@ -87,6 +87,8 @@ public static class Player
         foreach (string button in new[] { "btSkill_01", "FireBts/btSkill_02", "btBiSha_01", "FireBts/btBiSha_02", "btHelp" })
             Scene.Layout(pub.GameGUI, button + "/time:UILabel", button + "/Sprite_ico:UISprite", button + "/Sprite_mask:UISprite");
         Scene.Layout(game.endlessTime, "time:UILabel", "npc:UILabel");
+        game.infiniteUI.SetActive(false);
+        Scene.Add(game.infiniteUI, typeof(UIInfiniteStartPrompt));
         foreach (GameObject button in new[] { game.lianJI.btLianJI01, game.lianJI.btLianJI02 })
         {
             Scene.Layout(button, "bar:UISprite");

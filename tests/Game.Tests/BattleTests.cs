@@ -72,8 +72,9 @@ namespace Game.Tests
         }
 
         // GameManager with its prefab fields, HeroManager with initPoint, PropsManager, InputManager,
-        // BtIndex_GameScene, and one enemy spawn point 6 m ahead of the hero releasing count tanks of kind dr001.
-        public static void BuildScene(int count)
+        // BtIndex_GameScene, and one enemy spawn point 6 m ahead of the hero releasing count tanks of kind dr001,
+        // on its own or, on a map fought in waves, through a NpcInitPointManager counting one wave.
+        public static void BuildScene(int count, bool waves)
         {
             Prefabs();
             GameObject root = Scene.Build("GameManager", null, typeof(GameManager), typeof(HeroManager), typeof(PropsManager),
@@ -86,22 +87,32 @@ namespace Game.Tests
             root.GetComponent<HeroManager>().mainHero = null;
             var point = Scene.Build("NpcInitPoint", null, typeof(NpcInitPoint)).GetComponent<NpcInitPoint>();
             point.transform.position = new Vector3(0, 0, 6);
-            Unset(point.initM);
-            point.initM = null;
+            if (waves)
+            {
+                point.initM.waveCount = 1;
+                point.initM.transform.parent = null;
+            }
+            else
+            {
+                Unset(point.initM);
+                point.initM = null;
+            }
             point.tanks = new[] { new NpcInitPoint.TankInfo { tankKind = NpcKind.dr001, count = count, props = new PropKind[0], xunLuoRange = 1 } };
             root.SetActive(true);
             point.gameObject.SetActive(true);
+            if (waves)
+                point.initM.gameObject.SetActive(true);
         }
 
         // Every scene the game requests is recorded; any but Main is a battle map.
-        public static void Prepare(int enemies)
+        public static void Prepare(int enemies, bool waves = false)
         {
             Loads.Clear();
             Host.SceneLoader = name =>
             {
                 Loads.Add(name);
                 if (name != "Main")
-                    BuildScene(enemies);
+                    BuildScene(enemies, waves);
             };
         }
 
@@ -122,10 +133,17 @@ namespace Game.Tests
 
         public static GameObject Task()
         {
+            UIGameTask task = Panel<UIGameTask>();
+            return task == null ? null : task.gameObject;
+        }
+
+        // The screen of that script among those opened under PublicUIManager's first child.
+        public static T Panel<T>() where T : Component
+        {
             Transform panel = PublicUIManager.Instance.transform.GetChild(0);
             for (int i = 0; i < panel.childCount; i++)
-                if (panel.GetChild(i).GetComponent<UIGameTask>() != null)
-                    return panel.GetChild(i).gameObject;
+                if (panel.GetChild(i).GetComponent<T>() != null)
+                    return panel.GetChild(i).GetComponent<T>();
             return null;
         }
 
@@ -133,6 +151,14 @@ namespace Game.Tests
         {
             World.RunUntil(() => GameManager.Instance.Enemys.Count > 0);
             return GameManager.Instance.Enemys[0].GetComponent<NpcAI>();
+        }
+
+        // The fire button held down, once the fight is on and the button shows.
+        public static void HoldFire()
+        {
+            World.RunUntil(() => GameBTManager.Instance != null && GameBTManager.Instance.buttonFire.activeInHierarchy &&
+                GameingDataSystem.Instance.mGameingState == GameingDataSystem.GameingState.Gameing);
+            GameBTManager.Instance.buttonFire.SendMessage("OnPress", true);
         }
 
         // The next bullet the hero fires meets the enemy: the triggers the physics engine would send to both.
@@ -188,7 +214,7 @@ namespace Game.Tests
             Assert.Equal(God.Instance.tankM.curSelectTank, hero.tankInfo.kind);
             NpcAI npc = Battle.Enemy();
             float full = npc.Hp;
-            GameBTManager.Instance.buttonFire.SendMessage("OnPress", true);
+            Battle.HoldFire();
             int atk = Battle.Hit(npc);
             Assert.True(atk > 0);
             Assert.Equal(full - atk, npc.Hp);

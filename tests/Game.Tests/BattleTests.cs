@@ -10,8 +10,8 @@ using State = GameingDataSystem.GameingState;
 namespace Game.Tests
 {
     // The battle as the game plays it: the battle scene jobs.md §A3 reads off its Instance users, built by
-    // Host.SceneLoader when a map's scene is requested, and the prefabs it instantiates, carrying the scripts and
-    // children the code reads from them (Resources.Load hands out one placeholder per path, which is given them).
+    // Host.SceneLoader when a map's scene is requested, and the prefabs it instantiates with the scripts and
+    // children the code reads from them (Resources.Load keeps one placeholder per path: Prefab fills it in).
     public static class Battle
     {
         public static readonly List<string> Loads = new List<string>();
@@ -42,6 +42,8 @@ namespace Game.Tests
 
         static void Prefabs()
         {
+            if (((GameObject)Resources.Load("Battle/Hero")).GetComponent<Hero>() != null)
+                return;
             GameObject hero = Prefab("Battle/Hero", new[] { typeof(CharacterController), typeof(RaceTank), typeof(Hero) });
             hero.tag = "Hero";
             Hero h = hero.GetComponent<Hero>();

@@ -106,5 +106,110 @@ namespace Game.Tests
             World.RunUntil(() => Battle.Loads.Contains("Main"));
             World.AssertNoException();
         }
+
+        // Job 17, endless mode: the challenge map asks the server for the run's level grid and marks the current
+        // level; the run loads its map (as the helper list's start does); clearing it moves on to the next map;
+        // quitting from the pause screen ends the run, settles it (signed) and uploads the score to the rank,
+        // then the score panel shows the best score and Continue goes back to Main.
+        [Fact]
+        public void AnEndlessRunMovesFromMapToMapAndSettlesItsScoreAndRank()
+        {
+            LogIn(6, 1);
+            foreach (string item in new[] { "ico_level", "point", "ico_tag", "mask", "ico_baoXiang" })
+                Battle.Prefab("GUI/Challenge/" + item, new[] { typeof(UISprite), typeof(TweenPosition) }, "name:UILabel");
+            Screen("GUI/Challenge/Panel_ChallengeLevel", typeof(UIChallengeLevel), "Panel_levelList/List:BoxCollider", "buttons/Button_fanhui",
+                "buttons/Button_guize", "buttons/Button_chuzheng", "Panel/Button_rule", "Panel/LightAnimation:LightAnimation", "Background/Label:UILabel",
+                "centerPoint", "downPoint");
+            Screen("GUI/Panel_InfiniteSettle", typeof(UIInfiniteSettleM), "Container_box/ButtonContinue", "Container_settle/ButtonContinue",
+                "Container_settle/scoreOfMax:UILabel", "Container_settle/score:UILabel", "Container_settle/scoreOfAdd:UILabel",
+                "Container_settle/bestScores:UIPlayTween", "Container_settle/material:UIGrid", "Container_box/boxs:UIGrid", "Container_box/material:UIGrid");
+            Battle.Prefab("GUI/Panel_InfiniteSettle", new Type[0], "Container_box:UIInfiniteSettle_box", "Container_settle:UIInfiniteSettle_settle");
+            ChallengeLevelInfoM endless = God.Instance.challengeLevelM;
+            string uid = ServerManager.UserID;
+
+            GameObject map = UIMananger.Instance.InstantiateUI(GameUI.ChallengeLevel);
+            Assert.EndsWith("/startInfiteMission/" + uid + "/" + Battle.Md5(uid), Battle.Request("/startInfiteMission/").Url);
+            World.RunUntil(() => endless.levelInfos.Count > 0);
+            Assert.Equal(LevelKind.infiniteLevel, God.Instance.levelDataM.curKind);
+            Host.RunSeconds(1f);
+            Transform list = map.transform.Find("Panel_levelList/List");
+            Assert.Contains(Enumerable.Range(0, list.childCount), i => list.GetChild(i).GetComponent<UISprite>().spriteName == "biaozhi_huang");
+
+            string first = endless.GetLevelName();
+            Battle.Call(Scene.Build("listGUI", null, typeof(UIList)).GetComponent<UIList>(), "OnLightAnimationCallback");
+            World.RunUntil(() => Battle.Loads.Count == 1);
+            Assert.Equal(first, Battle.Loads[0]);
+            KillEveryEnemy();
+            World.RunUntil(() => Battle.Loads.Count == 2);
+            Assert.Equal(new Vector2(1, 0), endless.curLevelIndex);
+            int score = GameingDataSystem.Instance.mScore;
+            Assert.True(score > 0);
+
+            World.RunUntil(() => GameingDataSystem.Instance.mGameingState == State.Gameing && PublicUIManager.Instance.GameGUI.activeSelf);
+            UICamera.Tap(PublicUIManager.Instance.GameGUI.transform.Find("ButtonPause").gameObject);
+            UICamera.Tap(PublicUIManager.Instance.PauseGUI.GetComponent<UIPause>().buttonQuit);
+            WwwRequest end = Battle.Request("/passInfiteMission/");
+            Assert.EndsWith("/passInfiteMission/" + uid + "/0/" + score + "/1/1/0/0/0/" + Battle.Md5(uid, 0, score, 1, 1, 0, 0, 0), end.Url);
+            Assert.Equal("1", Battle.Form(end)["taskTank1"]);
+            string upload = Battle.Form(Battle.Request("/uploadScoreToRank/"))["uploadData"];
+            Assert.Equal(score, (int)LitJson.JsonMapper.ToObject(System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(upload)))["score"]);
+            UIInfiniteSettleM settle = Battle.Panel<UIInfiniteSettleM>();
+            GameObject panel = settle.transform.Find("Container_settle").gameObject;
+            World.RunUntil(() => panel.activeSelf);
+            Assert.Equal(score, ServerData.Instance.database.maxScore);
+            UICamera.Tap(panel.transform.Find("ButtonContinue").gameObject);
+            World.RunUntil(() => Battle.Loads.Contains("Main"));
+            Assert.Empty(endless.levelInfos);
+            World.AssertNoException();
+        }
+
+        // Job 20, PVP: the lobby offers the gold tier free while a free entry is left; joining it opens the
+        // matching screen, which asks the server for a rival a few seconds later, shows it and loads one of the
+        // four arenas. The result screen (which no code opens) reports a win and shows the points gained; the
+        // reply sets the PVP record; Continue goes back to Main.
+        [Fact]
+        public void PvpMatchesARivalLoadsAnArenaAndTheResultCreditsItsPoints()
+        {
+            LogIn(25, 1);
+            string[] tiers = { "Item_Gold", "Item_Diamond", "Item_SuperDiamond" };
+            Battle.Prefab("GUI/PVPUI/Panel_TE_PVPUI", new[] { typeof(PVPMainUI) }, tiers.SelectMany(t => new[] { t + "/label01:UILabel", t + "/BT_Join/Label:UILabel" })
+                .Concat(new[] { "Container_down/Image Button_Back", "Button_ScoreShop", "Button_rule", "Label_Info:UILabel" }).ToArray());
+            Battle.Prefab("GUI/PVPUI/Panel_TE_PVPMatching", new[] { typeof(PVPMatching) }, "rightInfo:TweenPosition", "finAni", "pvpLeft:UISprite",
+                "Label_TankNameLeft:UILabel", "IcoLeft:UISprite", "Label_LeftInfo:UILabel", "rightInfo/pvpRight:UISprite", "rightInfo/Label_TankNameRight:UILabel",
+                "rightInfo/IcoRight:UISprite", "rightInfo/Label_RightInfo:UILabel", "BT_cancel");
+            Battle.Prefab("GUI/PVPUI/Panel_TE_PVPOver", new[] { typeof(UIPanel), typeof(PVPOver) }, "ani/ButtonContinue", "ani/IcoTitle:UISprite",
+                "ani/SpriteTag01:UISprite", "ani/SpriteTag02:UISprite", "ani/icoLeft:UISprite", "ani/icoRight:UISprite", "ani/Label_mName:UILabel",
+                "ani/Label_itName:UILabel", "ani/TitleBg", "ani/materialIco/points:UISprite", "ani/materialIco/points/Label:UILabel",
+                "ani/materialIco/money:UISprite", "ani/materialIco/money/Label:UILabel");
+            Scene.Build("AccountGUI", null, typeof(UIAccount)).SetActive(true);
+            PVPIInfo pvp = God.Instance.pvpInfo;
+            string uid = ServerManager.UserID;
+
+            GameObject lobby = UIMananger.Instance.InstantiateUI(GameUI.PvpMain);
+            Assert.Equal("免费", lobby.transform.Find("Item_Gold/BT_Join/Label").GetComponent<UILabel>().text);
+            UICamera.Tap(lobby.transform.Find("Item_Gold/BT_Join").gameObject);
+            Assert.Equal(1, pvp.pvpLevelIndex);
+            Assert.NotNull(Battle.Panel<PVPMatching>());
+            Host.RunSeconds(2.9f);
+            Assert.DoesNotContain(Host.Requests, r => r.Url.Contains("/startPVP/"));
+            Assert.EndsWith("/startPVP/" + uid + "/1/" + Battle.Md5(uid, 1), Battle.Request("/startPVP/").Url);
+            World.RunUntil(() => Battle.Loads.Count > 0);
+            Assert.Equal(new object[] { "Rival", 100 }, new object[] { pvp.pvpRival.userName, pvp.pvpRival.fight });
+            Assert.Contains(Battle.Loads[0], new[] { "PVP_1", "PVP_2", "PVP_3", "PVP_4" });
+
+            GameObject result = UIMananger.Instance.InstantiateUI(GameUI.PvpStatistics);
+            Assert.EndsWith("/passPVP/" + uid + "/1/" + Battle.Md5(uid, 1), Battle.Request("/passPVP/").Url);
+            GameObject continueButton = result.transform.Find("ani/ButtonContinue").gameObject;
+            World.RunUntil(() => pvp.totalTimes == 1);
+            Assert.False(continueButton.activeSelf);
+            Host.RunSeconds(2.5f);
+            Assert.True(continueButton.activeSelf);
+            Assert.Equal("10", result.transform.Find("ani/materialIco/points/Label").GetComponent<UILabel>().text);
+            Assert.False(result.transform.Find("ani/materialIco/money").gameObject.activeSelf);
+            Assert.Equal(new[] { 1, 1, 0, 10 }, new[] { pvp.totalTimes, pvp.winTimes, pvp.freeTimes, pvp.bounsPoint });
+            UICamera.Tap(continueButton);
+            World.RunUntil(() => Battle.Loads.Contains("Main"));
+            World.AssertNoException();
+        }
     }
 }

@@ -45,12 +45,7 @@ public static class Scene
             string[] parts = node.Split(':');
             Transform t = root.transform;
             foreach (string name in parts[0].Split('/'))
-            {
-                Transform found = t.Find(name);
-                t = found ?? Scene.Build(name, t.gameObject).transform;
-                if (found == null)
-                    t.gameObject.SetActive(true);
-            }
+                t = t.Find(name) ?? Scene.Build(name, t.gameObject).transform;
             t.gameObject.SetActive(true);
             if (parts.Length > 1)
             {

@@ -71,7 +71,7 @@ public static class Player
         Panel(pub.ReviveGUI, typeof(UIRevive));
         Panel(pub.LackOfDiamond, typeof(UILackOfDiamond));
         Panel(pub.LackOfGold, typeof(UIGoldBuZu));
-        Panel(pub.teachGUI, typeof(UITeach_TE));
+        Panel(pub.teachGUI, typeof(UIPanel), typeof(UITeach_TE));
         Panel(pub.Warning, typeof(UIWarning));
         Panel(pub.GameGUI, typeof(GameBTManager), typeof(UIGame));
         UIGame game = pub.GameGUI.GetComponent<UIGame>();

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: the built-in components. They keep their values and draw or play nothing;
-// NavMeshAgent moves its transform straight toward its destination at its speed.
+// Stand-in for the Unity engine: the built-in components. They keep their values (an AudioSource whether it is playing)
+// and draw or play nothing; NavMeshAgent moves its transform straight toward its destination at its speed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,12 +10,16 @@ namespace UnityEngine
         public bool loop;
         public float volume = 1f;
 
+        public bool isPlaying { get; private set; }
+
         public void Play()
         {
+            isPlaying = true;
         }
 
         public void Stop()
         {
+            isPlaying = false;
         }
     }
 

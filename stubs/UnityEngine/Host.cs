@@ -65,6 +65,7 @@ namespace UnityEngine
         static string levelToLoad;
         static readonly List<AsyncOperation> levelOperations = new List<AsyncOperation>();
 
+        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static int frameCount;
         internal static double gameTime;
         internal static double realTime;
@@ -122,6 +123,13 @@ namespace UnityEngine
             ProcessDestroys();
             LoadPendingLevel();
             inEndOfFrame = false;
+            keysDown.Clear();
+        }
+
+        // Presses a key (the device's Back button is Escape): Input.GetKeyDown sees it during the next frame.
+        public static void PressKey(KeyCode key)
+        {
+            keysDown.Add(key);
         }
 
         public static void RunFrames(int n)
@@ -166,6 +174,7 @@ namespace UnityEngine
             timedDestroys.Clear();
             levelToLoad = null;
             levelOperations.Clear();
+            keysDown.Clear();
             frameCount = 0;
             gameTime = 0;
             realTime = 0;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input (nothing is ever pressed), Physics (nothing is ever hit), immediate-mode
+// Stand-in for the Unity engine: Input (only keys the host presses with Host.PressKey, for one frame), Physics (nothing is ever hit), immediate-mode
 // GUI (draws nothing) and the Android device bridge (calls are logged and do nothing; no payment completes).
 using System;
 
@@ -20,7 +20,7 @@ namespace UnityEngine
         public static Vector3 mousePosition { get { return Vector3.zero; } }
 
         public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return Host.keysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }

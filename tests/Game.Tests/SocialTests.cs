@@ -1,0 +1,393 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The Main scene the social and settings jobs run in, and the prefabs their screens instantiate.
+    static class Menu
+    {
+        // The Main scene's MenuSceneUIManager, built inactive with every panel hidden (as the scene saves them),
+        // the 2D tank models under it and the tutorial button indexes. The caller attaches the panel scripts,
+        // then switches it on.
+        public static MenuSceneUIManager Build()
+        {
+            GameObject main = Scene.Build("Main", null, typeof(MenuSceneUIManager), typeof(BtIndex_MenuScene), typeof(BtIndex_GameScene));
+            var menu = main.GetComponent<MenuSceneUIManager>();
+            foreach (FieldInfo f in typeof(MenuSceneUIManager).GetFields())
+                (f.GetValue(menu) as GameObject)?.SetActive(false);
+            GameObject models = Scene.Build("UIModelRoot", null);
+            Scene.Build("TankModels", models, typeof(Tank2DModelManager)).SetActive(true);
+            models.SetActive(true);
+            var say = (UITeachSay)Scene.Add(menu.TeachSayGUI, typeof(UITeachSay));
+            say.posObj = new[] { Scene.Build("pos0", menu.TeachSayGUI) };
+            Prefab("Panel_Alert", typeof(UIAlertView), "buttonCancel/Label:UILabel", "buttonEnterLeft/Label:UILabel", "buttonEnterMid/Label:UILabel");
+            Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
+            return menu;
+        }
+
+        // Logged in, with the Main scene built and shown; panels get their scripts (and layout) from attach.
+        public static MenuSceneUIManager LogIn(Action<MenuSceneUIManager> attach = null)
+        {
+            World.LogIn();
+            MenuSceneUIManager menu = Build();
+            attach?.Invoke(menu);
+            menu.gameObject.SetActive(true);
+            Host.RunFrames(2);
+            return menu;
+        }
+
+        // The placeholder Resources.Load gives for a prefab path, given the scripts and children the prefab holds.
+        public static GameObject Prefab(string path, Type script, params string[] layout)
+        {
+            var prefab = (GameObject)Resources.Load(path);
+            if (script != null && !Array.Exists(prefab.GetComponents<Component>(), script.IsInstanceOfType))
+                Scene.Add(prefab, script);
+            Scene.Layout(prefab, layout);
+            return prefab;
+        }
+
+        // The newest alert under PublicUIManager.
+        public static UIAlertView Alert()
+        {
+            Transform ui = PublicUIManager.Instance.transform;
+            for (int i = ui.childCount - 1; i >= 0; i--)
+                if (ui.GetChild(i).GetComponent<UIAlertView>() is UIAlertView alert && alert)
+                    return alert;
+            return null;
+        }
+
+        // A private method of the game's code, called as the engine or a callback would.
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        public static JsonData Json(string text)
+        {
+            return JsonMapper.ToObject(text);
+        }
+
+        public static WwwRequest Last(string path)
+        {
+            return Host.Requests.LastOrDefault(r => r.Url.Contains(path));
+        }
+
+        public static int Gold { get { return ServerData.Instance.database.goldCount; } }
+    }
+
+    public class SocialTests : GameTest
+    {
+
+        // Job 32: the system tab lists the mail from the main-info reply; tapping it opens the alert with its
+        // attachment; confirming deletes the mail on the server and saves the attachment (1000 gold).
+        [Fact]
+        public void AMailIsOpenedItsAttachmentClaimedAndTheMailDeleted()
+        {
+            MenuSceneUIManager menu = Menu.LogIn(m =>
+            {
+                Scene.Add(m.emailGUI, typeof(UIScrollView), typeof(UIEmail));
+                Scene.Layout(m.emailGUI, "bt_System:UIToggle", "bt_Private:UIToggle", "bt_firends:UIToggle", "listParent:UIGrid");
+            });
+            Menu.Prefab("ItemPrefabOfEmail", null, "title:UILabel", "content:UILabel", "time:UILabel", "ButtonLingQu");
+            JsonData info = Menu.Json(World.Reply("UserData/getRefreshUIByUserId"));
+            ServerData.Instance.SetEmailInfo(info);
+            ServerData.Instance.SetFirendAddEmail(info);
+            int gold = Menu.Gold;
+
+            menu.emailGUI.SetActive(true);
+            Host.RunFrames(3);
+            Transform row = menu.emailGUI.GetComponent<UIEmail>().listParent.transform.GetChild(0);
+            Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
+            Assert.True(menu.emailGUI.GetComponent<UIEmail>().tanHao_System.activeSelf);
+            UICamera.Tap(row.Find("0").gameObject);
+            UIAlertView alert = Menu.Alert();
+            Assert.Equal("Welcome, commander.", alert.abountLabel.text);
+            UICamera.Tap(alert.buttonEnterMid);
+            World.RunUntil(() => Menu.Gold == gold + 1000);
+
+            string uid = ServerManager.UserID;
+            Assert.EndsWith("/GameMail/removeMailById/mail1/" + uid + "/" + Encoders.Md5Sum("YOUR_SIGNING_KEY" + "mail1" + uid), Menu.Last("removeMailById").Url);
+            Assert.Equal(0, ServerData.Instance.database.emailInfo.Count);
+            World.AssertNoException();
+        }
+
+        // Job 33: the power ranking from the server (the player's own row carries the server's rank and is
+        // selected, its tank shown), then a friend request by nickname and the server's answers to it.
+        [Fact]
+        public void TheRankingListsThePlayersAndAFriendRequestIsSentByName()
+        {
+            MenuSceneUIManager menu = Menu.LogIn(m =>
+            {
+                var list = (UIList)Scene.Add(m.listGUI, typeof(UIList));
+                Scene.Layout(m.listGUI, "LightAnimation:LightAnimation", "TankInfo", "rankList:UIGrid",
+                    "buttonRankList:UIToggle", "buttonRankList/Label_title:UILabel", "buttonFirendsList:UIToggle", "buttonFirendsList/Label_title:UILabel");
+                list.tanks = Enum.GetValues(typeof(TankKind)).Cast<TankKind>().Select(k => new GameObject("tank" + k).AddComponent<RaceTank>()).ToArray();
+                list.zhuangBeiIco = Enumerable.Range(0, 4).Select(i => (UISprite)Scene.Add(Scene.Build("equip" + i, m.listGUI), typeof(UISprite))).ToArray();
+                Scene.Add(m.yaoqingFirendGUI, typeof(UIAddFirend));
+            });
+            Menu.Prefab("ItemPrefabOfList", null, "Score_ll:UILabel", "Score_ll/title:UILabel", "Buy", "bt_AddFriend", "Sprite_levelIco_ll:UISprite",
+                "rank_ll:UILabel", "light_ll", "duiHao", "lightTime_ll:UILabel", "name_ll:UILabel", "Sprite_tankIco_ll:UISprite", "tankLevel:UILabel", "background:UISprite");
+            string model = God.Instance.tankM.GetTankInfo(TankKind.NaMiTK).getProperty(1, 0).tankModelId;
+            Menu.Prefab("Models_Tank/" + model, typeof(Animation));
+
+            menu.listGUI.SetActive(true);
+            UIList.Instance.SetShow(UIList.ListShowGUI.RankWorldGUI);
+            World.RunUntil(() => menu.listGUI.GetComponent<UIList>().rankList.transform.childCount == 1);
+
+            Assert.Contains("/Rank/getFightValueRank/", Menu.Last("/Rank/").Url);
+            Transform row = UIList.Instance.rankList.transform.GetChild(0);
+            Assert.Equal("Commander", row.Find("name_ll").GetComponent<UILabel>().text);
+            Assert.Equal("100", row.Find("Score_ll").GetComponent<UILabel>().text);
+            Assert.Equal("1", row.Find("rank_ll").GetComponent<UILabel>().text);
+            Assert.Equal("Ranking_Info2", row.Find("background").GetComponent<UISprite>().spriteName);
+            Transform tank = UIList.Instance.tanks[(int)TankKind.NaMiTK].transform;
+            Assert.Contains(Enumerable.Range(0, tank.childCount), i => tank.GetChild(i).name == model + "(Clone)");
+
+            UIList.Instance.SetShow(UIList.ListShowGUI.FriendGUI);
+            UICamera.Tap(UIList.Instance.btAddFirend);
+            var add = menu.yaoqingFirendGUI.GetComponent<UIAddFirend>();
+            add.nickName.value = "Wingman";
+            UICamera.Tap(add.bt_YaoQing);
+            UILabel prompt = UIFriendlyPrompt.Instance.prompt;
+            World.RunUntil(() => prompt.text == "您的邀请已经发出，请耐心等待！");
+            Assert.Equal("friendName=Wingman", Menu.Last("/UserFriend/addFriendByNameToSendMsg/").Body);
+            Menu.Call(add, "OHTTP_AddFriend", "{\"ret\":\"-1019\",\"data\":{}}");
+            Assert.Equal("该用户不存在！请重新输入！", prompt.text);
+            Menu.Call(add, "OHTTP_AddFriend", "{\"ret\":\"-1022\",\"data\":{}}");
+            Assert.Equal("不能添加自己为好友！", prompt.text);
+            World.AssertNoException();
+        }
+
+        // Job 34 (dormant: nothing fills the task): a finished daily task is claimed; its reward is saved and the
+        // panel shows the next task from the reply.
+        [Fact]
+        public void AFinishedDailyTaskIsClaimedAndTheNextOneShown()
+        {
+            MenuSceneUIManager menu = Menu.LogIn(m =>
+            {
+                Scene.Add(m.taskGUI, typeof(UITaskGUI));
+                Scene.Layout(m.taskGUI, "bt_Get/Label:UILabel");
+            });
+            ServerData.Instance.database.taskData = Menu.Json("{\"name\":\"Kill 5 tanks\",\"taskType\":\"killTank\",\"times\":5,\"count\":5,"
+                + "\"rewardId\":\"ME001\",\"rewardCount\":500,\"prompt\":\"\"}");
+            int gold = Menu.Gold;
+
+            menu.taskGUI.SetActive(true);
+            var task = menu.taskGUI.GetComponent<UITaskGUI>();
+            Assert.EndsWith("(5/5)", task.la_Target.text);
+            UICamera.Tap(task.bt_Get);
+            World.RunUntil(() => Menu.Alert() != null);
+
+            Assert.Equal(gold + 500, Menu.Gold);
+            Assert.Equal("Pass a level", task.la_Target.text);
+            Assert.Equal("前往", task.bt_Get.transform.Find("Label").GetComponent<UILabel>().text);
+            World.AssertNoException();
+        }
+
+        static MenuSceneUIManager OpenActiveness()
+        {
+            MenuSceneUIManager menu = Menu.LogIn(m =>
+            {
+                var ui = (UIActiveness)Scene.Add(m.activenessGUI, typeof(UIActiveness));
+                Scene.Layout(m.activenessGUI, "background:UISprite", "Go");
+                ui.taskAbount = Enumerable.Range(0, 8).Select(i => (UILabel)Scene.Add(Scene.Build("task" + i, m.activenessGUI), typeof(UILabel))).ToArray();
+                ui.stars = Enumerable.Range(0, 5).Select(i => Scene.Build("star" + i, m.activenessGUI)).ToArray();
+            });
+            menu.activenessGUI.SetActive(true);
+            return menu;
+        }
+
+        // Job 35: with 20 points (the login data) the first reward is offered; claiming it saves activity1's
+        // reward from the config (1000 gold) and the next tier waits for 40 points.
+        [Fact]
+        public void TheFirstActivenessRewardIsClaimedAt20Points()
+        {
+            var ui = OpenActiveness().activenessGUI.GetComponent<UIActiveness>();
+            int gold = Menu.Gold;
+            Assert.Equal("20", ui.title.text);
+            Assert.True(ui.objLingQuBounds.activeSelf);
+
+            Menu.Call(ui, "OnLingQuCallback");
+            World.RunUntil(() => Menu.Alert() != null);
+
+            Assert.Contains("/UserSystemData/getActivitiesReward/", Menu.Last("getActivitiesReward").Url);
+            Assert.Equal(gold + 1000, Menu.Gold);
+            Assert.Equal(1, ModelActiveness.Instance.mGetTimes);
+            Assert.True(ui.objWeiWanCheng.activeSelf);
+            Assert.False(ui.objLingQuBounds.activeSelf);
+            Assert.Equal("2000", ui.boundCount.text);
+            World.AssertNoException();
+        }
+
+        // Rule: a reward tier opens every 20 points (one star per 20), and after five claims only "tomorrow" shows.
+        [Fact]
+        public void ActivenessTiersOpenEvery20Points()
+        {
+            var ui = OpenActiveness().activenessGUI.GetComponent<UIActiveness>();
+            Action<int, int> set = (getTimes, points) =>
+            {
+                string tasks = string.Join(",", Enumerable.Range(0, 8).Select(i =>
+                    "{\"name\":\"t" + i + "\",\"times\":" + (i == 0 ? points : 0) + ",\"count\":99,\"activeNum\":1}"));
+                ModelActiveness.Instance.Init(Menu.Json("{\"data\":{\"activityTask\":{\"getTimes\":" + getTimes + ",\"count\":5,\"task\":[" + tasks + "]}}}"));
+                ui.OnGetInfo();
+            };
+
+            set(1, 39);
+            Assert.False(ModelActiveness.Instance.IsActivness());
+            Assert.True(ui.objWeiWanCheng.activeSelf);
+            Assert.Equal(new[] { true, false, false, false, false }, ui.stars.Select(s => s.activeSelf));
+            set(1, 40);
+            Assert.True(ModelActiveness.Instance.IsActivness());
+            Assert.True(ui.objLingQuBounds.activeSelf);
+            Assert.Equal(2, ui.stars.Count(s => s.activeSelf));
+            Assert.Equal("2000", ui.boundCount.text);
+            set(5, 100);
+            Assert.True(ui.objMingRiLingQu.activeSelf);
+            Assert.False(ui.objLingQuBounds.activeSelf);
+            Assert.Equal("5000", ui.boundCount.text);
+        }
+
+        // The achievements screen as UIMain.BtChengJiuCallback instantiates it.
+        static UIChengJiu OpenAchievements()
+        {
+            Menu.LogIn();
+            Menu.Prefab("GUI/Panel_TE_ChengJiu", typeof(UIChengJiu), "Scroll View_Desc:UIScrollView", "Scroll View_Desc/UIGrid:UIGrid",
+                "Container_down/Image Button_Back", "btTiaoZhanLevel/tanHao", "btYongWangZhiQian/tanHao", "btTiShengEquip/tanHao",
+                "btTiShengZhuangJia/tanHao", "btDriver/tanHao");
+            Menu.Prefab("GUI/ItemPrefabOfChengJiu01", null, "Ico:UISprite", "LabelTitle:UILabel", "LabelDesc:UILabel", "IcoBound:UISprite",
+                "textBoundCount:UILabel", "progress:UILabel", "Go/Label:UILabel", "Go/bg", "Go/go", "lock");
+            Menu.Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
+            var ui = UIMananger.Instance.InstantiateUI(GameUI.ChengJiuUI).GetComponent<UIChengJiu>();
+            World.RunUntil(() => Rows(ui).Length > 0);
+            return ui;
+        }
+
+        static Transform[] Rows(UIChengJiu ui)
+        {
+            Transform grid = ui.transform.Find("Scroll View_Desc/UIGrid");
+            return Enumerable.Range(0, grid.childCount).Select(grid.GetChild).Where(r => r.gameObject.activeSelf && !r.name.EndsWith("(Clone)")).ToArray();
+        }
+
+        // Job 36: the progress from the server shows the level achievements, the finished first one claimable;
+        // claiming it saves its reward (1000 gold) and the row leaves the list.
+        [Fact]
+        public void AFinishedAchievementIsClaimed()
+        {
+            UIChengJiu ui = OpenAchievements();
+            int gold = Menu.Gold;
+            Transform[] rows = Rows(ui);
+            Assert.Equal(new[] { "First level", "First elite level", "First hell level", "Endless" },
+                rows.Select(r => r.Find("LabelTitle").GetComponent<UILabel>().text));
+            Assert.Equal("领奖", rows[0].Find("0/Label").GetComponent<UILabel>().text);
+            Assert.Equal("完成度：100%", rows[0].Find("progress").GetComponent<UILabel>().text);
+            Assert.True(ui.btTiaoZhanLevel.transform.Find("tanHao").gameObject.activeSelf);
+
+            UICamera.Tap(rows[0].Find("0").gameObject);
+            World.RunUntil(() => Menu.Alert() != null);
+
+            string uid = ServerManager.UserID;
+            Assert.EndsWith("/Accomplishment/getUserAccomplishmentByUserId/" + uid + "/cj1/" + Encoders.Md5Sum("YOUR_SIGNING_KEY" + uid + "cj1"),
+                Menu.Last("getUserAccomplishmentByUserId").Url);
+            Assert.Equal(gold + 1000, Menu.Gold);
+            World.RunUntil(() => Rows(ui).Length == 3);
+            Assert.False(ui.btTiaoZhanLevel.transform.Find("tanHao").gameObject.activeSelf);
+            World.AssertNoException();
+        }
+
+        // Rule: a claim the server refuses (-3017 not done, -3016 already claimed) shows ServerManager's prompt
+        // and grants nothing, though the local progress said done.
+        [Fact]
+        public void RefusedAchievementClaimsShowTheirPromptAndGrantNothing()
+        {
+            UIChengJiu ui = OpenAchievements();
+            SystemChengJiu.Instance.SetProgress(Menu.Json("{\"data\":{\"accomplishment\":["
+                + "{\"id\":\"cj7\",\"typeId\":\"upTank\",\"index\":1,\"times\":1,\"count\":1,\"timestamp\":-1},"
+                + "{\"id\":\"cj8\",\"typeId\":\"upStar\",\"index\":1,\"times\":1,\"count\":1,\"timestamp\":-1}]}}"));
+            int gold = Menu.Gold;
+            UICamera.Tap(ui.btTiShengZhuangJia);
+            World.RunUntil(() => Rows(ui).Length == 3);
+            Transform[] rows = Rows(ui);
+
+            foreach (var (row, prompt) in new[] { (1, "成就未达成"), (2, "成就已领取") })
+            {
+                UICamera.Tap(rows[row].Find(row.ToString()).gameObject);
+                World.RunUntil(() => PublicUIManager.Instance.transform.GetChild(0).gameObject.GetComponentInChildren<UIPromptInfo>() != null);
+                UIPromptInfo info = PublicUIManager.Instance.transform.GetChild(0).gameObject.GetComponentInChildren<UIPromptInfo>();
+                Assert.Equal(prompt, info.textInfo.text);
+                UICamera.Tap(info.btAffirm);
+                Host.RunFrames(1);
+            }
+            Assert.Equal(gold, Menu.Gold);
+            Assert.Null(Menu.Alert());
+            World.AssertNoException();
+        }
+
+        // Job 37: the activity centre as UIMain.OnActiveCallback opens it lists the running events from the server
+        // (the level events stay out); the daily lighting is claimed in place through ActiveSystem.GetActiveGift.
+        [Fact]
+        public void TheActivityCentreListsTheEventsAndTheDailyLightingIsClaimed()
+        {
+            Menu.LogIn();
+            ActiveSystem.Instance.GetActiveInfo(); // as UILogin.InitBasicInfo does once the zone is chosen
+            World.RunUntil(() => ActiveSystem.Instance.mActives.Count == 3);
+            Menu.Prefab("GUI/ActiveUI/Panel_TE_ActiveUI", typeof(UIActive_TE), "Container_down/Image Button_Back", "Scroll View:UIScrollView", "Scroll View/Grid:UIGrid");
+            Menu.Prefab("GUI/ActiveUI/ItemPrefabOfActive", null, "title:UILabel", "content:UILabel", "time:UILabel", "ico:UITexture", "new", "hot", "tanHao",
+                "btView:BoxCollider", "btView/Background:UISprite", "btView/Label:UILabel");
+            int lighting = ServerData.Instance.database.lightingCount;
+
+            GameObject centre = UIMananger.Instance.InstantiateUI(GameUI.ActiveCenter);
+            centre.GetComponent<UIActive_TE>().Init(false);
+            Host.RunFrames(2);
+            Transform grid = centre.transform.Find("Scroll View/Grid");
+            Assert.Equal(1, grid.childCount);
+            Transform row = grid.GetChild(0);
+            Assert.Equal("Daily lighting", row.Find("title").GetComponent<UILabel>().text);
+            Assert.StartsWith("剩余时间：", row.Find("time").GetComponent<UILabel>().text);
+            Assert.Equal("领取", row.Find("btView/Label").GetComponent<UILabel>().text);
+
+            UICamera.Tap(row.Find("btView").gameObject);
+            World.RunUntil(() => Menu.Alert() != null);
+
+            string uid = ServerManager.UserID;
+            Assert.EndsWith("/Activity/getUserActivityGift/" + uid + "/3/act3/" + Encoders.Md5Sum("YOUR_SIGNING_KEY" + uid + "3" + "act3"),
+                Menu.Last("getUserActivityGift").Url);
+            Assert.Equal(lighting + 20, ServerData.Instance.database.lightingCount);
+            Assert.Equal("yilingquduihao", row.Find("btView/Background").GetComponent<UISprite>().spriteName);
+            World.RunUntil(() => Menu.Last("getUserActiveComplete") != null);
+            World.AssertNoException();
+        }
+
+        // Rule: ActiveSystem keeps only the events whose start has passed and whose end has not, hangs each task
+        // on its parent, and a daily window (HHMM, server time +8 h) includes its start and excludes its end.
+        [Fact]
+        public void OnlyRunningEventsAreKeptAndDailyWindowsExcludeTheirEnd()
+        {
+            World.LogIn();
+            const long now = 1700000000; // 06:13 in the server's time zone
+            Func<string, long, long, string> ev = (index, start, end) => "{\"_id\":\"e" + index + "\",\"index\":" + index
+                + ",\"activeType\":\"007\",\"frameType\":\"002\",\"name\":\"e" + index + "\",\"desc\":\"\",\"remark\":[],\"dayTime\":[],"
+                + "\"startTime\":" + start + ",\"endTime\":" + end + ",\"seriesDay\":\"0\",\"hot\":{\"hot\":\"0\",\"new\":\"0\"},\"iconUrl\":\"\",\"bannerUrl\":\"\"}";
+            string task = "{\"aId\":\"t1\",\"index\":0,\"parentId\":\"2\",\"name\":\"t\",\"desc\":\"\",\"remark\":[],\"achieveCount\":1,\"missionType\":\"001\"}";
+            Menu.Call(ActiveSystem.Instance, "HTTP_GetActiveCallback", "{\"ret\":\"1000\",\"timestamp\":" + now + ",\"data\":["
+                + ev("1", now + 60, now + 3600) + "," + ev("2", now - 60, now + 60) + "," + ev("3", now - 3600, now - 60) + "," + task + "]}");
+
+            ActiveSystem.ActiveItemInfo running = Assert.Single(ActiveSystem.Instance.mActives);
+            Assert.Equal("e2", running.id);
+            Assert.True(Assert.Single(running.Info).isLevelTask);
+            Func<int, int, bool> window = (start, end) =>
+                ActiveSystem.Instance.IsActiveTime(Menu.Json("[{\"startTime\":" + start + ",\"endTime\":" + end + "}]"));
+            Assert.True(window(613, 700));
+            Assert.False(window(500, 613));
+            Assert.False(window(614, 2400));
+            JsonData twoWindows = Menu.Json("[{\"startTime\":600,\"endTime\":1200},{\"startTime\":1200,\"endTime\":2400}]");
+            ServerData.Instance.database.dailyGetLight = Menu.Json("{\"light1\":0,\"light2\":1}");
+            Assert.True(ActiveSystem.Instance.IsLightingWeiLingQu(twoWindows));
+            ServerData.Instance.database.dailyGetLight = Menu.Json("{\"light1\":1,\"light2\":0}");
+            Assert.False(ActiveSystem.Instance.IsLightingWeiLingQu(twoWindows));
+        }
+    }
+}

@@ -45,7 +45,12 @@ public static class Scene
             string[] parts = node.Split(':');
             Transform t = root.transform;
             foreach (string name in parts[0].Split('/'))
-                t = t.Find(name) ?? Scene.Build(name, t.gameObject).transform;
+            {
+                Transform found = t.Find(name);
+                t = found ?? Scene.Build(name, t.gameObject).transform;
+                if (found == null)
+                    t.gameObject.SetActive(true);
+            }
             t.gameObject.SetActive(true);
             if (parts.Length > 1)
             {

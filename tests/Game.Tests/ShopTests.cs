@@ -1,0 +1,367 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The prefabs the shop screens load by path. Resources.Load gives a blank object here; each is given the
+    // scripts and the named children its code finds, as the real prefab holds them, before the code loads it.
+    public static class ShopPrefabs
+    {
+        static readonly string[] ShopItem = { ":UISprite", "/descLabel:UILabel", "/icon:UISprite", "/icon/conutLabel:UILabel",
+            "/priceObj/priceIco:UISprite", "/priceObj/priceLabel:UILabel", "/timeBg:UISprite", "/timeBg/descLabel:UILabel",
+            "/timeBg/dayLabel:UILabel", "/limitBg:UISprite", "/limitBg/descLabel:UILabel", "/limitBg/dayLabel:UILabel", "/saleOver" };
+
+        public static GameObject Make(string path, Type[] scripts, params string[] layout)
+        {
+            var prefab = (GameObject)Resources.Load(path);
+            Scene.Add(prefab, scripts);
+            Scene.Layout(prefab, layout);
+            return prefab;
+        }
+
+        // What every menu pop-up needs: the menu's tank models, the reward alert, the pack pop-up, the short prompt.
+        public static void Menu()
+        {
+            ResetGifts();
+            Scene.Build("Tank2DModelManager", null, typeof(Tank2DModelManager)).SetActive(true);
+            Make("Panel_Alert", new[] { typeof(UIAlertView) });
+            Make("AlertIconOfSmall", new[] { typeof(UISprite) }, "count:UILabel");
+            Make("GUI/Panel_IAPGift", new[] { typeof(UIIAPGift) }, "ani/Button_Get/Label:UILabel", "ani/Button_Close",
+                "ani/Button_check", "ani/Image:UISprite");
+            Make("GUI/Panel_Prompt_AutoHide", new[] { typeof(UIPromptInfo_AutoHide) });
+        }
+
+        // GiftManager keeps its state in statics: put them back to how the game starts them.
+        public static void ResetGifts()
+        {
+            GiftManager.VipSwitch = true;
+            GiftManager.giftToShop = false;
+            GiftManager.pkgShopConfList = new System.Collections.Generic.List<PropShopConf>();
+            GiftManager.pkgShopConfList_dic = new System.Collections.Generic.Dictionary<string, PropShopConf>();
+            foreach (FieldInfo f in typeof(GiftManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+                f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : Activator.CreateInstance(f.FieldType));
+        }
+
+        // A screen made from a prefab, as UIMananger.InstantiateUI adds it: the script, its named children.
+        public static GameObject Screen(Type script, params string[] layout)
+        {
+            GameObject go = Scene.Build(script.Name, PublicUIManager.Instance.transform.GetChild(0).gameObject, script);
+            Scene.Layout(go, layout);
+            go.SetActive(true);
+            return go;
+        }
+
+        // The lottery screen (GUI/Panel_Lottery) with its twelve prize slots and its box rows.
+        public static UILottery_TE Lottery()
+        {
+            Make("GUI/Panel_Lottery_item", new Type[0], "icon:UISprite", "getButton", "labelBg/timesLabel:UILabel");
+            return Screen(typeof(UILottery_TE), new[] { "Container_down/Image Button_Back", "ButtonRefresh", "ButtonLottery/Label:UILabel",
+                "ButtonLottery/keyCount/key:UISprite", "ButtonLottery/keyCount:UILabel", "tag", "LabelRefreshTime:UILabel",
+                "refreshTimes:UILabel", "nextFreeRefreshLabel:UILabel", "boxListBg/boxTimeLabel:UILabel", "LabelTitle:UILabel",
+                "LabelTitle/effect_changfangxingshangshuo_1.0.7" }.Concat(Enumerable.Range(0, 12).SelectMany(i => new[] {
+                "Bounds/" + i + "/Sprite:UISprite", "Bounds/" + i + "/Sprite/count:UILabel", "Bounds/" + i + "/Label:UILabel" }))
+                .ToArray()).GetComponent<UILottery_TE>();
+        }
+
+        // The prop shop (GameUI.Shop): its tabs, pages of four items, the top-up items and the buy dialog.
+        public static void Shop()
+        {
+            Menu();
+            Make("GUI/PropShopPrefab/Panel_PropItemShop", new[] { typeof(UIPropItemShop), typeof(PropShopManager) },
+                new[] { "mTitleButtonScrollView/child/TitleItem_Prop", "mTitleButtonScrollView/child/TitleItem_Pkg",
+                    "mTitleButtonScrollView/child/TitleItem_IAP:UIToggle", "mTitleButtonScrollView/child/TitleItem_Challenge",
+                    "mItemScrollView:UIPanel", "mItemScrollView/child:UIGrid", "_scrollViewIap/child:UIGrid",
+                    "mHotSaleBg/timerBg/timerLabel:UILabel" }.Concat(ShopItem.Select(n => "mHotSaleBg" + n)).ToArray());
+            Make("GUI/PropShopPrefab/itemContainer", new Type[0],
+                Enumerable.Range(0, 4).SelectMany(i => ShopItem.Select(n => "item" + i + n)).ToArray());
+            Make("ItemPrefabOfShop_small", new Type[0], "icon:UISprite", "descLabel:UILabel", "tag:UILabel", "priceLabel:UILabel");
+            Make("GUI/PropShopPrefab/Panel_BuyPropShop", new[] { typeof(UIPropItemShop_PropBuy) }, "mBackground/closeButton:UIButton",
+                "mBackground/buyButton", "mBackground/titleLabel:UILabel", "mBackground/descLabel:UILabel",
+                "mBackground/buyButton/priceIco:UISprite", "mBackground/buyButton/priceLabel:UILabel",
+                "mBackground/nameLabel:UILabel", "mBackground/stars:UIStarLevel", "mBackground/icon:UISprite");
+        }
+
+        // Opens the shop as the lobby's shop button does and waits for its configuration.
+        public static UIPropItemShop OpenShop()
+        {
+            Shop();
+            UIMananger.Instance.InstantiateUI(GameUI.Shop);
+            World.RunUntil(() => GiftManager.pkgShopConfList_dic.ContainsKey("gift_1"));
+            Host.RunFrames(2);
+            return UIPropItemShop.Instance;
+        }
+
+        // The screen of that script most recently added under the panel the UI manager adds screens to.
+        public static T Opened<T>() where T : Component
+        {
+            Transform panel = PublicUIManager.Instance.transform.GetChild(0);
+            for (int i = panel.childCount - 1; i >= 0; i--)
+            {
+                T found = panel.GetChild(i).GetComponent<T>();
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // A request path as ServerManager signs it: the parts, then the MD5 of the signing key and the parts.
+        public static string Signed(string path, params object[] parts)
+        {
+            string key = (string)typeof(ServerManager).GetField("key", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return path + string.Join("/", parts) + "/" + Encoders.Md5Sum(key + string.Concat(parts));
+        }
+
+        // Calls a screen's private handler, as its button or its server request would.
+        public static void Call(object o, string method, params object[] args)
+        {
+            o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+    }
+
+    public class ShopTests : GameTest
+    {
+        static int Gold { get { return ServerData.Instance.database.goldCount; } }
+        static int Diamonds { get { return ServerData.Instance.database.diamondCount; } }
+
+        static bool Sent(string path)
+        {
+            return Host.Requests.Any(r => r.Url.Contains(path));
+        }
+
+        // Job 25: the shop's top-up tab lists the packs of the server's config; a pack goes to the Android billing
+        // bridge, which never answers, so no purchase request is sent and nothing is granted.
+        [Fact]
+        public void ADiamondPackGoesToTheBillingBridgeAndGrantsNothing()
+        {
+            World.LogIn();
+            UIPropItemShop shop = ShopPrefabs.OpenShop();
+
+            UICamera.Tap(shop._btIAP);
+            Host.RunFrames(2);
+            Transform packs = shop._scrollViewIap.transform.Find("child");
+            Assert.Equal(ShopManager.Instance.mIAPDiamond.Count, packs.childCount);
+            Assert.Equal("60钻石", packs.GetChild(0).Find("descLabel").GetComponent<UILabel>().text);
+            UICamera.Tap(packs.GetChild(0).gameObject);
+            Host.RunSeconds(5f);
+
+            Assert.Contains(Host.Log, l => l.Contains("currentActivity.Pay(diamond_1, 60 diamonds, 60 diamonds, 6)"));
+            Assert.False(Sent("/IAPManager/"));
+            Assert.Equal(500, Diamonds);
+            Assert.False(UserData.Instance.mShouChouData.isBuy);
+            Assert.Equal(0, UserData.Instance.mVIPInfo.vipLv);
+            World.AssertNoException();
+        }
+
+        // Job 26: the prop shop's tab lists the server's offers; buying one for diamonds sends its index and mirrors
+        // the reply (gold, diamonds, then the bought items). A VIP offer above the player's tier is refused locally.
+        [Fact]
+        public void ThePropShopSellsAnOfferAndKeepsVipOffersForTheirTier()
+        {
+            World.LogIn();
+            UIPropItemShop shop = ShopPrefabs.OpenShop();
+            GameObject pkgBuy = ShopPrefabs.Make("GUI/PropShopPrefab/Panel_BuyPkgShop", new[] { typeof(UIPropItemShop_PkgBuy) },
+                "mBackground/closeButton:UIButton", "mBackground/buyButton", "mBackground/titleLabel:UILabel", "mBackground/descLabel:UILabel",
+                "mBackground/buyButton/priceIco:UISprite", "mBackground/buyButton/priceLabel:UILabel", "mBackground/pkgList/child:UIGrid");
+            pkgBuy.GetComponent<UIPropItemShop_PkgBuy>().mUIType = UIPropItemShop_PropBuy.EnumUIPropItemShopPropType.ePkgBuyUI;
+            ShopPrefabs.Make("GUI/PropShopPrefab/Panel_BuyPkgShop_item", new[] { typeof(UISprite) }, "countLabel:UILabel");
+            Transform pages = shop.mItemScrollView.transform.Find("child");
+
+            UICamera.Tap(shop.mTitleButtonScrollView.transform.Find("child/TitleItem_Prop").gameObject);
+            Host.RunFrames(2);
+            UIPropItemShop_Item offer = pages.Find("itemContainer0/item0").GetComponent<UIPropItemShop_Item>();
+            Assert.Equal("PI004", offer.mAttr.itemId);
+            UICamera.Tap(offer.gameObject);
+            UICamera.Tap(UIPropItemShop_PropBuy.Instance.mBackground.transform.Find("buyButton").gameObject);
+            World.RunUntil(() => Gold != 10000);
+
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/PropShop/buyPropShopGoods/", ServerManager.UserID, "1")));
+            Assert.Equal(11000, Gold);
+            Assert.Equal(500, Diamonds);
+
+            PropShopManager.Instance.exchangeUI(UIPropItemShop.EnumPropItemUI.eVIPShop);
+            Host.RunFrames(2);
+            UICamera.Tap(pages.Find("itemContainer0/item0").gameObject);
+            UICamera.Tap(UIPropItemShop_PropBuy.Instance.mBackground.transform.Find("buyButton").gameObject);
+            Host.RunSeconds(1f);
+            Assert.False(Sent("/PropShop/buyVIPShopGoods/"));
+            Assert.Equal("您尚未领取尊享礼包!", ShopPrefabs.Opened<UIPromptInfo_AutoHide>().textInfo.text);
+            World.AssertNoException();
+        }
+
+        // Job 27: the score shop exchanges PVP points for its offer (the server's point count; the item mirrored)
+        // and asks for its automatic refresh once six hours have passed since the last, on the game's clock.
+        [Fact]
+        public void TheScoreShopExchangesPointsAndRefreshesSixHoursAfterTheLast()
+        {
+            World.LogIn();
+            ShopPrefabs.Menu();
+            God.Instance.pvpInfo.bounsPoint = 300;
+            GameObject shop = ShopPrefabs.Screen(typeof(UI_ScoreShop), "Container_down/Image Button_Back", "ButtonRefresh",
+                "scoreValue:UILabel", "timer:UILabel", "times:UILabel", "Bounds/0/Button:BoxCollider", "Bounds/0/Button/Background:UISprite",
+                "Bounds/0/ico:UISprite", "Bounds/0/LabelName:UILabel", "Bounds/0/LabelScore:UILabel");
+
+            UICamera.Tap(shop.transform.Find("Bounds/0/1").gameObject);
+            World.RunUntil(() => Gold != 10000);
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/BounsPointShop/buyBounsPointItem/", ServerManager.UserID, 1)));
+            Assert.Equal(0, God.Instance.pvpInfo.bounsPoint);
+            Assert.Equal(11000, Gold);
+
+            const long now = 1800000000;
+            UserData.Instance.InitScoreInfo(JsonMapper.ToObject("{\"data\":{\"bounsShop\":{\"list\":[{\"id\":1,\"gift\":[{\"id\":\"ME001\","
+                + "\"count\":1000}],\"price\":100,\"buy\":1}],\"handtimes\":2,\"timestamp\":" + (now - 6 * 3600 + 3) + "}},\"timestamp\":" + now + "}"));
+            Host.RunSeconds(2f);
+            Assert.False(Sent("/BounsPointShop/refreshBounsPointShop/"));
+            Host.RunSeconds(2f);
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/BounsPointShop/refreshBounsPointShop/", ServerManager.UserID)));
+            World.AssertNoException();
+        }
+
+        // Job 28: a pack's buy button goes to the billing bridge. When the billing SDK reports success (only this
+        // test does), the client asks the server, which refuses the unpaid pack: nothing is granted. The paid reply
+        // (the test's own) grants the pack's configured items and marks it bought.
+        [Fact]
+        public void AGiftPackIsGrantedOnlyByAPaidReply()
+        {
+            World.LogIn();
+            ShopPrefabs.Menu();
+            GiftManager.GetGiftConf();
+            World.RunUntil(() => GiftManager.pkgShopConfList_dic.ContainsKey("gift_3"));
+
+            UIIAPGift.Create("gift_3");
+            UICamera.Tap(UIIAPGift.Instance.transform.Find("ani/Button_Get").gameObject);
+            Host.RunSeconds(2f);
+            Assert.Contains(Host.Log, l => l.Contains("currentActivity.Pay(gift_3, 财富大礼包, 财富大礼包, 4)"));
+            Assert.False(Sent("/IAPManager/"));
+
+            ClickSDK.Instance.SuccessPay("gift_3");
+            World.RunUntil(() => Sent("/IAPManager/buyGiftPkg/"));
+            Host.RunSeconds(1f);
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/IAPManager/buyGiftPkg/", ServerManager.UserID, "", "gift_3")));
+            Assert.Equal(10000, Gold);
+            Assert.Empty(God.Instance.user.buyed_gifts);
+
+            UIIAPGift.Create("gift_3");
+            UIIAPGift.Instance.OnBuySuccess("{\"ret\":\"1000\",\"data\":{\"buyGiftPkg\":[{\"id\":\"gift_3\"}]},\"timestamp\":1800000000}");
+            Host.RunFrames(2);
+            Assert.Equal(20000, Gold);
+            Assert.Equal(new[] { "gift_3" }, God.Instance.user.buyed_gifts);
+            World.AssertNoException();
+        }
+
+        // Job 29: a spin asks the server for the prize, turns the wheel onto it and saves it; the prize is doubled
+        // when the spin before won "double next" (IsDoubleBound_Last).
+        [Fact]
+        public void ALotterySpinLandsOnTheServersPrizeAndDoublesItAfterADoubleBound()
+        {
+            World.LogIn();
+            ShopPrefabs.Menu();
+            UserData.Instance.mLastBound.bound = 2;
+            UILottery_TE lottery = ShopPrefabs.Lottery();
+            Assert.Equal("2x", lottery.transform.Find("Bounds/5/Label").GetComponent<UILabel>().text);
+
+            UICamera.Tap(lottery.transform.Find("ButtonLottery").gameObject);
+            World.RunUntil(() => Gold != 10000);
+
+            Assert.Contains(Host.Requests, r => r.Url.Contains("/UserSystemData/getLottery/"));
+            Assert.Equal(12000, Gold);
+            Assert.Equal(500, Diamonds);
+            Assert.Equal(string.Empty, lottery.transform.Find("Bounds/5/Label").GetComponent<UILabel>().text);
+            World.AssertNoException();
+        }
+
+        // Job 30: from the treasure hub, an exploration draw (the day's free one) asks the server, plays the draw
+        // and shows the item won in the middle slot; the free draw is used up.
+        [Fact]
+        public void AnExplorationDrawShowsTheItemWon()
+        {
+            World.LogIn();
+            ShopPrefabs.Menu();
+            var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
+            menu.tanSuoGUI.SetActive(false);
+            menu.tanSuoOverGUI.SetActive(false);
+            var tanSuo = (UITanSuo)Scene.Add(menu.tanSuoGUI, typeof(UITanSuo));
+            Scene.Layout(tanSuo.buttonOneTime, "Label:UILabel", "ico:UISprite");
+            Scene.Add(tanSuo.tansuoXingQiu, typeof(UITanSuoINg));
+            tanSuo.tansuoXingQiu.SetActive(false);
+            tanSuo.tansuoXingQiu.transform.parent = menu.transform; // the draw plays while the panel is hidden
+            var over = (UITanSuoOver)Scene.Add(menu.tanSuoOverGUI, typeof(UITanSuoOver));
+            for (int i = 0; i < 5; i++)
+                Scene.Layout(over.ItemsParent.gameObject, i + "/abount:UILabel", i + "/ico:UISprite", i + "/upEffect");
+            menu.gameObject.SetActive(true);
+            Host.RunFrames(2);
+            GameObject hub = ShopPrefabs.Screen(typeof(UIXunBao), "Item01/btJoin", "Item01/tanHao", "Item02/btJoin", "Item02/tanHao",
+                "Container_down/Image Button_Back");
+            Assert.True(hub.transform.Find("Item01/tanHao").gameObject.activeSelf);
+
+            UICamera.Tap(hub.transform.Find("Item01/btJoin").gameObject);
+            Assert.Equal("免费", tanSuo.buttonOneTime.transform.Find("Label").GetComponent<UILabel>().text);
+            UICamera.Tap(tanSuo.buttonOneTime);
+            World.RunUntil(() => menu.tanSuoOverGUI.activeSelf);
+
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/Discovery/discoveryOne/", ServerManager.UserID)));
+            Assert.Equal(0, SystemXunBao.Instance.freeDuoBaoTimes);
+            Assert.True(over.ItemsParent.Find("2").gameObject.activeSelf);
+            Assert.False(over.ItemsParent.Find("0").gameObject.activeSelf);
+            Assert.Equal(God.Instance.goodsInfoM.goodsInfoList["ME001"].name, over.ItemsParent.Find("2/abount").GetComponent<UILabel>().text);
+            World.AssertNoException();
+        }
+
+        static string MonthCard(long start, params int[] claimed)
+        {
+            int[] months = new int[30];
+            foreach (int day in claimed)
+                months[day] = 1;
+            return "{\"startTime\":" + start + ",\"endTime\":" + (start + 30 * 86400) + ",\"months\":[" + string.Join(",", months) + "]}";
+        }
+
+        // Job 31: the month card. Unbought, its button asks the server to buy it (the Test channel's direct request,
+        // nothing paid), which refuses: nothing is granted. Once paid (the test's own reply to the purchase callback)
+        // the card shows its days (claimed, missed, today); today's claim asks the server, and its reply's
+        // diamonds and claimed day hide the button.
+        [Fact]
+        public void TheMonthCardIsBoughtOnlyByAPaidReplyAndClaimsToday()
+        {
+            World.LogIn();
+            ShopPrefabs.Menu();
+            GameObject cell = ShopPrefabs.Make("GUI/ActiveUI/cardMonth_Item", new Type[0], "date:UILabel", "tag", "bg:UISprite", "effect");
+            cell.transform.Find("tag").gameObject.SetActive(false);
+            cell.transform.Find("effect").gameObject.SetActive(false);
+            ShopPrefabs.Make("GUI/Panel_Prompt", new[] { typeof(UIPromptInfo) });
+            GameObject card = ShopPrefabs.Screen(typeof(UICardMonth), "Container_down/Image Button_Back", "ButtonGet/tag:UISprite", "Bounds");
+            GameObject get = card.transform.Find("ButtonGet").gameObject;
+            Transform days = card.transform.Find("Bounds");
+
+            UICamera.Tap(get);
+            Host.RunSeconds(12f);
+            Assert.Single(Host.Requests, r => r.Url.Contains("/IAPManager/"));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(
+                ShopPrefabs.Signed("/IAPManager/buyMonthCard/", ServerManager.UserID, "month_card", "121212", "110")));
+            Assert.Equal(-1, UserData.Instance.mMonthCard.startTime);
+            Assert.Equal("CardMonth_word_1", get.transform.Find("tag").GetComponent<UISprite>().spriteName);
+
+            const long start = 1800000000, today = start + 2 * 86400;
+            JsonData paid = JsonMapper.ToObject(World.Reply("UserData/getUserGameData"));
+            paid["timestamp"] = today;
+            paid["data"]["monthCard"] = JsonMapper.ToObject(MonthCard(start, 0));
+            ShopManager.Instance.MonthCardBuyFinish(paid.ToJson());
+            Assert.Equal(30, days.childCount);
+            Assert.True(days.GetChild(0).Find("tag").gameObject.activeSelf);
+            Assert.Equal("CardMonth_reward_2", days.GetChild(1).Find("bg").GetComponent<UISprite>().spriteName);
+            Assert.True(days.GetChild(2).Find("effect").gameObject.activeSelf);
+
+            UICamera.Tap(get);
+            World.RunUntil(() => PublicUIManager.Instance.gameObject.GetComponentInChildren<UIAlertView>() != null);
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/UserSystemData/getMonthCardReward/", ServerManager.UserID)));
+            ShopPrefabs.Call(card.GetComponent<UICardMonth>(), "GetFinish", "{\"ret\":\"1000\",\"data\":{\"diamondCount\":600,\"monthCard\":"
+                + MonthCard(start, 0, 2) + "},\"timestamp\":" + today + "}");
+            Assert.Equal(600, Diamonds);
+            Assert.False(get.activeSelf);
+            Assert.True(days.GetChild(2).Find("tag").gameObject.activeSelf);
+            World.AssertNoException();
+        }
+    }
+}

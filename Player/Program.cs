@@ -71,6 +71,7 @@ public static class Player
         Panel(pub.ReviveGUI, typeof(UIRevive));
         Panel(pub.LackOfDiamond, typeof(UILackOfDiamond));
         Panel(pub.LackOfGold, typeof(UIGoldBuZu));
+        Scene.Layout(pub.LackOfGold, "ani/buyButton", "ani/Label:UILabel");
         Panel(pub.teachGUI, typeof(UITeach_TE));
         Panel(pub.Warning, typeof(UIWarning));
         Panel(pub.GameGUI, typeof(GameBTManager), typeof(UIGame));

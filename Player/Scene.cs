@@ -45,7 +45,12 @@ public static class Scene
             string[] parts = node.Split(':');
             Transform t = root.transform;
             foreach (string name in parts[0].Split('/'))
-                t = t.Find(name) ?? Scene.Build(name, t.gameObject).transform;
+            {
+                Transform child = t.Find(name);
+                if (child == null)
+                    (child = Scene.Build(name, t.gameObject).transform).gameObject.SetActive(true);
+                t = child;
+            }
             t.gameObject.SetActive(true);
             if (parts.Length > 1)
             {

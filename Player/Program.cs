@@ -80,7 +80,7 @@ public static class Player
             "taskInfo/title:UILabel", "taskInfo/Effect_UI:ParticleSystem", "PropPrompt/hpBack", "PropPrompt/timeStop",
             "PropPrompt/xunZhang", "PropPrompt/tieQiao", "PropPrompt/baoHuZhao", "PropPrompt/lianjiman", "PropPrompt/skillman",
             "PropPrompt/bishaman", "FireBts/ButtonFire/fireBar:UISprite", "FireBts/fireScrap:UISprite,TweenAlpha",
-            "FireBts/skillScrap:UISprite,TweenAlpha", "skillBar:UISprite", "FireBts/btSkill_02/skillBar:UISprite");
+            "FireBts/skillScrap:UISprite,TweenAlpha", "skillBar:UISprite,UIPlayTween,TweenScale", "FireBts/btSkill_02/skillBar:UISprite");
         foreach (string button in new[] { "btSkill_01", "FireBts/btSkill_02", "btBiSha_01", "FireBts/btBiSha_02", "btHelp" })
             Scene.Layout(pub.GameGUI, button + "/time:UILabel", button + "/Sprite_ico:UISprite", button + "/Sprite_mask:UISprite");
         Scene.Layout(game.endlessTime, "time:UILabel", "npc:UILabel");

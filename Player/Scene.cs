@@ -45,7 +45,15 @@ public static class Scene
             string[] parts = node.Split(':');
             Transform t = root.transform;
             foreach (string name in parts[0].Split('/'))
-                t = t.Find(name) ?? Scene.Build(name, t.gameObject).transform;
+            {
+                Transform next = t.Find(name);
+                if (next == null)
+                {
+                    next = Scene.Build(name, t.gameObject).transform;
+                    next.gameObject.SetActive(true);
+                }
+                t = next;
+            }
             t.gameObject.SetActive(true);
             if (parts.Length > 1)
             {

@@ -88,7 +88,7 @@ namespace UnityEngine
         }
 
         // One frame: pending Starts, FixedUpdate, Update, coroutines and invokes that are due, LateUpdate,
-        // then the end of the frame (WaitForEndOfFrame, destroys, scene loads).
+        // then the end of the frame (destroys, WaitForEndOfFrame, destroys made meanwhile, scene loads).
         public static void Step()
         {
             frameCount++;
@@ -118,6 +118,7 @@ namespace UnityEngine
             SendToStarted("LateUpdate");
 
             inEndOfFrame = true;
+            ProcessDestroys(); // destroyed objects are gone before rendering, so before WaitForEndOfFrame resumes
             ResumeCoroutines(c => c.ReadyAtEndOfFrame());
             ProcessDestroys();
             LoadPendingLevel();

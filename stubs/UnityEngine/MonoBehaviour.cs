@@ -91,7 +91,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo method = Messages.Find(GetType(), methodName, true);
-            if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
+            if (method == null)
             {
                 Host.Error("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
@@ -100,14 +100,15 @@ namespace UnityEngine
             IEnumerator routine;
             try
             {
-                routine = (IEnumerator)method.Invoke(this, args);
+                routine = method.Invoke(this, args) as IEnumerator;
             }
             catch (TargetInvocationException e)
             {
                 Host.Exception(e.InnerException);
                 return null;
             }
-            return StartCoroutine(routine, methodName);
+            // A method that is no coroutine has just run, as callers that start one by name expect.
+            return routine == null ? null : StartCoroutine(routine, methodName);
         }
 
         Coroutine StartCoroutine(IEnumerator routine, string methodName)

@@ -1,0 +1,288 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MenuTests : GameTest
+    {
+        // A logged-in player who has finished every tutorial, seen every unlock notice (job 41's) and bought
+        // every gift pack, so no pack pops up (job 28's).
+        internal static void LogInVeteran()
+        {
+            World.LogIn();
+            God.Instance.user.buyed_gifts.AddRange(new[] { "gift_1", "gift_2", "gift_3", "gift_4", "gift_5", "firstGift" });
+            SystemTeach.Instance.teachProgressInfo.AddRange(SysTable.Datas<SysTable.TeachConf>().Keys.Select(int.Parse)
+                .Concat(System.Enum.GetValues(typeof(TeachStep)).Cast<int>()));
+        }
+
+        // The Main scene: its menu manager (setUp adds the panels' scripts before its Awake), the 2D tank
+        // preview and the tutorial speech panel the screens reach through Instance.
+        internal static MenuSceneUIManager Menu(System.Action<MenuSceneUIManager> setUp = null)
+        {
+            var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
+            var teach = (UITeachSay)Scene.Add(menu.TeachSayGUI, typeof(UITeachSay));
+            teach.posObj = new[] { Scene.Build("pos0", menu.TeachSayGUI) };
+            setUp?.Invoke(menu);
+            menu.TeachSayGUI.SetActive(false); // hidden in the scene, so the manager's Awake wakes them
+            menu.AccountGUI.SetActive(false);
+            Scene.Build("Tank2DModel", null, typeof(Tank2DModelManager)).SetActive(true);
+            menu.gameObject.SetActive(true);
+            return menu;
+        }
+
+        // A prefab the code loads by path, given the components and children the code finds on it.
+        internal static GameObject Prefab(string path, params string[] layout)
+        {
+            var prefab = (GameObject)Resources.Load(path);
+            Scene.Layout(prefab, layout);
+            return prefab;
+        }
+
+        // The main menu panel with UIMain, the buttons it finds by name, and the tank model its preview loads.
+        internal static UIMain MainMenu(MenuSceneUIManager menu)
+        {
+            Tank tank = God.Instance.tankM.GetTankInfo(God.Instance.tankM.curSelectTank);
+            Scene.Add(Prefab("Models_Tank/" + tank.getProperty(tank.curLv, tank.curStar).tankModelId), typeof(Animation));
+            var main = (UIMain)Scene.Add(menu.mainGUI, typeof(UIMain));
+            Scene.Layout(menu.mainGUI, "BTS/btEmail", "BTS/btActiveness", "BTS/btSet", "BTS/btTanSuo/lock", "BTS/btFriends",
+                "BTS/btActive", "BTS/btGift", "BTS/btVIP", "BTS/btShouChong", "BTS/btList", "BTS/btChengJiu", "BTS/btBianQiang",
+                "BTS/btShop", "Container_down/Image Button_TankBase/tanHao", "Container_down/Image Button_Pilot/lock",
+                "Container_down/Image Button_Pilot/tanHao", "Container_down/Image Button_LevelModel",
+                "Container_down/Image Button_InfiniteModel/lock", "Container_down/BT_PVP/lock");
+            return main;
+        }
+
+        // The auto-hiding prompt a locked feature or a lack shows.
+        internal static void PromptPrefab()
+        {
+            Scene.Add(Prefab("GUI/Panel_Prompt_AutoHide"), typeof(UIPromptInfo_AutoHide));
+        }
+
+        internal static string Md5(string text) { return Encoders.Md5Sum("YOUR_SIGNING_KEY" + text); }
+
+        // Job 9: the main menu asks for its info and the marquee list; the mail lights the email badge, the
+        // broadcast message scrolls in the notice banner, and the level button opens level select.
+        [Fact]
+        public void TheMainMenuShowsBadgesAndTheMarqueeAndOpensLevelSelect()
+        {
+            LogInVeteran();
+            MenuSceneUIManager menu = Menu();
+            UIMain main = MainMenu(menu);
+            var roll = (NoticeRoll)Scene.Add(Scene.Build("NoticeRoll", menu.mainGUI), typeof(NoticeRoll));
+            roll.gameObject.SetActive(true);
+
+            menu.mainGUI.SetActive(true);
+            World.RunUntil(() => roll.GGLabel.text != "");
+
+            string uid = ServerManager.UserID;
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/UserData/getRefreshUIByUserId/" + uid));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/UserSystemData/getBrodCastMsgList/" + uid + "/" + Md5(uid)));
+            Assert.True(main.tanHaoOfEmail.activeSelf);
+            Assert.Equal("Welcome to the front.", roll.GGLabel.text);
+            Assert.StartsWith(God.Instance.tankM.GetTankInfo().nickName, main.textRoleName.text);
+
+            UICamera.Tap(menu.mainGUI.transform.Find("Container_down/Image Button_LevelModel").gameObject);
+            Host.RunSeconds(0.2f);
+            Assert.False(menu.mainGUI.activeSelf);
+            Assert.True(menu.levelSelectGUI.activeSelf);
+            Assert.Equal(LevelKind.puTongLevel, God.Instance.levelDataM.curKind);
+            World.AssertNoException();
+        }
+
+        // Job 11: the "get stronger" button opens the guide on its first tab; a tab lists SystemBianQiang's entries,
+        // a locked entry only prompts, and an open one goes to its screen through UIMananger.UIGoTo.
+        [Fact]
+        public void TheGetStrongerGuideListsItsTabsAndGoesToTheChosenScreen()
+        {
+            LogInVeteran();
+            MenuSceneUIManager menu = Menu();
+            MainMenu(menu);
+            GameObject guide = Prefab("GUI/Panel_TE_BianQiang", "Scroll View_Desc:UIScrollView", "Scroll View_Desc/UIGrid:UIGrid",
+                "Container_down/Image Button_Back");
+            Scene.Add(guide, typeof(UIBianQiang));
+            Prefab("GUI/ItemPrefabOfBianQiang", "Ico:UISprite", "LabelTitle:UILabel", "LabelDesc:UILabel", "Go", "lock");
+            PromptPrefab();
+            menu.mainGUI.SetActive(true);
+            World.RunUntil(() => Host.Requests.Count(r => r.Url.Contains("getRefreshUIByUserId")) == 1);
+            Host.RunSeconds(1f);
+
+            UICamera.Tap(menu.mainGUI.transform.Find("BTS/btBianQiang").gameObject);
+            Host.RunFrames(3);
+            var ui = PublicUIManager.Instance.transform.GetChild(0).Find("Panel_TE_BianQiang(Clone)").GetComponent<UIBianQiang>();
+            Transform rows = ui.transform.Find("Scroll View_Desc/UIGrid");
+            Assert.Equal((GameUI.BianQiangUI, false), (UIMananger.Instance.curUI, menu.mainGUI.activeSelf));
+            Assert.Equal(SystemBianQiang.Instance.tiShengZhuangJia.Count, rows.childCount);
+            Assert.Equal("装备强化", rows.Find("2/LabelTitle").GetComponent<UILabel>().text);
+            Assert.True(rows.Find("2/lock").gameObject.activeSelf);
+            Assert.False(rows.Find("0/lock").gameObject.activeSelf);
+
+            UICamera.Tap(ui.btWoYaoCaiLiao);
+            Host.RunFrames(2);
+            UICamera.Tap(rows.Find("0/Go").gameObject);
+            Host.Step();
+            Assert.Equal(GameUI.Panel_Prompt_AutoHide, UIMananger.Instance.curUI);
+            Assert.False(menu.levelSelectGUI.activeSelf);
+
+            UICamera.Tap(ui.btWoYaoLight);
+            Host.RunFrames(2);
+            Assert.Equal("活跃度", rows.Find("2/LabelTitle").GetComponent<UILabel>().text);
+            UICamera.Tap(rows.Find("2/Go").gameObject);
+            Host.Step();
+            Assert.True(menu.activenessGUI.activeSelf);
+            Assert.True(ui == null);
+            World.AssertNoException();
+        }
+
+        // Job 12: the notice board closes itself at once and shows the main menu; its dormant refresh builds a
+        // button per notice entry from the notice config and shows the first entry's text.
+        [Fact]
+        public void TheNoticeBoardClosesAtOnceAndItsDormantRefreshShowsTheNotices()
+        {
+            LogInVeteran();
+            UIGongGao board = null;
+            MenuSceneUIManager menu = Menu(m =>
+            {
+                board = (UIGongGao)Scene.Add(m.gongGaoGUI, typeof(UIGongGao), typeof(UIScrollView));
+                Scene.Add(board.parantTransform.gameObject, typeof(UIGrid));
+                m.gongGaoGUI.SetActive(false);
+            });
+            menu.gongGaoGUI.SetActive(true); // as UISet.BT_GongGaoCallback and UILogin.LoginBounds do
+            Assert.Equal((false, true), (menu.gongGaoGUI.activeSelf, menu.mainGUI.activeSelf));
+
+            Prefab("GUI/ItemPrefabOfGongGaoButton", "LabelTitle:UILabel");
+            Global.Instance.NoticeVersion = 0;
+            typeof(UIGongGao).GetMethod("RefreshInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(board, null);
+            Transform row = board.parantTransform.Find("0");
+            Assert.Equal("Notice", row.Find("LabelTitle").GetComponent<UILabel>().text);
+            Assert.True(board.fontLabel.gameObject.activeSelf && board.button.activeSelf);
+            var lines = (System.Collections.Generic.List<string>)typeof(UITextList)
+                .GetField("mLines", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(board.fontLabel);
+            Assert.Equal(new[] { "Welcome, commander." }, lines);
+            World.AssertNoException();
+        }
+
+        // Job 10: the top bar's "+" buttons open the gold and lighting screens; buying gold and lighting with
+        // diamonds sends the signed IAPManager request, the server stand-in's refusal grants nothing, and a
+        // success reply sets gold, lighting, diamonds and the day's remaining purchases from it.
+        [Fact]
+        public void GoldAndLightingBoughtWithDiamondsComeOnlyFromASuccessReply()
+        {
+            LogInVeteran();
+            UIAccount account = null;
+            MenuSceneUIManager menu = Menu(m =>
+            {
+                account = (UIAccount)Scene.Add(m.AccountGUI, typeof(UIAccount));
+                Scene.Layout(m.AccountGUI, "ButtonAdd01", "ButtonAdd02", "ButtonAdd03");
+                account.buttonAdds = new[] { "ButtonAdd01", "ButtonAdd02", "ButtonAdd03" }
+                    .Select(n => m.AccountGUI.transform.Find(n).gameObject).ToArray();
+            });
+            menu.AccountGUI.SetActive(true);
+            Host.Step();
+            UICamera.Tap(account.buttonAdds[0]);
+            Assert.Equal(GameUI.DianJin, UIMananger.Instance.curUI);
+            UICamera.Tap(account.buttonAdds[2]);
+            Assert.Equal(GameUI.LightBuy, UIMananger.Instance.curUI);
+            Assert.Contains("Panel_Lighting(Clone)", PublicUIManager.Instance.transform.GetChild(0).Cast<Transform>().Select(c => c.name));
+
+            God.Instance.buyGoldTimes.times = God.Instance.buyLightTimes.times = 5;
+            GameDataManager.Instance.gameData.day_get_light_ads = System.DateTime.Now.Day; // today's free trade used
+            int gold = ServerData.Instance.database.goldCount, diamonds = ServerData.Instance.database.diamondCount;
+            int lighting = ServerData.Instance.database.lightingCount;
+            GameObject dianJin = Scene.Build("Panel_DianJin", null, typeof(UIDianJin));
+            Scene.Layout(dianJin, "ani/panelBg/diamondIco/count:UILabel", "ani/panelBg/goldIco/count:UILabel",
+                "ani/panelBg/timesLabel:UILabel", "ani/descLabel:UILabel", "ani/descLabel/buyButton", "ani/listScrollView/child:UIGrid",
+                "ani/closeButton", "ani/buyButton");
+            GameObject light = Scene.Build("Panel_Lighting", null, typeof(UILight));
+            Scene.Layout(light, "ani/closeButton", "ani/buyButton/Label:UILabel", "ani/btGetGift", "ani/timesLabel:UILabel",
+                "ani/diamondIco/count:UILabel", "ani/lightIco/count:UILabel", "ani/Label_intro:UILabel");
+            dianJin.SetActive(true);
+            light.SetActive(true);
+            Host.Step();
+            string uid = ServerManager.UserID;
+            UICamera.Tap(dianJin.transform.Find("ani/buyButton").gameObject);
+            UICamera.Tap(light.transform.Find("ani/buyButton").gameObject);
+            Host.RunSeconds(2f);
+
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyGold/" + uid + "/1/" + Md5(uid + "1")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyLighting/" + uid + "/1/" + Md5(uid + "1")));
+            Assert.Equal((gold, diamonds, lighting, 5, 5), (ServerData.Instance.database.goldCount, ServerData.Instance.database.diamondCount,
+                ServerData.Instance.database.lightingCount, God.Instance.buyGoldTimes.times, God.Instance.buyLightTimes.times));
+
+            Scene.Layout(Prefab("GUI/Panel_DianJin_item"), "diamondCountLabel:UILabel", "goldCountLabel:UILabel", "baoJiLabel:UILabel");
+            Scene.Add(Prefab("Panel_Alert"), typeof(UIAlertView));
+            Scene.Add(Prefab("AlertIconOfSmall", "count:UILabel"), typeof(UISprite));
+            dianJin.GetComponent<UIDianJin>().buyGoldResponseCallBack("{\"ret\":\"1000\",\"data\":{\"buyGoldTimes\":{\"times\":0,\"count\":5," +
+                "\"diamond\":10},\"getGold\":20000,\"costDiamond\":10,\"ratio\":2,\"goldCount\":" + (gold + 20000) + ",\"diamondCount\":" + (diamonds - 10) + "}}");
+            light.GetComponent<UILight>().buyLightResponseCallBack("{\"ret\":\"1000\",\"data\":{\"lightingCount\":" + (lighting + 100) +
+                ",\"diamondCount\":" + (diamonds - 30) + ",\"buyLightTimes\":{\"times\":4,\"count\":5,\"diamond\":20}}}");
+
+            Assert.Equal((gold + 20000, diamonds - 30, lighting + 100, 0, 4), (ServerData.Instance.database.goldCount, ServerData.Instance.database.diamondCount,
+                ServerData.Instance.database.lightingCount, God.Instance.buyGoldTimes.times, God.Instance.buyLightTimes.times));
+            Assert.Equal((gold + 20000).ToString(), account.goldLabel.text);
+            Assert.Equal("x" + (lighting + 100), account.lightlabel.text);
+            Assert.False(dianJin.transform.Find("ani/buyButton").gameObject.activeSelf);
+            World.AssertNoException();
+        }
+
+        // VIP perks by tier, through the vipconf table: tier 0 gets 1 of every power without reading the table,
+        // a higher tier reads its row "SVip<tier>", and a power its row lacks gives 0.
+        [Fact]
+        public void VipPerksComeFromTheTierRowOfTheVipTable()
+        {
+            LogInVeteran();
+            VIPInfo vip = UserData.Instance.mVIPInfo;
+            vip.vipLv = 0;
+            Assert.Equal((1f, 1f), (VipData.GetVipResetcountPlus(), VipData.GetVipChallengegoldratePlus()));
+            vip.vipLv = 3;
+            Assert.Equal((3f, 6f, 1f, 0f), (VipData.GetVipResetcountPlus(), VipData.GetVipMaxboxcountPlus(),
+                VipData.GetVipChallengecountPlus(), VipData.GetVipThreeplacePlus()));
+            Assert.Equal((3, 30, 3), (VipData.getVipStaminaPlus(), VipData.getVipGoldpointPlus(), VipData.getVipSapdangtPlus()));
+            vip.vipLv = 6;
+            Assert.Equal(1.5f, VipData.GetVipChallengegoldratePlus());
+        }
+
+        // ServerData.FTimeUpdate: below 100 lighting one is added when the 300 s countdown from the last one
+        // reaches 0 whole seconds, and the countdown starts again; at 100 nothing is added.
+        [Fact]
+        public void LightingComesBackOneEvery300SecondsBelow100()
+        {
+            LogInVeteran();
+            Database db = ServerData.Instance.database;
+            ServerData.Instance.SetLighting(98);
+            db.gameStartTime_GetLighting = Time.realtimeSinceStartup - 297.5f;
+            Host.RunSeconds(1f);
+            Assert.Equal(98, db.lightingCount);
+            Host.RunSeconds(2f);
+            Assert.Equal(99, db.lightingCount);
+            Host.RunSeconds(10f);
+            Assert.Equal(99, db.lightingCount);
+
+            ServerData.Instance.SetLighting(100);
+            db.gameStartTime_GetLighting = Time.realtimeSinceStartup - 400f;
+            Host.RunSeconds(3f);
+            Assert.Equal(100, db.lightingCount);
+        }
+
+        // NoticeRoll (issue 4): the text moves left at its speed, starts over once it has passed the banner's
+        // width plus its own, and SetPrompt shows a new text from the start.
+        [Fact]
+        public void TheMarqueeScrollsLeftWrapsAndRestartsOnANewPrompt()
+        {
+            var roll = Scene.Build("NoticeRoll", null, typeof(NoticeRoll)).GetComponent<NoticeRoll>();
+            roll.GGLabel.transform.localPosition = new Vector3(50f, 0f, 0f);
+            roll.gameObject.SetActive(true);
+            roll.SetPrompt("first");
+            Host.RunSeconds(1f);
+            Assert.Equal(-50f, roll.GGLabel.transform.localPosition.x, 1);
+
+            roll.SetPrompt("second");
+            Assert.Equal(("second", 50f), (roll.GGLabel.text, roll.GGLabel.transform.localPosition.x));
+            Host.RunSeconds(8.9f);
+            Assert.Equal(-840f, roll.GGLabel.transform.localPosition.x, 1);
+            Host.RunSeconds(0.3f);
+            Assert.InRange(roll.GGLabel.transform.localPosition.x, 20f, 50f);
+        }
+    }
+}

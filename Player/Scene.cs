@@ -46,13 +46,10 @@ public static class Scene
             Transform t = root.transform;
             foreach (string name in parts[0].Split('/'))
             {
-                Transform next = t.Find(name);
-                if (next == null)
-                {
-                    next = Scene.Build(name, t.gameObject).transform;
-                    next.gameObject.SetActive(true);
-                }
-                t = next;
+                Transform child = t.Find(name);
+                if (child == null)
+                    (child = Scene.Build(name, t.gameObject).transform).gameObject.SetActive(true);
+                t = child;
             }
             t.gameObject.SetActive(true);
             if (parts.Length > 1)

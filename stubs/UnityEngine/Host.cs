@@ -65,6 +65,7 @@ namespace UnityEngine
         static string levelToLoad;
         static readonly List<AsyncOperation> levelOperations = new List<AsyncOperation>();
 
+        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static int frameCount;
         internal static double gameTime;
         internal static double realTime;
@@ -88,7 +89,7 @@ namespace UnityEngine
         }
 
         // One frame: pending Starts, FixedUpdate, Update, coroutines and invokes that are due, LateUpdate,
-        // then the end of the frame (WaitForEndOfFrame, destroys, scene loads).
+        // then the end of the frame (destroys, WaitForEndOfFrame, destroys made meanwhile, scene loads).
         public static void Step()
         {
             frameCount++;
@@ -118,10 +119,18 @@ namespace UnityEngine
             SendToStarted("LateUpdate");
 
             inEndOfFrame = true;
+            ProcessDestroys(); // destroyed objects are gone before rendering, so before WaitForEndOfFrame resumes
             ResumeCoroutines(c => c.ReadyAtEndOfFrame());
             ProcessDestroys();
             LoadPendingLevel();
             inEndOfFrame = false;
+            keysDown.Clear();
+        }
+
+        // Presses a key (the device's Back button is Escape): Input.GetKeyDown sees it during the next frame.
+        public static void PressKey(KeyCode key)
+        {
+            keysDown.Add(key);
         }
 
         public static void RunFrames(int n)
@@ -166,6 +175,7 @@ namespace UnityEngine
             timedDestroys.Clear();
             levelToLoad = null;
             levelOperations.Clear();
+            keysDown.Clear();
             frameCount = 0;
             gameTime = 0;
             realTime = 0;

@@ -106,14 +106,15 @@ namespace UnityEngine
             IEnumerator routine;
             try
             {
-                routine = (IEnumerator)method.Invoke(this, args);
+                routine = method.Invoke(this, args) as IEnumerator;
             }
             catch (TargetInvocationException e)
             {
                 Host.Exception(e.InnerException);
                 return null;
             }
-            return StartCoroutine(routine, methodName);
+            // A method that is no coroutine has just run, as callers that start one by name expect.
+            return routine == null ? null : StartCoroutine(routine, methodName);
         }
 
         Coroutine StartCoroutine(IEnumerator routine, string methodName)

@@ -19,7 +19,7 @@ public static class Player
         typeof(GameingDataSystem), typeof(SkillSystem), typeof(HelpSystem), typeof(SystemRole), typeof(ModelEquip),
         typeof(SystemCaiLiao), typeof(SystemXunBao), typeof(ModelActiveness), typeof(LevelStarSystem), typeof(SystemList),
         typeof(SystemTeach), typeof(SystemBianQiang), typeof(TankActiveSystem), typeof(WeatherSystem),
-        typeof(GameDataManager), typeof(InitGameData),
+        typeof(GameDataManager), typeof(InitGameData), typeof(UIBanner),
     };
 
     // The logo scene: camera, Global, PublicUIManager, LogoUI. Returns the Start button.

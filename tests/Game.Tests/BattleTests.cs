@@ -80,7 +80,7 @@ namespace Game.Tests
         {
             Prefabs();
             GameObject root = Scene.Build("GameManager", null, typeof(GameManager), typeof(HeroManager), typeof(PropsManager),
-                typeof(InputManager), typeof(BtIndex_GameScene), typeof(UIBanner));
+                typeof(InputManager), typeof(BtIndex_GameScene));
             GameManager gm = root.GetComponent<GameManager>();
             gm.naMiPrefab = Prefab("Battle/Hero", new Type[0]);
             gm.prefabOfHum = Prefab("Battle/Hum", new Type[0]);

@@ -281,12 +281,15 @@ namespace Game.Tests
         }
 
         // The level's stars: 1, +1 when the time goal (within prefectTime) or the HP goal (above prefectHp %) is
-        // met, +1 more when both are; the level keeps its best count, and a loss leaves it alone.
+        // met, +1 more when both are; the level keeps its best count, and a loss leaves it alone. The loss's
+        // panel (job 15) offers the recommended fighting value and sends the player on to the tank base.
         [Fact]
         public void StarsAreOneBasePlusOneForTheTimeOrHpGoalAndOneMoreForBoth()
         {
             Battle.EnterLevel(1);
             UIOver over = PublicUIManager.Instance.uiOver;
+            var fail = (UIOverFailForLevel)Scene.Add(over.failGUI, typeof(UIOverFailForLevel));
+            PublicUIManager.Instance.OverGUI.SetActive(true);
             LevelInfo info = God.Instance.levelDataM.GetLevelInfo();
             Hero hero = HeroManager.Instance.mainHero;
             Func<EnumData.OverKind, float, int, string> stars = (kind, time, hp) =>
@@ -306,6 +309,13 @@ namespace Game.Tests
             Assert.Equal("33", stars(EnumData.OverKind.Win, 10, hero.maxHp));
             Assert.Equal("13", stars(EnumData.OverKind.Win, info.prefectTime + 1, half));
             Assert.Equal("33", stars(EnumData.OverKind.Fail, 10, hero.maxHp));
+
+            World.RunUntil(() => fail.gameObject.activeInHierarchy);
+            Assert.EndsWith("推荐战力：" + info.fighting, fail.textFigth.text);
+            UICamera.Tap(fail.btQiangHua);
+            Assert.Equal(UIGotoType.TankBase, LevelData.goType);
+            World.RunUntil(() => Battle.Loads.Contains("Main"));
+            typeof(GiftManager).GetField("tankGiftWaiting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false); // left waiting for the lobby (static)
         }
 
         // Issue 4's SkillCDEffect under the special-attack button: the cool-down started when the HUD opened

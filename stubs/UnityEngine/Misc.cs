@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: Input (only keys the host presses with Host.PressKey, for one frame), Physics (nothing is ever hit), immediate-mode
-// GUI (draws nothing) and the Android device bridge (calls are logged and do nothing; no payment completes).
+// Stand-in for the Unity engine: Input (only keys the host presses with Host.PressKey, for one frame), Physics
+// (nothing is ever hit), immediate-mode GUI (draws nothing) and the Android device bridge (calls are logged and do nothing; no payment completes).
 using System;
 
 namespace UnityEngine

@@ -106,15 +106,14 @@ namespace UnityEngine
             IEnumerator routine;
             try
             {
-                routine = method.Invoke(this, args) as IEnumerator;
+                routine = (IEnumerator)method.Invoke(this, args);
             }
             catch (TargetInvocationException e)
             {
                 Host.Exception(e.InnerException);
                 return null;
             }
-            // A method that is no coroutine has just run, as callers that start one by name expect.
-            return routine == null ? null : StartCoroutine(routine, methodName);
+            return StartCoroutine(routine, methodName);
         }
 
         Coroutine StartCoroutine(IEnumerator routine, string methodName)

@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 using LitJson;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.ProtocolKit;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
@@ -13,17 +13,20 @@ namespace Game.Tests
     public class AccountTests : GameTest
     {
         // The Main scene after the start (jobs.md A5): every menu panel a blank placeholder, but the login panel
-        // holds UILogin and the daily reward panel UILoginBounds with its seven days' labels and icons.
-        static MenuSceneUIManager Menu()
+        // holds UILogin and the daily reward panel UILoginBounds with its seven days' labels and icons; setUp adds
+        // the test's own panels.
+        static MenuSceneUIManager Menu(Action<MenuSceneUIManager> setUp = null)
         {
             World.Start();
-            var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
-            Panel(menu.loginGUI, typeof(UILogin));
-            Panel(menu.loginBoundsGUI, typeof(UILoginBounds), Enumerable.Range(0, 7).SelectMany(i => new[] { "day" + i + ":UILabel", "ico" + i + ":UISprite" }).ToArray());
-            var bounds = menu.loginBoundsGUI.GetComponent<UILoginBounds>();
-            bounds.boundAbouts = Enumerable.Range(0, 7).Select(i => menu.loginBoundsGUI.transform.Find("day" + i).GetComponent<UILabel>()).ToArray();
-            bounds.boundIco = Enumerable.Range(0, 7).Select(i => menu.loginBoundsGUI.transform.Find("ico" + i).GetComponent<UISprite>()).ToArray();
-            return menu;
+            return World.Menu(menu =>
+            {
+                Panel(menu.loginGUI, typeof(UILogin));
+                Panel(menu.loginBoundsGUI, typeof(UILoginBounds), Enumerable.Range(0, 7).SelectMany(i => new[] { "day" + i + ":UILabel", "ico" + i + ":UISprite" }).ToArray());
+                var bounds = menu.loginBoundsGUI.GetComponent<UILoginBounds>();
+                bounds.boundAbouts = Enumerable.Range(0, 7).Select(i => menu.loginBoundsGUI.transform.Find("day" + i).GetComponent<UILabel>()).ToArray();
+                bounds.boundIco = Enumerable.Range(0, 7).Select(i => menu.loginBoundsGUI.transform.Find("ico" + i).GetComponent<UISprite>()).ToArray();
+                setUp?.Invoke(menu);
+            });
         }
 
         // A menu panel with its script, hidden as the scene holds it.
@@ -34,10 +37,9 @@ namespace Game.Tests
             Scene.Layout(panel, layout);
         }
 
-        // The menu opened and its login panel shown, as UILoginNotice does: the tourist login, then the zone list.
+        // The login panel shown, as UILoginNotice does: the tourist login, then the zone list.
         static void LogIn(MenuSceneUIManager menu)
         {
-            menu.gameObject.SetActive(true);
             menu.loginGUI.SetActive(true);
             World.RunUntil(() => SystemServer.Instance.selectZong != null);
         }
@@ -53,8 +55,7 @@ namespace Game.Tests
         [Fact]
         public void ATouristLogsInAndARegisteredAccountIsSavedAndLogsIn()
         {
-            var menu = Menu();
-            Panel(menu.registerGUI, typeof(UIRegister));
+            var menu = Menu(m => Panel(m.registerGUI, typeof(UIRegister)));
             Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
             LogIn(menu);
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/GamePlayer/playerFastLogin/" + SystemInfo.deviceUniqueIdentifier));
@@ -66,7 +67,7 @@ namespace Game.Tests
             register.userKeyForRegister.value = register.userKey2ForRegister.value = "secret1";
             int sent = Host.Requests.Count;
             UICamera.Tap(register.buttonRegisterUser);
-            Assert.Equal("账号名格式错误", LastScreen<UIPromptInfo>().textInfo.text);
+            Assert.Equal("账号名格式错误", Opened<UIPromptInfo>().textInfo.text);
             Assert.Equal(sent, Host.Requests.Count);
 
             register.userNameForRegister.value = "tanker_01";
@@ -95,8 +96,7 @@ namespace Game.Tests
         [Fact]
         public void RefusedLoginsAndRegistrationsShowTheirPromptAndSaveNothing()
         {
-            var menu = Menu();
-            Panel(menu.registerGUI, typeof(UIRegister));
+            var menu = Menu(m => Panel(m.registerGUI, typeof(UIRegister)));
             LogIn(menu);
             ServerManager.UserID = "";
             UILogin.Instance.LoginFinish("{\"ret\":\"-1014\",\"data\":{}}");
@@ -161,7 +161,7 @@ namespace Game.Tests
             Assert.Equal(logins, Host.Requests.Count(r => r.Url.Contains("/playerFastLogin/")));
 
             UISDKLoginPrompt.Create(LoginPromptType.QQdifferentAccount);
-            var prompt = LastScreen<UISDKLoginPrompt>().transform.Find("Ani");
+            var prompt = Opened<UISDKLoginPrompt>().transform.Find("Ani");
             Assert.StartsWith("此QQ帐号与当前游戏登录的QQ帐号不一致", prompt.Find("prompt").GetComponent<UILabel>().text);
             UICamera.Tap(prompt.Find("ButtonYes").gameObject);
             Host.RunFrames(1);
@@ -206,7 +206,7 @@ namespace Game.Tests
             Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
             UICamera.Tap(list.transform.Find("Container_down/Image Button_Back").gameObject);
             Host.RunFrames(3);
-            Assert.Equal("无法连接服务器，请稍后再试！", LastScreen<UIPromptInfo>().textInfo.text);
+            Assert.Equal("无法连接服务器，请稍后再试！", Opened<UIPromptInfo>().textInfo.text);
             Assert.DoesNotContain(Host.Requests, r => r.Url.Contains("/getAllActivityConf"));
             World.AssertNoException();
         }
@@ -239,9 +239,11 @@ namespace Game.Tests
         [Fact]
         public void ANewPlayerPicksANicknameAndAFaction()
         {
-            var menu = Menu();
-            Panel(menu.nickNameGUI, typeof(UINickName));
-            Panel(menu.factionGUI, typeof(UISelectFaction), "Button_Left", "Button_Right");
+            var menu = Menu(m =>
+            {
+                Panel(m.nickNameGUI, typeof(UINickName));
+                Panel(m.factionGUI, typeof(UISelectFaction), "Button_Left", "Button_Right");
+            });
             Prefab("GUI/Panel_JoinFactionWin", typeof(UIJoinFaction));
             LogIn(menu);
             UserData.Instance.SetAllConfig(World.Reply("ServiceConf/getSystemShowConf"));
@@ -259,7 +261,7 @@ namespace Game.Tests
             UICamera.Tap(nick.buttonAffirm);
             World.RunUntil(() => menu.factionGUI.activeSelf);
             var request = Host.Requests.Last(r => r.Url.Contains("/UserData/updateName/"));
-            Assert.EndsWith("/updateName/10001/" + Md5(Key + "10001" + name), request.Url);
+            Assert.EndsWith("/updateName/10001/" + Sign("10001" + name), request.Url);
             Assert.Equal("nickName=" + WebUtility.UrlEncode(name), request.Body);
             Assert.Equal("Commander", ServerData.Instance.database.nickName);
             Assert.False(menu.nickNameGUI.activeSelf);
@@ -267,9 +269,9 @@ namespace Game.Tests
 
             UICamera.Tap(menu.factionGUI.transform.Find("Button_Left").gameObject);
             World.RunUntil(() => !menu.factionGUI.activeSelf);
-            Assert.EndsWith("/updateBattleArray/10001/0/" + Md5(Key + "10001" + "0"), Host.Requests.Last().Url);
+            Assert.EndsWith("/updateBattleArray/10001/0/" + Sign("10001" + "0"), Host.Requests.Last().Url);
             Assert.Equal(Faction.XiongYing, UserData.Instance.mFaction);
-            var welcome = LastScreen<UIJoinFaction>();
+            var welcome = Opened<UIJoinFaction>();
             Assert.Equal("camp_2", welcome.ico.spriteName);
             Assert.False(menu.AccountGUI.activeSelf);
             UICamera.Tap(welcome.btStart);
@@ -288,7 +290,6 @@ namespace Game.Tests
             var menu = Menu();
             Prefab("Panel_Alert", typeof(UIAlertView));
             Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
-            Scene.Build("Tank2DModelManager", null, typeof(Tank2DModelManager)).SetActive(true);
             LogIn(menu);
             LoginInfo info = God.Instance.user.loginInfo;
             info.Init(JsonMapper.ToObject("{\"timestamp\":1700063940,\"data\":{\"lastLoginTime\":1699977660,\"landDayCount\":9}}"));
@@ -310,7 +311,7 @@ namespace Game.Tests
             UICamera.Tap(bounds.buttonLingQu);
             UICamera.Tap(bounds.buttonLingQu);
             World.RunUntil(() => menu.gongGaoGUI.activeSelf);
-            Assert.EndsWith("/UserSystemData/seriesLoginReward/10001/" + Md5(Key + "10001"), Host.Requests.Single(r => r.Url.Contains("/seriesLoginReward/")).Url);
+            Assert.EndsWith("/UserSystemData/seriesLoginReward/10001/" + Sign("10001"), Host.Requests.Single(r => r.Url.Contains("/seriesLoginReward/")).Url);
             Assert.Equal(gold + 7000, ServerData.Instance.database.goldCount);
             Assert.False(menu.loginBoundsGUI.activeSelf);
             var alert = PublicUIManager.Instance.gameObject.GetComponentInChildren<UIAlertView>();
@@ -327,8 +328,7 @@ namespace Game.Tests
         [Fact]
         public void LogoutLogsInAgainAndANetworkErrorRestartsFromTheLogoutScene()
         {
-            var menu = Menu();
-            Panel(menu.logoutGUI, typeof(UILogout));
+            var menu = Menu(m => Panel(m.logoutGUI, typeof(UILogout)));
             LogIn(menu);
             GameObject screen = UIMananger.Instance.InstantiateUI(GameUI.Shop);
             int logins = Host.Requests.Count(r => r.Url.Contains("/playerFastLogin/"));

@@ -5,26 +5,18 @@ using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 using State = GameingDataSystem.GameingState;
 
 namespace Game.Tests
 {
     // The battle as the game plays it: the battle scene jobs.md §A3 reads off its Instance users, built by
     // Host.SceneLoader when a map's scene is requested, and the prefabs it instantiates with the scripts and
-    // children the code reads from them (Resources.Load keeps one placeholder per path: Prefab fills it in).
+    // children the code reads from them (Resources.Load keeps one placeholder per path: Prefab fills it in,
+    // its scripts bare, their fields set here).
     public static class Battle
     {
         public static readonly List<string> Loads = new List<string>();
-
-        public static GameObject Prefab(string path, Type[] scripts, params string[] layout)
-        {
-            var prefab = (GameObject)Resources.Load(path);
-            foreach (Type script in scripts)
-                if (!Array.Exists(prefab.GetComponents<Component>(), script.IsInstanceOfType))
-                    prefab.AddComponent(script);
-            Scene.Layout(prefab, layout);
-            return prefab;
-        }
 
         static GameObject Child(GameObject parent, string name, params Type[] scripts)
         {
@@ -42,9 +34,9 @@ namespace Game.Tests
 
         static void Prefabs()
         {
-            if (((GameObject)Resources.Load("Battle/Hero")).GetComponent<Hero>() != null)
+            if (Prefab("Battle/Hero").GetComponent<Hero>() != null)
                 return;
-            GameObject hero = Prefab("Battle/Hero", new[] { typeof(CharacterController), typeof(RaceTank), typeof(Hero) });
+            GameObject hero = Prefab("Battle/Hero", new[] { typeof(CharacterController), typeof(RaceTank), typeof(Hero) }, false);
             hero.tag = "Hero";
             Hero h = hero.GetComponent<Hero>();
             h.hpBar = Child(hero, "hpBar", typeof(HpBar)).GetComponent<HpBar>();
@@ -55,22 +47,22 @@ namespace Game.Tests
                 Tank tank = kind == TankKind.Null ? null : God.Instance.tankM.GetTankInfo(kind);
                 for (int lv = 0; tank != null && lv <= tank.maxLv; lv++)
                     for (int star = 0; star <= tank.maxStarLv; star++)
-                        Prefab("Models_Tank/" + tank.getProperty(lv, star).tankModelId, new[] { typeof(Animation) });
+                        Prefab("Models_Tank/" + tank.getProperty(lv, star).tankModelId, new[] { typeof(Animation) }, false);
             }
             foreach (NpcInfo info in God.Instance.npcM.npcM)
-                Prefab("Models_Tank/" + info.npcModelId, new[] { typeof(Animator) });
-            GameObject npc = Prefab("Models_Tank/NpcNormal", new[] { typeof(NavMeshAgent), typeof(BoxCollider), typeof(NpcAI) });
+                Prefab("Models_Tank/" + info.npcModelId, new[] { typeof(Animator) }, false);
+            GameObject npc = Prefab("Models_Tank/NpcNormal", new[] { typeof(NavMeshAgent), typeof(BoxCollider), typeof(NpcAI) }, false);
             npc.tag = "Npc";
             Scene.Fill(npc.GetComponent<NpcAI>(), 2);
             npc.GetComponent<NpcAI>().guardRange.AddComponent<SphereCollider>();
-            Prefab("Models_bulletPrefab/Straight_Bullet", new[] { typeof(SphereCollider), typeof(Straight_Bullet) }).tag = "BulletStraight";
-            Prefab("Battle/Hum", new Type[0], "text:HUDText");
-            Prefab("Objects/TargetPointEffect", new[] { typeof(TargetPointEffect) }, "effect");
-            GameObject camera = Prefab("Battle/Camera", new[] { typeof(Camera), typeof(SmoothFollow), typeof(CameraManager) });
+            Prefab("Models_bulletPrefab/Straight_Bullet", new[] { typeof(SphereCollider), typeof(Straight_Bullet) }, false).tag = "BulletStraight";
+            Prefab("Battle/Hum", "text:HUDText");
+            Prefab("Objects/TargetPointEffect", new[] { typeof(TargetPointEffect) }, false, "effect");
+            GameObject camera = Prefab("Battle/Camera", new[] { typeof(Camera), typeof(SmoothFollow), typeof(CameraManager) }, false);
             camera.tag = "MainCamera";
             camera.GetComponent<CameraManager>().followCamera = camera.GetComponent<SmoothFollow>();
-            Prefab("GUI/Panel_GameTask", new[] { typeof(BoxCollider), typeof(UIGameTask) }, "levelName:UILabel", "taskItro:UILabel");
-            Prefab("GUI/ico", new[] { typeof(UISprite) }, "count:UILabel");
+            Prefab("GUI/Panel_GameTask", new[] { typeof(BoxCollider), typeof(UIGameTask) }, false, "levelName:UILabel", "taskItro:UILabel");
+            Prefab("GUI/ico", new[] { typeof(UISprite) }, false, "count:UILabel");
         }
 
         // GameManager with its prefab fields, HeroManager with initPoint, PropsManager, InputManager,
@@ -82,9 +74,9 @@ namespace Game.Tests
             GameObject root = Scene.Build("GameManager", null, typeof(GameManager), typeof(HeroManager), typeof(PropsManager),
                 typeof(InputManager), typeof(BtIndex_GameScene));
             GameManager gm = root.GetComponent<GameManager>();
-            gm.naMiPrefab = Prefab("Battle/Hero", new Type[0]);
-            gm.prefabOfHum = Prefab("Battle/Hum", new Type[0]);
-            gm.cameCamera = Prefab("Battle/Camera", new Type[0]);
+            gm.naMiPrefab = Prefab("Battle/Hero");
+            gm.prefabOfHum = Prefab("Battle/Hum");
+            gm.cameCamera = Prefab("Battle/Camera");
             Unset(root.GetComponent<HeroManager>().mainHero);
             root.GetComponent<HeroManager>().mainHero = null;
             var point = Scene.Build("NpcInitPoint", null, typeof(NpcInitPoint)).GetComponent<NpcInitPoint>();
@@ -135,18 +127,8 @@ namespace Game.Tests
 
         public static GameObject Task()
         {
-            UIGameTask task = Panel<UIGameTask>();
+            UIGameTask task = Newest<UIGameTask>();
             return task == null ? null : task.gameObject;
-        }
-
-        // The screen of that script among those opened under PublicUIManager's first child.
-        public static T Panel<T>() where T : Component
-        {
-            Transform panel = PublicUIManager.Instance.transform.GetChild(0);
-            for (int i = 0; i < panel.childCount; i++)
-                if (panel.GetChild(i).GetComponent<T>() != null)
-                    return panel.GetChild(i).GetComponent<T>();
-            return null;
         }
 
         public static NpcAI Enemy()
@@ -172,23 +154,6 @@ namespace Game.Tests
             npc.gameObject.SendMessage("OnTriggerEnter", bullet.GetComponent<Collider>());
             bullet.gameObject.SendMessage("OnTriggerEnter", npc.GetComponent<Collider>());
             return bullet.atk;
-        }
-
-        // The form fields a request posted (the game posts the form's bytes).
-        public static Dictionary<string, string> Form(WwwRequest r)
-        {
-            return r.Body.Split('&').Select(f => f.Split('=')).ToDictionary(f => Uri.UnescapeDataString(f[0]), f => Uri.UnescapeDataString(f[1].Replace('+', ' ')));
-        }
-
-        public static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-        }
-
-        public static string Md5(params object[] values)
-        {
-            string key = (string)typeof(ServerManager).GetField("key", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            return Encoders.Md5Sum(key + string.Concat(values));
         }
 
         public static WwwRequest Request(string path)
@@ -253,9 +218,9 @@ namespace Game.Tests
             db.goldCount = db.diamondCount = db.lightingCount = 1;
 
             string uid = ServerManager.UserID;
-            Assert.EndsWith("/Mission/passMission/" + uid + "/2/0/220/0/0/0/1/0/" + Battle.Md5(uid, 2, 0, 220, 0, 0, 0, 1, 0), r.Url);
+            Assert.EndsWith("/Mission/passMission/" + uid + "/2/0/220/0/0/0/1/0/" + Sign(uid, 2, 0, 220, 0, 0, 0, 1, 0), r.Url);
             Assert.Equal("POST", r.Method);
-            var form = Battle.Form(r);
+            var form = Form(r);
             Assert.Equal(new[] { "3", "1", "0", God.Instance.user.fightValue.ToString() }, new[] { form["star"], form["taskHp"], form["costCoinNum"], form["fightValue"] });
             var win = over.winGUI.GetComponent<UIOverSuccessForLevel>();
             World.RunUntil(() => win.gameObject.activeInHierarchy);
@@ -265,7 +230,7 @@ namespace Game.Tests
             Host.RunSeconds(1f);
             Assert.True(win.transform.Find("SpriteStar03").gameObject.activeSelf);
 
-            Battle.Call(over, "FHttpLevelModeCallback", "{\"ret\":\"1000\",\"data\":{\"dropData\":[{\"id\":\"PI010\",\"count\":2}]," +
+            Call(over, "FHttpLevelModeCallback", "{\"ret\":\"1000\",\"data\":{\"dropData\":[{\"id\":\"PI010\",\"count\":2}]," +
                 "\"goldCount\":12345,\"diamondCount\":7,\"lightingCount\":8,\"lastRecoverLightTime\":1700000000,\"lightDurTime\":0," +
                 "\"useReviveTimes\":1,\"unLockLevel\":3,\"expBall\":4},\"timestamp\":1700000000}");
             Assert.Equal("PI010", over.dropList.Single().id);
@@ -299,7 +264,7 @@ namespace Game.Tests
                 hero.hp = hp;
                 over.InitData(kind);
                 World.RunUntil(() => Host.Requests.Count(q => q.Url.Contains("/passMission/")) > sent);
-                return Battle.Form(Host.Requests.Last(q => q.Url.Contains("/passMission/")))["star"] + info.passStarLv;
+                return Form(Host.Requests.Last(q => q.Url.Contains("/passMission/")))["star"] + info.passStarLv;
             };
             int half = (int)(hero.maxHp * info.prefectHp / 100f);
 
@@ -364,18 +329,18 @@ namespace Game.Tests
             GameingDataSystem.Instance.SetGameingState(State.Pauseing);
             Func<int> heroes = () => { Host.RunFrames(1); return GameObject.FindGameObjectsWithTag("Hero").Length; };
 
-            Battle.Call(revive, "OnRevive", revive.buttonRevive);
+            Call(revive, "OnRevive", revive.buttonRevive);
             Assert.Equal(80, db.diamondCount);
             Assert.True(GameManager.Instance.SuperTank);
             Assert.Equal(2, heroes());
-            Battle.Call(revive, "OnRevive", revive.buttonRevive);
+            Call(revive, "OnRevive", revive.buttonRevive);
             Assert.Equal(40, db.diamondCount);
-            Battle.Call(revive, "OnRevive", revive.buttonRevive);
+            Call(revive, "OnRevive", revive.buttonRevive);
             Assert.Equal(40, db.diamondCount);
             Assert.Equal(3, heroes());
             Assert.Equal(3, GameingDataSystem.Instance.mReviveTime);
             revive.reviveButton02.text = "免费复活";
-            Battle.Call(revive, "OnRevive", revive.buttonRevive);
+            Call(revive, "OnRevive", revive.buttonRevive);
             Assert.Equal(40, db.diamondCount);
             Assert.Equal(4, heroes());
         }

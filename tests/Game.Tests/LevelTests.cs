@@ -1,8 +1,8 @@
 using System.Linq;
-using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
@@ -29,30 +29,20 @@ namespace Game.Tests
             Scene.Add(select.down, typeof(UIWidget));
             var ring = (LevelSelectedAnimation)Scene.Add(select.checkedIco, typeof(LevelSelectedAnimation));
             ring.elects = Enumerable.Range(0, 3).Select(i => (UISprite)Scene.Add(Scene.Build("ring" + i, select.checkedIco), typeof(UISprite))).ToArray();
-            Scene.Add(MenuTests.Prefab("GUI/Challenge/point"), typeof(UISprite));
-            Scene.Add(MenuTests.Prefab("StarsOfLevelSelect"), typeof(UIStarLevel));
+            Prefab("GUI/Challenge/point", typeof(UISprite));
+            Prefab("StarsOfLevelSelect", typeof(UIStarLevel));
             return select;
         }
 
         // The level detail prefab, with the children LevelAbount finds.
         static void LevelDetailPrefab()
         {
-            GameObject detail = MenuTests.Prefab("GUI/Panel_LevelAbout", "ani/buttonStart", "ani/buttonSaoDang", "ani/buttonAdd",
+            GameObject detail = Prefab("GUI/Panel_LevelAbout", "ani/buttonStart", "ani/buttonSaoDang", "ani/buttonAdd",
                 "ani/Image Button_Close", "ani/title_puTong:UILabel", "ani/title_jingYing:UILabel", "ani/title_diYu:UILabel",
                 "ani/Times:UILabel", "ani/Lighting:UILabel", "ani/fight:UILabel", "ani/Label_levelTarget:UILabel",
                 "ani/star02Target:UILabel", "ani/star03Target:UILabel", "ani/LightAnimation:LightAnimation", "ani/dropMaterials");
             Scene.Add(detail, typeof(LevelAbount));
             detail.transform.Find("ani/LightAnimation").gameObject.SetActive(false);
-        }
-
-        static void Tap(GameObject root, string path)
-        {
-            UICamera.Tap(root.transform.Find(path).gameObject);
-        }
-
-        static GameObject Screen(string name)
-        {
-            return PublicUIManager.Instance.transform.GetChild(0).Find(name + "(Clone)").gameObject;
         }
 
         // Job 13: level select opens on the newest open level; a level past the star gate opens the lack-of-stars
@@ -62,9 +52,9 @@ namespace Game.Tests
         [Fact]
         public void LevelSelectOpensTheDetailOfAnOpenLevelAndGatesOneByStars()
         {
-            MenuTests.LogInVeteran();
+            World.LogInVeteran();
             ServerData.Instance.database.unLockLevel = 17;
-            MenuSceneUIManager menu = MenuTests.Menu(m =>
+            MenuSceneUIManager menu = World.Menu(m =>
             {
                 Scene.Add(m.lackOfStarGUI, typeof(UILackOfStar));
                 Scene.Layout(m.lackOfStarGUI, "ani/Label_title:UILabel", "ani/Label_startCount:UILabel", "ani/Buttons/Image Button_Close",
@@ -88,10 +78,9 @@ namespace Game.Tests
             Tap(menu.lackOfStarGUI, "ani/ButtonBuy");
             Host.RunSeconds(2f);
             string uid = ServerManager.UserID;
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyUnLockLevel/" + uid + "/16/50/0/" + MenuTests.Md5(uid + "16500")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyUnLockLevel/" + uid + "/16/50/0/" + Sign(uid + "16500")));
             Assert.Equal((false, 2000, true), (LevelStarSystem.Instance.IsBuy("16"), ServerData.Instance.database.diamondCount, menu.lackOfStarGUI.activeSelf));
-            typeof(UILackOfStar).GetMethod("FHttpBuyCallback", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(UILackOfStar.Instance,
-                new object[] { "{\"ret\":\"1000\",\"data\":{\"buyUnlockLevel\":[{\"id\":16}],\"diamondCount\":500}}" });
+            Call(UILackOfStar.Instance, "FHttpBuyCallback", "{\"ret\":\"1000\",\"data\":{\"buyUnlockLevel\":[{\"id\":16}],\"diamondCount\":500}}");
             Assert.Equal((true, 500, false), (LevelStarSystem.Instance.IsBuy("16"), ServerData.Instance.database.diamondCount, menu.lackOfStarGUI.activeSelf));
             Tap(map, "17/17");
             Assert.False(menu.lackOfStarGUI.activeSelf);
@@ -99,7 +88,7 @@ namespace Game.Tests
 
             Tap(map, "1/1");
             Host.Step();
-            GameObject detail = Screen("Panel_LevelAbout");
+            GameObject detail = Opened("Panel_LevelAbout");
             Assert.Equal(1, God.Instance.levelDataM.curLevelIndex);
             Assert.Equal("普通副本1 Level 1", detail.transform.Find("ani/title_puTong").GetComponent<UILabel>().text);
             Assert.Equal("5", detail.transform.Find("ani/Lighting").GetComponent<UILabel>().text);
@@ -117,7 +106,7 @@ namespace Game.Tests
         [Fact]
         public void LevelsOpenByPassesAndStarGatesOpenByStarsOrAPurchase()
         {
-            MenuTests.LogInVeteran();
+            World.LogInVeteran();
             LevelStarSystem gates = LevelStarSystem.Instance;
             LevelDataM levels = God.Instance.levelDataM;
             ServerData.Instance.database.unLockLevel = 30;
@@ -156,16 +145,16 @@ namespace Game.Tests
         [Fact]
         public void SweepAndResetNeedStarsTicketsAndVipAndApplyTheReply()
         {
-            MenuTests.LogInVeteran();
-            MenuSceneUIManager menu = MenuTests.Menu();
-            MenuTests.PromptPrefab();
+            World.LogInVeteran();
+            MenuSceneUIManager menu = World.Menu();
+            PromptPrefab();
             LevelDetailPrefab();
-            Scene.Add(MenuTests.Prefab("GUI/Panel_SaoDang", "ani/closeButton", "ani/sweepOneButton", "ani/sweepTenButton/Label:UILabel",
+            Scene.Add(Prefab("GUI/Panel_SaoDang", "ani/closeButton", "ani/sweepOneButton", "ani/sweepTenButton/Label:UILabel",
                 "ani/titleLabel:UILabel", "ani/descLabel/text", "ani/descLabel/vip/btGet", "ani/giftListScrollView:UIScrollView,UIPanel",
                 "ani/giftListScrollView/child:UIGrid"), typeof(UISaoDang));
-            MenuTests.Prefab("GUI/Panel_SaoDang_item", "iconList", "titleBg/titleLabel:UILabel");
-            Scene.Add(MenuTests.Prefab("GUI/ico", "count:UILabel"), typeof(UISprite));
-            Scene.Add(MenuTests.Prefab("GUI/Panel_ChongZhi", "ani/closeButton", "ani/buyButton", "ani/btGetGift", "ani/timesLabel:UILabel",
+            Prefab("GUI/Panel_SaoDang_item", "iconList", "titleBg/titleLabel:UILabel");
+            Scene.Add(Prefab("GUI/ico", "count:UILabel"), typeof(UISprite));
+            Scene.Add(Prefab("GUI/Panel_ChongZhi", "ani/closeButton", "ani/buyButton", "ani/btGetGift", "ani/timesLabel:UILabel",
                 "ani/Label_intro:UILabel", "ani/diamondIco/countLabel:UILabel"), typeof(UIResetLevelTimes));
             LevelDataM levels = God.Instance.levelDataM;
             Database db = ServerData.Instance.database;
@@ -181,7 +170,7 @@ namespace Game.Tests
             levels.levelData_puTong[1].passStarLv = 3;
             Tap(detail, "ani/buttonSaoDang");
             Host.Step();
-            GameObject sweep = Screen("Panel_SaoDang");
+            GameObject sweep = Opened("Panel_SaoDang");
             God.Instance.user.sweep = 0;
             Tap(sweep, "ani/sweepOneButton");
             God.Instance.user.sweep = 3;
@@ -193,7 +182,7 @@ namespace Game.Tests
             ServerData.Instance.SetLighting(60);
             Tap(sweep, "ani/sweepOneButton");
             Host.RunSeconds(3f);
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/Mission/oneKeySweepMission/" + uid + "/0/2/1/" + MenuTests.Md5(uid + "021")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/Mission/oneKeySweepMission/" + uid + "/0/2/1/" + Sign(uid + "021")));
             Assert.Equal((0, 10000, 100), (God.Instance.user.sweep, db.goldCount, db.lightingCount));
             Assert.Equal("扫荡完成", sweep.transform.Find("ani/titleLabel").GetComponent<UILabel>().text);
             Transform row = sweep.transform.Find("ani/giftListScrollView/child/item0");
@@ -206,11 +195,11 @@ namespace Game.Tests
             ServerData.Instance.SetDiamond(1000);
             Tap(detail, "ani/buttonAdd");
             Host.Step();
-            GameObject reset = Screen("Panel_ChongZhi");
+            GameObject reset = Opened("Panel_ChongZhi");
             Assert.Equal("[02ff2e](可重置次数 1/1)[-]", reset.transform.Find("ani/timesLabel").GetComponent<UILabel>().text);
             Tap(reset, "ani/buyButton");
             Host.RunSeconds(2f);
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/Mission/resetMissionTimes/" + uid + "/1/2/" + MenuTests.Md5(uid + "12")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/Mission/resetMissionTimes/" + uid + "/1/2/" + Sign(uid + "12")));
             Assert.Equal((500, 0), (db.diamondCount, levels.levelData_puTong[1].passStarLv));
             Assert.True(reset == null);
 
@@ -231,7 +220,7 @@ namespace Game.Tests
         [Fact]
         public void PauseFreezesAndResumesOrQuitsAndTheReviveScreenEndsTheRun()
         {
-            MenuTests.LogInVeteran();
+            World.LogInVeteran();
             LevelDataM levels = God.Instance.levelDataM;
             levels.curKind = LevelKind.puTongLevel;
             levels.curLevelIndex = 1;

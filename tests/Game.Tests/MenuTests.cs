@@ -2,49 +2,17 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
     public class MenuTests : GameTest
     {
-        // A logged-in player who has finished every tutorial, seen every unlock notice (job 41's) and bought
-        // every gift pack, so no pack pops up (job 28's).
-        internal static void LogInVeteran()
-        {
-            World.LogIn();
-            God.Instance.user.buyed_gifts.AddRange(new[] { "gift_1", "gift_2", "gift_3", "gift_4", "gift_5", "firstGift" });
-            SystemTeach.Instance.teachProgressInfo.AddRange(SysTable.Datas<SysTable.TeachConf>().Keys.Select(int.Parse)
-                .Concat(System.Enum.GetValues(typeof(TeachStep)).Cast<int>()));
-        }
-
-        // The Main scene: its menu manager (setUp adds the panels' scripts before its Awake), the 2D tank
-        // preview and the tutorial speech panel the screens reach through Instance.
-        internal static MenuSceneUIManager Menu(System.Action<MenuSceneUIManager> setUp = null)
-        {
-            var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
-            var teach = (UITeachSay)Scene.Add(menu.TeachSayGUI, typeof(UITeachSay));
-            teach.posObj = new[] { Scene.Build("pos0", menu.TeachSayGUI) };
-            setUp?.Invoke(menu);
-            menu.TeachSayGUI.SetActive(false); // hidden in the scene, so the manager's Awake wakes them
-            menu.AccountGUI.SetActive(false);
-            Scene.Build("Tank2DModel", null, typeof(Tank2DModelManager)).SetActive(true);
-            menu.gameObject.SetActive(true);
-            return menu;
-        }
-
-        // A prefab the code loads by path, given the components and children the code finds on it.
-        internal static GameObject Prefab(string path, params string[] layout)
-        {
-            var prefab = (GameObject)Resources.Load(path);
-            Scene.Layout(prefab, layout);
-            return prefab;
-        }
-
         // The main menu panel with UIMain, the buttons it finds by name, and the tank model its preview loads.
         internal static UIMain MainMenu(MenuSceneUIManager menu)
         {
             Tank tank = God.Instance.tankM.GetTankInfo(God.Instance.tankM.curSelectTank);
-            Scene.Add(Prefab("Models_Tank/" + tank.getProperty(tank.curLv, tank.curStar).tankModelId), typeof(Animation));
+            Prefab("Models_Tank/" + tank.getProperty(tank.curLv, tank.curStar).tankModelId, typeof(Animation));
             var main = (UIMain)Scene.Add(menu.mainGUI, typeof(UIMain));
             Scene.Layout(menu.mainGUI, "BTS/btEmail", "BTS/btActiveness", "BTS/btSet", "BTS/btTanSuo/lock", "BTS/btFriends",
                 "BTS/btActive", "BTS/btGift", "BTS/btVIP", "BTS/btShouChong", "BTS/btList", "BTS/btChengJiu", "BTS/btBianQiang",
@@ -54,21 +22,13 @@ namespace Game.Tests
             return main;
         }
 
-        // The auto-hiding prompt a locked feature or a lack shows.
-        internal static void PromptPrefab()
-        {
-            Scene.Add(Prefab("GUI/Panel_Prompt_AutoHide"), typeof(UIPromptInfo_AutoHide));
-        }
-
-        internal static string Md5(string text) { return Encoders.Md5Sum("YOUR_SIGNING_KEY" + text); }
-
         // Job 9: the main menu asks for its info and the marquee list; the mail lights the email badge, the
         // broadcast message scrolls in the notice banner, and the level button opens level select.
         [Fact]
         public void TheMainMenuShowsBadgesAndTheMarqueeAndOpensLevelSelect()
         {
-            LogInVeteran();
-            MenuSceneUIManager menu = Menu();
+            World.LogInVeteran();
+            MenuSceneUIManager menu = World.Menu();
             UIMain main = MainMenu(menu);
             var roll = (NoticeRoll)Scene.Add(Scene.Build("NoticeRoll", menu.mainGUI), typeof(NoticeRoll));
             roll.gameObject.SetActive(true);
@@ -78,7 +38,7 @@ namespace Game.Tests
 
             string uid = ServerManager.UserID;
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/UserData/getRefreshUIByUserId/" + uid));
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/UserSystemData/getBrodCastMsgList/" + uid + "/" + Md5(uid)));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/UserSystemData/getBrodCastMsgList/" + uid + "/" + Sign(uid)));
             Assert.True(main.tanHaoOfEmail.activeSelf);
             Assert.Equal("Welcome to the front.", roll.GGLabel.text);
             Assert.StartsWith(God.Instance.tankM.GetTankInfo().nickName, main.textRoleName.text);
@@ -96,8 +56,8 @@ namespace Game.Tests
         [Fact]
         public void TheGetStrongerGuideListsItsTabsAndGoesToTheChosenScreen()
         {
-            LogInVeteran();
-            MenuSceneUIManager menu = Menu();
+            World.LogInVeteran();
+            MenuSceneUIManager menu = World.Menu();
             MainMenu(menu);
             GameObject guide = Prefab("GUI/Panel_TE_BianQiang", "Scroll View_Desc:UIScrollView", "Scroll View_Desc/UIGrid:UIGrid",
                 "Container_down/Image Button_Back");
@@ -110,7 +70,7 @@ namespace Game.Tests
 
             UICamera.Tap(menu.mainGUI.transform.Find("BTS/btBianQiang").gameObject);
             Host.RunFrames(3);
-            var ui = PublicUIManager.Instance.transform.GetChild(0).Find("Panel_TE_BianQiang(Clone)").GetComponent<UIBianQiang>();
+            var ui = Opened("Panel_TE_BianQiang").GetComponent<UIBianQiang>();
             Transform rows = ui.transform.Find("Scroll View_Desc/UIGrid");
             Assert.Equal((GameUI.BianQiangUI, false), (UIMananger.Instance.curUI, menu.mainGUI.activeSelf));
             Assert.Equal(SystemBianQiang.Instance.tiShengZhuangJia.Count, rows.childCount);
@@ -140,9 +100,9 @@ namespace Game.Tests
         [Fact]
         public void TheNoticeBoardClosesAtOnceAndItsDormantRefreshShowsTheNotices()
         {
-            LogInVeteran();
+            World.LogInVeteran();
             UIGongGao board = null;
-            MenuSceneUIManager menu = Menu(m =>
+            MenuSceneUIManager menu = World.Menu(m =>
             {
                 board = (UIGongGao)Scene.Add(m.gongGaoGUI, typeof(UIGongGao), typeof(UIScrollView));
                 Scene.Add(board.parantTransform.gameObject, typeof(UIGrid));
@@ -153,7 +113,7 @@ namespace Game.Tests
 
             Prefab("GUI/ItemPrefabOfGongGaoButton", "LabelTitle:UILabel");
             Global.Instance.NoticeVersion = 0;
-            typeof(UIGongGao).GetMethod("RefreshInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(board, null);
+            Call(board, "RefreshInfo");
             Transform row = board.parantTransform.Find("0");
             Assert.Equal("Notice", row.Find("LabelTitle").GetComponent<UILabel>().text);
             Assert.True(board.fontLabel.gameObject.activeSelf && board.button.activeSelf);
@@ -169,9 +129,9 @@ namespace Game.Tests
         [Fact]
         public void GoldAndLightingBoughtWithDiamondsComeOnlyFromASuccessReply()
         {
-            LogInVeteran();
+            World.LogInVeteran();
             UIAccount account = null;
-            MenuSceneUIManager menu = Menu(m =>
+            MenuSceneUIManager menu = World.Menu(m =>
             {
                 account = (UIAccount)Scene.Add(m.AccountGUI, typeof(UIAccount));
                 Scene.Layout(m.AccountGUI, "ButtonAdd01", "ButtonAdd02", "ButtonAdd03");
@@ -205,13 +165,13 @@ namespace Game.Tests
             UICamera.Tap(light.transform.Find("ani/buyButton").gameObject);
             Host.RunSeconds(2f);
 
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyGold/" + uid + "/1/" + Md5(uid + "1")));
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyLighting/" + uid + "/1/" + Md5(uid + "1")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyGold/" + uid + "/1/" + Sign(uid + "1")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyLighting/" + uid + "/1/" + Sign(uid + "1")));
             Assert.Equal((gold, diamonds, lighting, 5, 5), (ServerData.Instance.database.goldCount, ServerData.Instance.database.diamondCount,
                 ServerData.Instance.database.lightingCount, God.Instance.buyGoldTimes.times, God.Instance.buyLightTimes.times));
 
-            Scene.Layout(Prefab("GUI/Panel_DianJin_item"), "diamondCountLabel:UILabel", "goldCountLabel:UILabel", "baoJiLabel:UILabel");
-            Scene.Add(Prefab("Panel_Alert"), typeof(UIAlertView));
+            Prefab("GUI/Panel_DianJin_item", "diamondCountLabel:UILabel", "goldCountLabel:UILabel", "baoJiLabel:UILabel");
+            Prefab("Panel_Alert", typeof(UIAlertView));
             Scene.Add(Prefab("AlertIconOfSmall", "count:UILabel"), typeof(UISprite));
             dianJin.GetComponent<UIDianJin>().buyGoldResponseCallBack("{\"ret\":\"1000\",\"data\":{\"buyGoldTimes\":{\"times\":0,\"count\":5," +
                 "\"diamond\":10},\"getGold\":20000,\"costDiamond\":10,\"ratio\":2,\"goldCount\":" + (gold + 20000) + ",\"diamondCount\":" + (diamonds - 10) + "}}");
@@ -231,7 +191,7 @@ namespace Game.Tests
         [Fact]
         public void VipPerksComeFromTheTierRowOfTheVipTable()
         {
-            LogInVeteran();
+            World.LogInVeteran();
             VIPInfo vip = UserData.Instance.mVIPInfo;
             vip.vipLv = 0;
             Assert.Equal((1f, 1f), (VipData.GetVipResetcountPlus(), VipData.GetVipChallengegoldratePlus()));
@@ -248,7 +208,7 @@ namespace Game.Tests
         [Fact]
         public void LightingComesBackOneEvery300SecondsBelow100()
         {
-            LogInVeteran();
+            World.LogInVeteran();
             Database db = ServerData.Instance.database;
             ServerData.Instance.SetLighting(98);
             db.gameStartTime_GetLighting = Time.realtimeSinceStartup - 297.5f;

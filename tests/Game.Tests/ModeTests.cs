@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 using State = GameingDataSystem.GameingState;
 
 namespace Game.Tests
@@ -17,7 +18,7 @@ namespace Game.Tests
         // A screen's prefab carrying its script with the serialized fields filled, as NGUI instantiates it.
         static void Screen(string path, Type script, params string[] layout)
         {
-            GameObject prefab = Battle.Prefab(path, new[] { script }, layout);
+            GameObject prefab = Prefab(path, new[] { script }, false, layout);
             Scene.Fill(prefab.GetComponents<Component>().First(script.IsInstanceOfType), 2);
         }
 
@@ -50,14 +51,14 @@ namespace Game.Tests
         public void AGoldLevelOpensFromItsScreenIsWonByKillingEveryEnemyAndSettlesItsGold()
         {
             LogIn(7, 1);
-            Battle.Prefab("GUI/ActiveUI/ItemPrefabOfActive_F", new Type[0], ActivityItem);
-            Battle.Prefab("GUI/ActiveUI/Panel_TE_ActiveUI_GoldLevel", new[] { typeof(UIActive_GoldLevel_TE) }, ActivityScreen);
+            Prefab("GUI/ActiveUI/ItemPrefabOfActive_F", ActivityItem);
+            Prefab("GUI/ActiveUI/Panel_TE_ActiveUI_GoldLevel", new[] { typeof(UIActive_GoldLevel_TE) }, false, ActivityScreen);
             Screen("GUI/Panel_GoldOver", typeof(UIGoldLevelOver));
             GameObject screen = UIMananger.Instance.InstantiateUI(GameUI.ActiveGoldLevel);
             string uid = ServerManager.UserID;
 
             UICamera.Tap(screen.transform.Find("Scroll View/Grid/0/btView").gameObject);
-            Assert.EndsWith("/startGoldArenaMission/" + uid + "/1/" + Battle.Md5(uid, 1), Battle.Request("/startGoldArenaMission/").Url);
+            Assert.EndsWith("/startGoldArenaMission/" + uid + "/1/" + Sign(uid, 1), Battle.Request("/startGoldArenaMission/").Url);
             World.RunUntil(() => Battle.Loads.Count > 0);
             Assert.Contains(Battle.Loads[0], God.Instance.challengeLevelM.GetChallengeMapInfoList(ChallengeLevelType.NormalLevel, Environment_Map.CaoDi).mapInfos.Select(m => m.mapIndex));
             Assert.Equal(LevelKind.goldLevel, God.Instance.levelDataM.curKind);
@@ -65,8 +66,8 @@ namespace Game.Tests
             KillEveryEnemy();
             Assert.Equal(State.Overing, GameingDataSystem.Instance.mGameingState);
             int gold = GameingDataSystem.Instance.mGold;
-            Assert.EndsWith("/passGoldArenaMission/" + uid + "/" + gold + "/0/" + Battle.Md5(uid, gold, 0), Battle.Request("/passGoldArenaMission/").Url);
-            UIGoldLevelOver over = Battle.Panel<UIGoldLevelOver>();
+            Assert.EndsWith("/passGoldArenaMission/" + uid + "/" + gold + "/0/" + Sign(uid, gold, 0), Battle.Request("/passGoldArenaMission/").Url);
+            UIGoldLevelOver over = Newest<UIGoldLevelOver>();
             World.RunUntil(() => over.ani.activeSelf);
             Assert.Equal(2, ServerData.Instance.database.goldLevelTimes);
             Assert.Equal("完成了" + ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveType.GoldLevel).Info[0].title, over.descLabel.text);
@@ -83,14 +84,14 @@ namespace Game.Tests
         public void AMaterialLevelOpensFromItsScreenLoadsItsModeAndSettlesTheWavesCleared()
         {
             LogIn(10, 1, true);
-            Battle.Prefab("GUI/ActiveUI/ItemPrefabOfActive_B", new Type[0], ActivityItem);
-            Battle.Prefab("GUI/ActiveUI/Panel_TE_ActiveUI_TankBiXuSi", new[] { typeof(UIActive_TankBiXuSi_TE) }, ActivityScreen);
+            Prefab("GUI/ActiveUI/ItemPrefabOfActive_B", ActivityItem);
+            Prefab("GUI/ActiveUI/Panel_TE_ActiveUI_TankBiXuSi", new[] { typeof(UIActive_TankBiXuSi_TE) }, false, ActivityScreen);
             Screen("GUI/Panel_MaterialOver", typeof(UIMaterialLevelOver));
             GameObject screen = UIMananger.Instance.InstantiateUI(GameUI.ActiveTankBiXuSi);
             string uid = ServerManager.UserID;
 
             UICamera.Tap(screen.transform.Find("Scroll View/Grid/0/btView").gameObject);
-            Assert.EndsWith("/startArenaMission/" + uid + "/1/" + Battle.Md5(uid, 1), Battle.Request("/startArenaMission/").Url);
+            Assert.EndsWith("/startArenaMission/" + uid + "/1/" + Sign(uid, 1), Battle.Request("/startArenaMission/").Url);
             World.RunUntil(() => Battle.Loads.Count > 0);
             Assert.Equal("1 Free Mode", Battle.Loads[0]);
             Assert.Equal(ActiveSystem.JingJiMode.Free, ActiveSystem.Instance.mJinJiMode);
@@ -98,8 +99,8 @@ namespace Game.Tests
             KillEveryEnemy();
             int waves = GameingDataSystem.Instance.mWaveCount;
             Assert.Equal(1, waves);
-            Assert.EndsWith("/passArenaMission/" + uid + "/" + waves + "/0/" + Battle.Md5(uid, waves, 0), Battle.Request("/passArenaMission/").Url);
-            UIMaterialLevelOver over = Battle.Panel<UIMaterialLevelOver>();
+            Assert.EndsWith("/passArenaMission/" + uid + "/" + waves + "/0/" + Sign(uid, waves, 0), Battle.Request("/passArenaMission/").Url);
+            UIMaterialLevelOver over = Newest<UIMaterialLevelOver>();
             World.RunUntil(() => over.ani.activeSelf);
             Assert.Equal(2, ActiveSystem.Instance.JingJi_TimeUsed);
             UICamera.Tap(over.btContinue);
@@ -116,19 +117,19 @@ namespace Game.Tests
         {
             LogIn(6, 1);
             foreach (string item in new[] { "ico_level", "point", "ico_tag", "mask", "ico_baoXiang" })
-                Battle.Prefab("GUI/Challenge/" + item, new[] { typeof(UISprite), typeof(TweenPosition) }, "name:UILabel");
+                Prefab("GUI/Challenge/" + item, new[] { typeof(UISprite), typeof(TweenPosition) }, false, "name:UILabel");
             Screen("GUI/Challenge/Panel_ChallengeLevel", typeof(UIChallengeLevel), "Panel_levelList/List:BoxCollider", "buttons/Button_fanhui",
                 "buttons/Button_guize", "buttons/Button_chuzheng", "Panel/Button_rule", "Panel/LightAnimation:LightAnimation", "Background/Label:UILabel",
                 "centerPoint", "downPoint");
             Screen("GUI/Panel_InfiniteSettle", typeof(UIInfiniteSettleM), "Container_box/ButtonContinue", "Container_settle/ButtonContinue",
                 "Container_settle/scoreOfMax:UILabel", "Container_settle/score:UILabel", "Container_settle/scoreOfAdd:UILabel",
                 "Container_settle/bestScores:UIPlayTween", "Container_settle/material:UIGrid", "Container_box/boxs:UIGrid", "Container_box/material:UIGrid");
-            Battle.Prefab("GUI/Panel_InfiniteSettle", new Type[0], "Container_box:UIInfiniteSettle_box", "Container_settle:UIInfiniteSettle_settle");
+            Prefab("GUI/Panel_InfiniteSettle", "Container_box:UIInfiniteSettle_box", "Container_settle:UIInfiniteSettle_settle");
             ChallengeLevelInfoM endless = God.Instance.challengeLevelM;
             string uid = ServerManager.UserID;
 
             GameObject map = UIMananger.Instance.InstantiateUI(GameUI.ChallengeLevel);
-            Assert.EndsWith("/startInfiteMission/" + uid + "/" + Battle.Md5(uid), Battle.Request("/startInfiteMission/").Url);
+            Assert.EndsWith("/startInfiteMission/" + uid + "/" + Sign(uid), Battle.Request("/startInfiteMission/").Url);
             World.RunUntil(() => endless.levelInfos.Count > 0);
             Assert.Equal(LevelKind.infiniteLevel, God.Instance.levelDataM.curKind);
             Host.RunSeconds(1f);
@@ -136,7 +137,7 @@ namespace Game.Tests
             Assert.Contains(Enumerable.Range(0, list.childCount), i => list.GetChild(i).GetComponent<UISprite>().spriteName == "biaozhi_huang");
 
             string first = endless.GetLevelName();
-            Battle.Call(Scene.Build("listGUI", null, typeof(UIList)).GetComponent<UIList>(), "OnLightAnimationCallback");
+            Call(Scene.Build("listGUI", null, typeof(UIList)).GetComponent<UIList>(), "OnLightAnimationCallback");
             World.RunUntil(() => Battle.Loads.Count == 1);
             Assert.Equal(first, Battle.Loads[0]);
             KillEveryEnemy();
@@ -149,11 +150,11 @@ namespace Game.Tests
             UICamera.Tap(PublicUIManager.Instance.GameGUI.transform.Find("ButtonPause").gameObject);
             UICamera.Tap(PublicUIManager.Instance.PauseGUI.GetComponent<UIPause>().buttonQuit);
             WwwRequest end = Battle.Request("/passInfiteMission/");
-            Assert.EndsWith("/passInfiteMission/" + uid + "/0/" + score + "/1/1/0/0/0/" + Battle.Md5(uid, 0, score, 1, 1, 0, 0, 0), end.Url);
-            Assert.Equal("1", Battle.Form(end)["taskTank1"]);
-            string upload = Battle.Form(Battle.Request("/uploadScoreToRank/"))["uploadData"];
+            Assert.EndsWith("/passInfiteMission/" + uid + "/0/" + score + "/1/1/0/0/0/" + Sign(uid, 0, score, 1, 1, 0, 0, 0), end.Url);
+            Assert.Equal("1", Form(end)["taskTank1"]);
+            string upload = Form(Battle.Request("/uploadScoreToRank/"))["uploadData"];
             Assert.Equal(score, (int)LitJson.JsonMapper.ToObject(System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(upload)))["score"]);
-            UIInfiniteSettleM settle = Battle.Panel<UIInfiniteSettleM>();
+            UIInfiniteSettleM settle = Newest<UIInfiniteSettleM>();
             GameObject panel = settle.transform.Find("Container_settle").gameObject;
             World.RunUntil(() => panel.activeSelf);
             Assert.Equal(score, ServerData.Instance.database.maxScore);
@@ -172,12 +173,12 @@ namespace Game.Tests
         {
             LogIn(25, 1);
             string[] tiers = { "Item_Gold", "Item_Diamond", "Item_SuperDiamond" };
-            Battle.Prefab("GUI/PVPUI/Panel_TE_PVPUI", new[] { typeof(PVPMainUI) }, tiers.SelectMany(t => new[] { t + "/label01:UILabel", t + "/BT_Join/Label:UILabel" })
+            Prefab("GUI/PVPUI/Panel_TE_PVPUI", new[] { typeof(PVPMainUI) }, false, tiers.SelectMany(t => new[] { t + "/label01:UILabel", t + "/BT_Join/Label:UILabel" })
                 .Concat(new[] { "Container_down/Image Button_Back", "Button_ScoreShop", "Button_rule", "Label_Info:UILabel" }).ToArray());
-            Battle.Prefab("GUI/PVPUI/Panel_TE_PVPMatching", new[] { typeof(PVPMatching) }, "rightInfo:TweenPosition", "finAni", "pvpLeft:UISprite",
+            Prefab("GUI/PVPUI/Panel_TE_PVPMatching", new[] { typeof(PVPMatching) }, false, "rightInfo:TweenPosition", "finAni", "pvpLeft:UISprite",
                 "Label_TankNameLeft:UILabel", "IcoLeft:UISprite", "Label_LeftInfo:UILabel", "rightInfo/pvpRight:UISprite", "rightInfo/Label_TankNameRight:UILabel",
                 "rightInfo/IcoRight:UISprite", "rightInfo/Label_RightInfo:UILabel", "BT_cancel");
-            Battle.Prefab("GUI/PVPUI/Panel_TE_PVPOver", new[] { typeof(UIPanel), typeof(PVPOver) }, "ani/ButtonContinue", "ani/IcoTitle:UISprite",
+            Prefab("GUI/PVPUI/Panel_TE_PVPOver", new[] { typeof(UIPanel), typeof(PVPOver) }, false, "ani/ButtonContinue", "ani/IcoTitle:UISprite",
                 "ani/SpriteTag01:UISprite", "ani/SpriteTag02:UISprite", "ani/icoLeft:UISprite", "ani/icoRight:UISprite", "ani/Label_mName:UILabel",
                 "ani/Label_itName:UILabel", "ani/TitleBg", "ani/materialIco/points:UISprite", "ani/materialIco/points/Label:UILabel",
                 "ani/materialIco/money:UISprite", "ani/materialIco/money/Label:UILabel");
@@ -189,16 +190,16 @@ namespace Game.Tests
             Assert.Equal("免费", lobby.transform.Find("Item_Gold/BT_Join/Label").GetComponent<UILabel>().text);
             UICamera.Tap(lobby.transform.Find("Item_Gold/BT_Join").gameObject);
             Assert.Equal(1, pvp.pvpLevelIndex);
-            Assert.NotNull(Battle.Panel<PVPMatching>());
+            Assert.NotNull(Newest<PVPMatching>());
             Host.RunSeconds(2.9f);
             Assert.DoesNotContain(Host.Requests, r => r.Url.Contains("/startPVP/"));
-            Assert.EndsWith("/startPVP/" + uid + "/1/" + Battle.Md5(uid, 1), Battle.Request("/startPVP/").Url);
+            Assert.EndsWith("/startPVP/" + uid + "/1/" + Sign(uid, 1), Battle.Request("/startPVP/").Url);
             World.RunUntil(() => Battle.Loads.Count > 0);
             Assert.Equal(new object[] { "Rival", 100 }, new object[] { pvp.pvpRival.userName, pvp.pvpRival.fight });
             Assert.Contains(Battle.Loads[0], new[] { "PVP_1", "PVP_2", "PVP_3", "PVP_4" });
 
             GameObject result = UIMananger.Instance.InstantiateUI(GameUI.PvpStatistics);
-            Assert.EndsWith("/passPVP/" + uid + "/1/" + Battle.Md5(uid, 1), Battle.Request("/passPVP/").Url);
+            Assert.EndsWith("/passPVP/" + uid + "/1/" + Sign(uid, 1), Battle.Request("/passPVP/").Url);
             GameObject continueButton = result.transform.Find("ani/ButtonContinue").gameObject;
             World.RunUntil(() => pvp.totalTimes == 1);
             Assert.False(continueButton.activeSelf);

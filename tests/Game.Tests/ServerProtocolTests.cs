@@ -2,48 +2,13 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Security.Cryptography;
-using System.Text;
 using System.Xml;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
-    // What the account and protocol tests share: the signing key, the signature as the server checks it, a call
-    // to a callback the code registered, and a prefab the code loads from Resources holding its real script.
-    static class ProtocolKit
-    {
-        public static readonly string Key = (string)typeof(ServerManager).GetField("key", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-
-        public static string Md5(string text)
-        {
-            return Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(text)));
-        }
-
-        public static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
-        // The prefab at path (the stand-in's blank one) given the script, its fields filled, and the named children.
-        public static GameObject Prefab(string path, Type script, params string[] layout)
-        {
-            var prefab = (GameObject)Resources.Load(path);
-            if (script != null)
-                Scene.Add(prefab, script);
-            Scene.Layout(prefab, layout);
-            return prefab;
-        }
-
-        // The screen InstantiateUI added last under PublicUIManager's first child.
-        public static T LastScreen<T>()
-        {
-            Transform root = PublicUIManager.Instance.transform.GetChild(0);
-            return root.GetChild(root.childCount - 1).GetComponent<T>();
-        }
-    }
-
     public class ServerProtocolTests : GameTest
     {
         // A reply as the server sends it (base64 of gzip), read through a local file so any ret code can be sent.
@@ -61,17 +26,17 @@ namespace Game.Tests
         public void ReplyCodesAreHandledBeforeTheCallback()
         {
             World.Start();
-            ProtocolKit.Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
-            ProtocolKit.Prefab("GUI/Panel_Prompt_GongNeng", typeof(UIPromptInfo_GongNeng));
+            Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
+            Prefab("GUI/Panel_Prompt_GongNeng", typeof(UIPromptInfo_GongNeng));
             int calls = 0;
             ServerManager.EventHandlerServerFinish callback = text => calls++;
 
             Send("{\"ret\":\"1000\",\"data\":{\"accomplishMsg\":\"First win\"}}", callback);
-            Assert.Equal("First win", ProtocolKit.LastScreen<UIPromptInfo_GongNeng>().textInfo.text);
+            Assert.Equal("First win", Opened<UIPromptInfo_GongNeng>().textInfo.text);
             Send("{\"ret\":\"-1025\",\"data\":{}}", callback);
-            Assert.Equal("存在敏感词，请重新输入", ProtocolKit.LastScreen<UIPromptInfo>().textInfo.text);
+            Assert.Equal("存在敏感词，请重新输入", Opened<UIPromptInfo>().textInfo.text);
             Send("{\"ret\":\"-3016\",\"data\":{}}", callback);
-            Assert.Equal("成就已领取", ProtocolKit.LastScreen<UIPromptInfo>().textInfo.text);
+            Assert.Equal("成就已领取", Opened<UIPromptInfo>().textInfo.text);
             Send("{\"ret\":\"-2007\",\"data\":{}}", callback);
             Assert.Equal(GameUI.LightBuy, UIMananger.Instance.curUI);
             Send("{\"ret\":\"-3004\",\"data\":{}}", callback);
@@ -100,12 +65,12 @@ namespace Game.Tests
             World.LogIn();
             string uid = ServerManager.UserID;
 
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/ServiceConf/getGameConfClient/YOUR_APP_ID/" + ProtocolKit.Md5(ProtocolKit.Key + "YOUR_APP_ID")));
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/ServerConf/getServerList/" + ProtocolKit.Md5(ProtocolKit.Key)));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/ServiceConf/getGameConfClient/YOUR_APP_ID/" + Sign("YOUR_APP_ID")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/ServerConf/getServerList/" + Sign()));
             var basic = Host.Requests.Single(r => r.Url.Contains("/UserData/getUserGameData/"));
-            Assert.EndsWith("/getUserGameData/" + uid + "/1/" + ProtocolKit.Md5(ProtocolKit.Key + uid + "1"), basic.Url);
+            Assert.EndsWith("/getUserGameData/" + uid + "/1/" + Sign(uid + "1"), basic.Url);
             Assert.Equal("stand-in-token", basic.Headers["Solvovextoken"]);
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/PropShop/getPropShopUI/" + uid + "/" + ProtocolKit.Md5(ProtocolKit.Key + uid)));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith("/PropShop/getPropShopUI/" + uid + "/" + Sign(uid)));
             World.AssertNoException();
         }
 

@@ -4,16 +4,19 @@ using System.Linq;
 using System.Xml;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
     public class SettingsTests : GameTest
     {
-
-        static MenuSceneUIManager OpenSettings()
+        // The settings panel shown (with the gift-code button, if cdKey).
+        static MenuSceneUIManager OpenSettings(bool cdKey = false)
         {
             MenuSceneUIManager menu = Menu.LogIn(m =>
             {
+                if (cdKey)
+                    ServerData.Instance.database.openCDKey = true;
                 Scene.Add(m.setGUI, typeof(UISet));
                 Scene.Layout(m.setGUI, "Child/Button_CDkey", "btUserCenter/Label:UILabel", "buttonMusic:UIToggle", "buttonSound:UIToggle");
                 Scene.Add(m.cdKeyGUI, typeof(CDKey));
@@ -27,15 +30,8 @@ namespace Game.Tests
         [Fact]
         public void AGiftCodeIsExchangedAndARefusedOneShowsTheFailurePanel()
         {
-            MenuSceneUIManager menu = Menu.LogIn(m =>
-            {
-                ServerData.Instance.database.openCDKey = true;
-                Scene.Add(m.setGUI, typeof(UISet));
-                Scene.Layout(m.setGUI, "Child/Button_CDkey", "btUserCenter/Label:UILabel", "buttonMusic:UIToggle", "buttonSound:UIToggle");
-                Scene.Add(m.cdKeyGUI, typeof(CDKey));
-            });
-            menu.setGUI.SetActive(true);
-            int gold = Menu.Gold;
+            MenuSceneUIManager menu = OpenSettings(true);
+            int gold = Gold;
 
             UICamera.Tap(menu.setGUI.transform.Find("Child/Button_CDkey").gameObject);
             var key = menu.cdKeyGUI.GetComponent<CDKey>();
@@ -47,8 +43,8 @@ namespace Game.Tests
             WwwRequest sent = Menu.Last("/ServiceConf/exchangeCode/");
             Assert.EndsWith("/ServiceConf/exchangeCode/" + ServerManager.UserID, sent.Url);
             Assert.Equal("exchangeCode=TANK2024", sent.Body);
-            Assert.Equal(gold + 1000, Menu.Gold);
-            Menu.Call(key, "OpenCDKey", "{\"ret\":\"-1\",\"data\":{}}");
+            Assert.Equal(gold + 1000, Gold);
+            Call(key, "OpenCDKey", "{\"ret\":\"-1\",\"data\":{}}");
             Assert.True(menu.liPinOver.activeSelf);
             World.AssertNoException();
         }
@@ -228,10 +224,10 @@ namespace Game.Tests
         public void ItemAndBoxTooltipsShowTheirGoods()
         {
             MenuSceneUIManager menu = Menu.LogIn();
-            GameObject about = Menu.Prefab("EquipAbount", null, "ani/ButtonGet/Label:UILabel", "ani/Stars:UIStarLevel", "ani/SpriteIco:UISprite",
+            GameObject about = Prefab("EquipAbount", "ani/ButtonGet/Label:UILabel", "ani/Stars:UIStarLevel", "ani/SpriteIco:UISprite",
                 "ani/Name:UILabel", "ani/Skill:UILabel", "ani/intro:UILabel");
-            Menu.Prefab("BoxAbount", null, "ani/Image Button_Close", "ani/Name:UILabel", "ani/intro:UILabel");
-            Scene.Layout((GameObject)Resources.Load("BoxAbount"), Enumerable.Range(0, 8).Select(i => "ani/bounds/" + i + ":UISprite").ToArray());
+            Prefab("BoxAbount", "ani/Image Button_Close", "ani/Name:UILabel", "ani/intro:UILabel");
+            Prefab("BoxAbount", Enumerable.Range(0, 8).Select(i => "ani/bounds/" + i + ":UISprite").ToArray());
             GameObject icons = Scene.Build("Icons", menu.advanceGUI);
             Scene.Layout(icons, "material:UISprite", "box:UISprite");
             icons.SetActive(true);

@@ -4,6 +4,7 @@ using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
@@ -15,24 +16,16 @@ namespace Game.Tests
             "/priceObj/priceIco:UISprite", "/priceObj/priceLabel:UILabel", "/timeBg:UISprite", "/timeBg/descLabel:UILabel",
             "/timeBg/dayLabel:UILabel", "/limitBg:UISprite", "/limitBg/descLabel:UILabel", "/limitBg/dayLabel:UILabel", "/saleOver" };
 
-        public static GameObject Make(string path, Type[] scripts, params string[] layout)
-        {
-            var prefab = (GameObject)Resources.Load(path);
-            Scene.Add(prefab, scripts);
-            Scene.Layout(prefab, layout);
-            return prefab;
-        }
-
         // What every menu pop-up needs: the menu's tank models, the reward alert, the pack pop-up, the short prompt.
         public static void Menu()
         {
             ResetGifts();
             Scene.Build("Tank2DModelManager", null, typeof(Tank2DModelManager)).SetActive(true);
-            Make("Panel_Alert", new[] { typeof(UIAlertView) });
-            Make("AlertIconOfSmall", new[] { typeof(UISprite) }, "count:UILabel");
-            Make("GUI/Panel_IAPGift", new[] { typeof(UIIAPGift) }, "ani/Button_Get/Label:UILabel", "ani/Button_Close",
+            Prefab("Panel_Alert", typeof(UIAlertView));
+            Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
+            Prefab("GUI/Panel_IAPGift", typeof(UIIAPGift), "ani/Button_Get/Label:UILabel", "ani/Button_Close",
                 "ani/Button_check", "ani/Image:UISprite");
-            Make("GUI/Panel_Prompt_AutoHide", new[] { typeof(UIPromptInfo_AutoHide) });
+            PromptPrefab();
         }
 
         // GiftManager keeps its state in statics: put them back to how the game starts them.
@@ -58,7 +51,7 @@ namespace Game.Tests
         // The lottery screen (GUI/Panel_Lottery) with its twelve prize slots and its box rows.
         public static UILottery_TE Lottery()
         {
-            Make("GUI/Panel_Lottery_item", new Type[0], "icon:UISprite", "getButton", "labelBg/timesLabel:UILabel");
+            Prefab("GUI/Panel_Lottery_item", "icon:UISprite", "getButton", "labelBg/timesLabel:UILabel");
             return Screen(typeof(UILottery_TE), new[] { "Container_down/Image Button_Back", "ButtonRefresh", "ButtonLottery/Label:UILabel",
                 "ButtonLottery/keyCount/key:UISprite", "ButtonLottery/keyCount:UILabel", "tag", "LabelRefreshTime:UILabel",
                 "refreshTimes:UILabel", "nextFreeRefreshLabel:UILabel", "boxListBg/boxTimeLabel:UILabel", "LabelTitle:UILabel",
@@ -71,15 +64,14 @@ namespace Game.Tests
         public static void Shop()
         {
             Menu();
-            Make("GUI/PropShopPrefab/Panel_PropItemShop", new[] { typeof(UIPropItemShop), typeof(PropShopManager) },
+            Prefab("GUI/PropShopPrefab/Panel_PropItemShop", new[] { typeof(UIPropItemShop), typeof(PropShopManager) },
                 new[] { "mTitleButtonScrollView/child/TitleItem_Prop", "mTitleButtonScrollView/child/TitleItem_Pkg",
                     "mTitleButtonScrollView/child/TitleItem_IAP:UIToggle", "mTitleButtonScrollView/child/TitleItem_Challenge",
                     "mItemScrollView:UIPanel", "mItemScrollView/child:UIGrid", "_scrollViewIap/child:UIGrid",
                     "mHotSaleBg/timerBg/timerLabel:UILabel" }.Concat(ShopItem.Select(n => "mHotSaleBg" + n)).ToArray());
-            Make("GUI/PropShopPrefab/itemContainer", new Type[0],
-                Enumerable.Range(0, 4).SelectMany(i => ShopItem.Select(n => "item" + i + n)).ToArray());
-            Make("ItemPrefabOfShop_small", new Type[0], "icon:UISprite", "descLabel:UILabel", "tag:UILabel", "priceLabel:UILabel");
-            Make("GUI/PropShopPrefab/Panel_BuyPropShop", new[] { typeof(UIPropItemShop_PropBuy) }, "mBackground/closeButton:UIButton",
+            Prefab("GUI/PropShopPrefab/itemContainer", Enumerable.Range(0, 4).SelectMany(i => ShopItem.Select(n => "item" + i + n)).ToArray());
+            Prefab("ItemPrefabOfShop_small", "icon:UISprite", "descLabel:UILabel", "tag:UILabel", "priceLabel:UILabel");
+            Prefab("GUI/PropShopPrefab/Panel_BuyPropShop", typeof(UIPropItemShop_PropBuy), "mBackground/closeButton:UIButton",
                 "mBackground/buyButton", "mBackground/titleLabel:UILabel", "mBackground/descLabel:UILabel",
                 "mBackground/buyButton/priceIco:UISprite", "mBackground/buyButton/priceLabel:UILabel",
                 "mBackground/nameLabel:UILabel", "mBackground/stars:UIStarLevel", "mBackground/icon:UISprite");
@@ -94,37 +86,10 @@ namespace Game.Tests
             Host.RunFrames(2);
             return UIPropItemShop.Instance;
         }
-
-        // The screen of that script most recently added under the panel the UI manager adds screens to.
-        public static T Opened<T>() where T : Component
-        {
-            Transform panel = PublicUIManager.Instance.transform.GetChild(0);
-            for (int i = panel.childCount - 1; i >= 0; i--)
-            {
-                T found = panel.GetChild(i).GetComponent<T>();
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        // A request path as ServerManager signs it: the parts, then the MD5 of the signing key and the parts.
-        public static string Signed(string path, params object[] parts)
-        {
-            string key = (string)typeof(ServerManager).GetField("key", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            return path + string.Join("/", parts) + "/" + Encoders.Md5Sum(key + string.Concat(parts));
-        }
-
-        // Calls a screen's private handler, as its button or its server request would.
-        public static void Call(object o, string method, params object[] args)
-        {
-            o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
-        }
     }
 
     public class ShopTests : GameTest
     {
-        static int Gold { get { return ServerData.Instance.database.goldCount; } }
         static int Diamonds { get { return ServerData.Instance.database.diamondCount; } }
 
         static bool Sent(string path)
@@ -163,11 +128,11 @@ namespace Game.Tests
         {
             World.LogIn();
             UIPropItemShop shop = ShopPrefabs.OpenShop();
-            GameObject pkgBuy = ShopPrefabs.Make("GUI/PropShopPrefab/Panel_BuyPkgShop", new[] { typeof(UIPropItemShop_PkgBuy) },
+            GameObject pkgBuy = Prefab("GUI/PropShopPrefab/Panel_BuyPkgShop", typeof(UIPropItemShop_PkgBuy),
                 "mBackground/closeButton:UIButton", "mBackground/buyButton", "mBackground/titleLabel:UILabel", "mBackground/descLabel:UILabel",
                 "mBackground/buyButton/priceIco:UISprite", "mBackground/buyButton/priceLabel:UILabel", "mBackground/pkgList/child:UIGrid");
             pkgBuy.GetComponent<UIPropItemShop_PkgBuy>().mUIType = UIPropItemShop_PropBuy.EnumUIPropItemShopPropType.ePkgBuyUI;
-            ShopPrefabs.Make("GUI/PropShopPrefab/Panel_BuyPkgShop_item", new[] { typeof(UISprite) }, "countLabel:UILabel");
+            Prefab("GUI/PropShopPrefab/Panel_BuyPkgShop_item", typeof(UISprite), "countLabel:UILabel");
             Transform pages = shop.mItemScrollView.transform.Find("child");
 
             UICamera.Tap(shop.mTitleButtonScrollView.transform.Find("child/TitleItem_Prop").gameObject);
@@ -178,7 +143,7 @@ namespace Game.Tests
             UICamera.Tap(UIPropItemShop_PropBuy.Instance.mBackground.transform.Find("buyButton").gameObject);
             World.RunUntil(() => Gold != 10000);
 
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/PropShop/buyPropShopGoods/", ServerManager.UserID, "1")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(Signed("/PropShop/buyPropShopGoods/", ServerManager.UserID, "1")));
             Assert.Equal(11000, Gold);
             Assert.Equal(500, Diamonds);
 
@@ -188,7 +153,7 @@ namespace Game.Tests
             UICamera.Tap(UIPropItemShop_PropBuy.Instance.mBackground.transform.Find("buyButton").gameObject);
             Host.RunSeconds(1f);
             Assert.False(Sent("/PropShop/buyVIPShopGoods/"));
-            Assert.Equal("您尚未领取尊享礼包!", ShopPrefabs.Opened<UIPromptInfo_AutoHide>().textInfo.text);
+            Assert.Equal("您尚未领取尊享礼包!", Newest<UIPromptInfo_AutoHide>().textInfo.text);
             World.AssertNoException();
         }
 
@@ -206,7 +171,7 @@ namespace Game.Tests
 
             UICamera.Tap(shop.transform.Find("Bounds/0/1").gameObject);
             World.RunUntil(() => Gold != 10000);
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/BounsPointShop/buyBounsPointItem/", ServerManager.UserID, 1)));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(Signed("/BounsPointShop/buyBounsPointItem/", ServerManager.UserID, 1)));
             Assert.Equal(0, God.Instance.pvpInfo.bounsPoint);
             Assert.Equal(11000, Gold);
 
@@ -216,7 +181,7 @@ namespace Game.Tests
             Host.RunSeconds(2f);
             Assert.False(Sent("/BounsPointShop/refreshBounsPointShop/"));
             Host.RunSeconds(2f);
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/BounsPointShop/refreshBounsPointShop/", ServerManager.UserID)));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(Signed("/BounsPointShop/refreshBounsPointShop/", ServerManager.UserID)));
             World.AssertNoException();
         }
 
@@ -240,7 +205,7 @@ namespace Game.Tests
             ClickSDK.Instance.SuccessPay("gift_3");
             World.RunUntil(() => Sent("/IAPManager/buyGiftPkg/"));
             Host.RunSeconds(1f);
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/IAPManager/buyGiftPkg/", ServerManager.UserID, "", "gift_3")));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(Signed("/IAPManager/buyGiftPkg/", ServerManager.UserID, "", "gift_3")));
             Assert.Equal(10000, Gold);
             Assert.Empty(God.Instance.user.buyed_gifts);
 
@@ -302,7 +267,7 @@ namespace Game.Tests
             UICamera.Tap(tanSuo.buttonOneTime);
             World.RunUntil(() => menu.tanSuoOverGUI.activeSelf);
 
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/Discovery/discoveryOne/", ServerManager.UserID)));
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(Signed("/Discovery/discoveryOne/", ServerManager.UserID)));
             Assert.Equal(0, SystemXunBao.Instance.freeDuoBaoTimes);
             Assert.True(over.ItemsParent.Find("2").gameObject.activeSelf);
             Assert.False(over.ItemsParent.Find("0").gameObject.activeSelf);
@@ -327,10 +292,10 @@ namespace Game.Tests
         {
             World.LogIn();
             ShopPrefabs.Menu();
-            GameObject cell = ShopPrefabs.Make("GUI/ActiveUI/cardMonth_Item", new Type[0], "date:UILabel", "tag", "bg:UISprite", "effect");
+            GameObject cell = Prefab("GUI/ActiveUI/cardMonth_Item", "date:UILabel", "tag", "bg:UISprite", "effect");
             cell.transform.Find("tag").gameObject.SetActive(false);
             cell.transform.Find("effect").gameObject.SetActive(false);
-            ShopPrefabs.Make("GUI/Panel_Prompt", new[] { typeof(UIPromptInfo) });
+            Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
             GameObject card = ShopPrefabs.Screen(typeof(UICardMonth), "Container_down/Image Button_Back", "ButtonGet/tag:UISprite", "Bounds");
             GameObject get = card.transform.Find("ButtonGet").gameObject;
             Transform days = card.transform.Find("Bounds");
@@ -339,7 +304,7 @@ namespace Game.Tests
             Host.RunSeconds(12f);
             Assert.Single(Host.Requests, r => r.Url.Contains("/IAPManager/"));
             Assert.Contains(Host.Requests, r => r.Url.EndsWith(
-                ShopPrefabs.Signed("/IAPManager/buyMonthCard/", ServerManager.UserID, "month_card", "121212", "110")));
+                Signed("/IAPManager/buyMonthCard/", ServerManager.UserID, "month_card", "121212", "110")));
             Assert.Equal(-1, UserData.Instance.mMonthCard.startTime);
             Assert.Equal("CardMonth_word_1", get.transform.Find("tag").GetComponent<UISprite>().spriteName);
 
@@ -355,8 +320,8 @@ namespace Game.Tests
 
             UICamera.Tap(get);
             World.RunUntil(() => PublicUIManager.Instance.gameObject.GetComponentInChildren<UIAlertView>() != null);
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/UserSystemData/getMonthCardReward/", ServerManager.UserID)));
-            ShopPrefabs.Call(card.GetComponent<UICardMonth>(), "GetFinish", "{\"ret\":\"1000\",\"data\":{\"diamondCount\":600,\"monthCard\":"
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(Signed("/UserSystemData/getMonthCardReward/", ServerManager.UserID)));
+            Call(card.GetComponent<UICardMonth>(), "GetFinish", "{\"ret\":\"1000\",\"data\":{\"diamondCount\":600,\"monthCard\":"
                 + MonthCard(start, 0, 2) + "},\"timestamp\":" + today + "}");
             Assert.Equal(600, Diamonds);
             Assert.False(get.activeSelf);

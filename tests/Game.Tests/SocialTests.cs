@@ -4,50 +4,29 @@ using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
-    // The Main scene the social and settings jobs run in, and the prefabs their screens instantiate.
+    // The Main scene the social and settings jobs run in, and what their checks read.
     static class Menu
     {
-        // The Main scene's MenuSceneUIManager, built inactive with every panel hidden (as the scene saves them),
-        // the 2D tank models under it and the tutorial button indexes. The caller attaches the panel scripts,
-        // then switches it on.
-        public static MenuSceneUIManager Build()
-        {
-            GameObject main = Scene.Build("Main", null, typeof(MenuSceneUIManager), typeof(BtIndex_MenuScene), typeof(BtIndex_GameScene));
-            var menu = main.GetComponent<MenuSceneUIManager>();
-            foreach (FieldInfo f in typeof(MenuSceneUIManager).GetFields())
-                (f.GetValue(menu) as GameObject)?.SetActive(false);
-            GameObject models = Scene.Build("UIModelRoot", null);
-            Scene.Build("TankModels", models, typeof(Tank2DModelManager)).SetActive(true);
-            models.SetActive(true);
-            var say = (UITeachSay)Scene.Add(menu.TeachSayGUI, typeof(UITeachSay));
-            say.posObj = new[] { Scene.Build("pos0", menu.TeachSayGUI) };
-            Prefab("Panel_Alert", typeof(UIAlertView), "buttonCancel/Label:UILabel", "buttonEnterLeft/Label:UILabel", "buttonEnterMid/Label:UILabel");
-            Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
-            return menu;
-        }
-
-        // Logged in, with the Main scene built and shown; panels get their scripts (and layout) from attach.
+        // Logged in, with the Main scene shown: every panel hidden (as the scene saves them), the tutorial button
+        // indexes and the reward alert's prefabs; panels get their scripts (and layout) from attach.
         public static MenuSceneUIManager LogIn(Action<MenuSceneUIManager> attach = null)
         {
             World.LogIn();
-            MenuSceneUIManager menu = Build();
-            attach?.Invoke(menu);
-            menu.gameObject.SetActive(true);
+            Prefab("Panel_Alert", typeof(UIAlertView), "buttonCancel/Label:UILabel", "buttonEnterLeft/Label:UILabel", "buttonEnterMid/Label:UILabel");
+            Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
+            MenuSceneUIManager menu = World.Menu(m =>
+            {
+                Scene.Add(m.gameObject, typeof(BtIndex_MenuScene), typeof(BtIndex_GameScene));
+                foreach (FieldInfo f in typeof(MenuSceneUIManager).GetFields())
+                    (f.GetValue(m) as GameObject)?.SetActive(false);
+                attach?.Invoke(m);
+            });
             Host.RunFrames(2);
             return menu;
-        }
-
-        // The placeholder Resources.Load gives for a prefab path, given the scripts and children the prefab holds.
-        public static GameObject Prefab(string path, Type script, params string[] layout)
-        {
-            var prefab = (GameObject)Resources.Load(path);
-            if (script != null && !Array.Exists(prefab.GetComponents<Component>(), script.IsInstanceOfType))
-                Scene.Add(prefab, script);
-            Scene.Layout(prefab, layout);
-            return prefab;
         }
 
         // The newest alert under PublicUIManager.
@@ -60,12 +39,6 @@ namespace Game.Tests
             return null;
         }
 
-        // A private method of the game's code, called as the engine or a callback would.
-        public static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-        }
-
         public static JsonData Json(string text)
         {
             return JsonMapper.ToObject(text);
@@ -75,8 +48,6 @@ namespace Game.Tests
         {
             return Host.Requests.LastOrDefault(r => r.Url.Contains(path));
         }
-
-        public static int Gold { get { return ServerData.Instance.database.goldCount; } }
     }
 
     public class SocialTests : GameTest
@@ -92,11 +63,11 @@ namespace Game.Tests
                 Scene.Add(m.emailGUI, typeof(UIScrollView), typeof(UIEmail));
                 Scene.Layout(m.emailGUI, "bt_System:UIToggle", "bt_Private:UIToggle", "bt_firends:UIToggle", "listParent:UIGrid");
             });
-            Menu.Prefab("ItemPrefabOfEmail", null, "title:UILabel", "content:UILabel", "time:UILabel", "ButtonLingQu");
+            Prefab("ItemPrefabOfEmail", "title:UILabel", "content:UILabel", "time:UILabel", "ButtonLingQu");
             JsonData info = Menu.Json(World.Reply("UserData/getRefreshUIByUserId"));
             ServerData.Instance.SetEmailInfo(info);
             ServerData.Instance.SetFirendAddEmail(info);
-            int gold = Menu.Gold;
+            int gold = Gold;
 
             menu.emailGUI.SetActive(true);
             Host.RunFrames(3);
@@ -107,10 +78,10 @@ namespace Game.Tests
             UIAlertView alert = Menu.Alert();
             Assert.Equal("Welcome, commander.", alert.abountLabel.text);
             UICamera.Tap(alert.buttonEnterMid);
-            World.RunUntil(() => Menu.Gold == gold + 1000);
+            World.RunUntil(() => Gold == gold + 1000);
 
             string uid = ServerManager.UserID;
-            Assert.EndsWith("/GameMail/removeMailById/mail1/" + uid + "/" + Encoders.Md5Sum("YOUR_SIGNING_KEY" + "mail1" + uid), Menu.Last("removeMailById").Url);
+            Assert.EndsWith("/GameMail/removeMailById/mail1/" + uid + "/" + Sign("mail1" + uid), Menu.Last("removeMailById").Url);
             Assert.Equal(0, ServerData.Instance.database.emailInfo.Count);
             World.AssertNoException();
         }
@@ -129,10 +100,10 @@ namespace Game.Tests
                 list.zhuangBeiIco = Enumerable.Range(0, 4).Select(i => (UISprite)Scene.Add(Scene.Build("equip" + i, m.listGUI), typeof(UISprite))).ToArray();
                 Scene.Add(m.yaoqingFirendGUI, typeof(UIAddFirend));
             });
-            Menu.Prefab("ItemPrefabOfList", null, "Score_ll:UILabel", "Score_ll/title:UILabel", "Buy", "bt_AddFriend", "Sprite_levelIco_ll:UISprite",
+            Prefab("ItemPrefabOfList", "Score_ll:UILabel", "Score_ll/title:UILabel", "Buy", "bt_AddFriend", "Sprite_levelIco_ll:UISprite",
                 "rank_ll:UILabel", "light_ll", "duiHao", "lightTime_ll:UILabel", "name_ll:UILabel", "Sprite_tankIco_ll:UISprite", "tankLevel:UILabel", "background:UISprite");
             string model = God.Instance.tankM.GetTankInfo(TankKind.NaMiTK).getProperty(1, 0).tankModelId;
-            Menu.Prefab("Models_Tank/" + model, typeof(Animation));
+            Prefab("Models_Tank/" + model, typeof(Animation));
 
             menu.listGUI.SetActive(true);
             UIList.Instance.SetShow(UIList.ListShowGUI.RankWorldGUI);
@@ -155,9 +126,9 @@ namespace Game.Tests
             UILabel prompt = UIFriendlyPrompt.Instance.prompt;
             World.RunUntil(() => prompt.text == "您的邀请已经发出，请耐心等待！");
             Assert.Equal("friendName=Wingman", Menu.Last("/UserFriend/addFriendByNameToSendMsg/").Body);
-            Menu.Call(add, "OHTTP_AddFriend", "{\"ret\":\"-1019\",\"data\":{}}");
+            Call(add, "OHTTP_AddFriend", "{\"ret\":\"-1019\",\"data\":{}}");
             Assert.Equal("该用户不存在！请重新输入！", prompt.text);
-            Menu.Call(add, "OHTTP_AddFriend", "{\"ret\":\"-1022\",\"data\":{}}");
+            Call(add, "OHTTP_AddFriend", "{\"ret\":\"-1022\",\"data\":{}}");
             Assert.Equal("不能添加自己为好友！", prompt.text);
             World.AssertNoException();
         }
@@ -174,7 +145,7 @@ namespace Game.Tests
             });
             ServerData.Instance.database.taskData = Menu.Json("{\"name\":\"Kill 5 tanks\",\"taskType\":\"killTank\",\"times\":5,\"count\":5,"
                 + "\"rewardId\":\"ME001\",\"rewardCount\":500,\"prompt\":\"\"}");
-            int gold = Menu.Gold;
+            int gold = Gold;
 
             menu.taskGUI.SetActive(true);
             var task = menu.taskGUI.GetComponent<UITaskGUI>();
@@ -182,7 +153,7 @@ namespace Game.Tests
             UICamera.Tap(task.bt_Get);
             World.RunUntil(() => Menu.Alert() != null);
 
-            Assert.Equal(gold + 500, Menu.Gold);
+            Assert.Equal(gold + 500, Gold);
             Assert.Equal("Pass a level", task.la_Target.text);
             Assert.Equal("前往", task.bt_Get.transform.Find("Label").GetComponent<UILabel>().text);
             World.AssertNoException();
@@ -207,15 +178,15 @@ namespace Game.Tests
         public void TheFirstActivenessRewardIsClaimedAt20Points()
         {
             var ui = OpenActiveness().activenessGUI.GetComponent<UIActiveness>();
-            int gold = Menu.Gold;
+            int gold = Gold;
             Assert.Equal("20", ui.title.text);
             Assert.True(ui.objLingQuBounds.activeSelf);
 
-            Menu.Call(ui, "OnLingQuCallback");
+            Call(ui, "OnLingQuCallback");
             World.RunUntil(() => Menu.Alert() != null);
 
             Assert.Contains("/UserSystemData/getActivitiesReward/", Menu.Last("getActivitiesReward").Url);
-            Assert.Equal(gold + 1000, Menu.Gold);
+            Assert.Equal(gold + 1000, Gold);
             Assert.Equal(1, ModelActiveness.Instance.mGetTimes);
             Assert.True(ui.objWeiWanCheng.activeSelf);
             Assert.False(ui.objLingQuBounds.activeSelf);
@@ -255,12 +226,12 @@ namespace Game.Tests
         static UIChengJiu OpenAchievements()
         {
             Menu.LogIn();
-            Menu.Prefab("GUI/Panel_TE_ChengJiu", typeof(UIChengJiu), "Scroll View_Desc:UIScrollView", "Scroll View_Desc/UIGrid:UIGrid",
+            Prefab("GUI/Panel_TE_ChengJiu", typeof(UIChengJiu), "Scroll View_Desc:UIScrollView", "Scroll View_Desc/UIGrid:UIGrid",
                 "Container_down/Image Button_Back", "btTiaoZhanLevel/tanHao", "btYongWangZhiQian/tanHao", "btTiShengEquip/tanHao",
                 "btTiShengZhuangJia/tanHao", "btDriver/tanHao");
-            Menu.Prefab("GUI/ItemPrefabOfChengJiu01", null, "Ico:UISprite", "LabelTitle:UILabel", "LabelDesc:UILabel", "IcoBound:UISprite",
+            Prefab("GUI/ItemPrefabOfChengJiu01", "Ico:UISprite", "LabelTitle:UILabel", "LabelDesc:UILabel", "IcoBound:UISprite",
                 "textBoundCount:UILabel", "progress:UILabel", "Go/Label:UILabel", "Go/bg", "Go/go", "lock");
-            Menu.Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
+            Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
             var ui = UIMananger.Instance.InstantiateUI(GameUI.ChengJiuUI).GetComponent<UIChengJiu>();
             World.RunUntil(() => Rows(ui).Length > 0);
             return ui;
@@ -278,7 +249,7 @@ namespace Game.Tests
         public void AFinishedAchievementIsClaimed()
         {
             UIChengJiu ui = OpenAchievements();
-            int gold = Menu.Gold;
+            int gold = Gold;
             Transform[] rows = Rows(ui);
             Assert.Equal(new[] { "First level", "First elite level", "First hell level", "Endless" },
                 rows.Select(r => r.Find("LabelTitle").GetComponent<UILabel>().text));
@@ -290,9 +261,9 @@ namespace Game.Tests
             World.RunUntil(() => Menu.Alert() != null);
 
             string uid = ServerManager.UserID;
-            Assert.EndsWith("/Accomplishment/getUserAccomplishmentByUserId/" + uid + "/cj1/" + Encoders.Md5Sum("YOUR_SIGNING_KEY" + uid + "cj1"),
+            Assert.EndsWith("/Accomplishment/getUserAccomplishmentByUserId/" + uid + "/cj1/" + Sign(uid + "cj1"),
                 Menu.Last("getUserAccomplishmentByUserId").Url);
-            Assert.Equal(gold + 1000, Menu.Gold);
+            Assert.Equal(gold + 1000, Gold);
             World.RunUntil(() => Rows(ui).Length == 3);
             Assert.False(ui.btTiaoZhanLevel.transform.Find("tanHao").gameObject.activeSelf);
             World.AssertNoException();
@@ -307,7 +278,7 @@ namespace Game.Tests
             SystemChengJiu.Instance.SetProgress(Menu.Json("{\"data\":{\"accomplishment\":["
                 + "{\"id\":\"cj7\",\"typeId\":\"upTank\",\"index\":1,\"times\":1,\"count\":1,\"timestamp\":-1},"
                 + "{\"id\":\"cj8\",\"typeId\":\"upStar\",\"index\":1,\"times\":1,\"count\":1,\"timestamp\":-1}]}}"));
-            int gold = Menu.Gold;
+            int gold = Gold;
             UICamera.Tap(ui.btTiShengZhuangJia);
             World.RunUntil(() => Rows(ui).Length == 3);
             Transform[] rows = Rows(ui);
@@ -321,7 +292,7 @@ namespace Game.Tests
                 UICamera.Tap(info.btAffirm);
                 Host.RunFrames(1);
             }
-            Assert.Equal(gold, Menu.Gold);
+            Assert.Equal(gold, Gold);
             Assert.Null(Menu.Alert());
             World.AssertNoException();
         }
@@ -334,8 +305,8 @@ namespace Game.Tests
             Menu.LogIn();
             ActiveSystem.Instance.GetActiveInfo(); // as UILogin.InitBasicInfo does once the zone is chosen
             World.RunUntil(() => ActiveSystem.Instance.mActives.Count == 3);
-            Menu.Prefab("GUI/ActiveUI/Panel_TE_ActiveUI", typeof(UIActive_TE), "Container_down/Image Button_Back", "Scroll View:UIScrollView", "Scroll View/Grid:UIGrid");
-            Menu.Prefab("GUI/ActiveUI/ItemPrefabOfActive", null, "title:UILabel", "content:UILabel", "time:UILabel", "ico:UITexture", "new", "hot", "tanHao",
+            Prefab("GUI/ActiveUI/Panel_TE_ActiveUI", typeof(UIActive_TE), "Container_down/Image Button_Back", "Scroll View:UIScrollView", "Scroll View/Grid:UIGrid");
+            Prefab("GUI/ActiveUI/ItemPrefabOfActive", "title:UILabel", "content:UILabel", "time:UILabel", "ico:UITexture", "new", "hot", "tanHao",
                 "btView:BoxCollider", "btView/Background:UISprite", "btView/Label:UILabel");
             int lighting = ServerData.Instance.database.lightingCount;
 
@@ -353,7 +324,7 @@ namespace Game.Tests
             World.RunUntil(() => Menu.Alert() != null);
 
             string uid = ServerManager.UserID;
-            Assert.EndsWith("/Activity/getUserActivityGift/" + uid + "/3/act3/" + Encoders.Md5Sum("YOUR_SIGNING_KEY" + uid + "3" + "act3"),
+            Assert.EndsWith("/Activity/getUserActivityGift/" + uid + "/3/act3/" + Sign(uid + "3" + "act3"),
                 Menu.Last("getUserActivityGift").Url);
             Assert.Equal(lighting + 20, ServerData.Instance.database.lightingCount);
             Assert.Equal("yilingquduihao", row.Find("btView/Background").GetComponent<UISprite>().spriteName);
@@ -372,7 +343,7 @@ namespace Game.Tests
                 + ",\"activeType\":\"007\",\"frameType\":\"002\",\"name\":\"e" + index + "\",\"desc\":\"\",\"remark\":[],\"dayTime\":[],"
                 + "\"startTime\":" + start + ",\"endTime\":" + end + ",\"seriesDay\":\"0\",\"hot\":{\"hot\":\"0\",\"new\":\"0\"},\"iconUrl\":\"\",\"bannerUrl\":\"\"}";
             string task = "{\"aId\":\"t1\",\"index\":0,\"parentId\":\"2\",\"name\":\"t\",\"desc\":\"\",\"remark\":[],\"achieveCount\":1,\"missionType\":\"001\"}";
-            Menu.Call(ActiveSystem.Instance, "HTTP_GetActiveCallback", "{\"ret\":\"1000\",\"timestamp\":" + now + ",\"data\":["
+            Call(ActiveSystem.Instance, "HTTP_GetActiveCallback", "{\"ret\":\"1000\",\"timestamp\":" + now + ",\"data\":["
                 + ev("1", now + 60, now + 3600) + "," + ev("2", now - 60, now + 60) + "," + ev("3", now - 3600, now - 60) + "," + task + "]}");
 
             ActiveSystem.ActiveItemInfo running = Assert.Single(ActiveSystem.Instance.mActives);

@@ -5,25 +5,19 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.EquipTests;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
     public class TankTests : GameTest
     {
-        // The Main scene: its menu manager (panels are blank placeholders; the caller adds the panels' scripts, then
-        // switches it on), the tank model row (Tank2DModelManager) and the tutorial hint (UITeachSay).
-        internal static MenuSceneUIManager Menu()
+        // The tank model row UITank browses: eight model slots in the menu's Tank2DModelManager (a World.Menu set-up).
+        internal static void Models()
         {
-            var models = Scene.Build("TankModels", null, typeof(Tank2DModelManager)).GetComponent<Tank2DModelManager>();
+            Tank2DModelManager models = Tank2DModelManager.Instance;
             models.tankList = Enumerable.Range(0, 8).Select(i => Model(models.tanks, "tank" + i)).ToArray();
             foreach (RaceTank tank in models.tankList)
                 tank.gameObject.AddComponent<ToolsMoveTo>();
-            models.gameObject.SetActive(true);
-            var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
-            menu.TeachSayGUI.SetActive(false);
-            var teach = (UITeachSay)Scene.Add(menu.TeachSayGUI, typeof(UITeachSay));
-            teach.posObj = new[] { Scene.Build("pos0", menu.TeachSayGUI) };
-            return menu;
         }
 
         // A model slot (RaceTank holds no model until SetTank), and the tank models' art: each has its idle clip.
@@ -32,11 +26,7 @@ namespace Game.Tests
             Scene.Layout(root, path);
             foreach (Tank tank in God.Instance.tankM.tankInfoList)
                 foreach (string id in tank.propertyList.Select(p => p.tankModelId).Distinct())
-                {
-                    var model = (GameObject)Resources.Load("Models_Tank/" + id);
-                    if (!model.GetComponent<Animation>())
-                        model.AddComponent<Animation>();
-                }
+                    Prefab("Models_Tank/" + id, typeof(Animation));
             return root.transform.Find(path).gameObject.AddComponent<RaceTank>();
         }
 
@@ -47,10 +37,9 @@ namespace Game.Tests
         public void TheStarUpScreenShowsTheNextStarAndRaisesItFromTheReply()
         {
             World.LogIn();
-            MenuSceneUIManager menu = Menu();
+            MenuSceneUIManager menu = World.Menu(m => Models());
             GameObject screen = menu.tankStarGUI;
             screen.SetActive(false);
-            menu.gameObject.SetActive(true);
             Scene.Add(screen, typeof(UIPanel), typeof(UITankStar));
             Scene.Layout(screen, "lackOfCaiLiao/ani/BtBack", "Container_down/Image Button_Back", "ButtonShengXing", "Container_down/ButtonRule",
                 "Container_down/ButtonCaiLiao", "Price:UILabel", "Label_Lv:UILabel", "Label_atk:UILabel", "Label_hp:UILabel",
@@ -62,7 +51,7 @@ namespace Game.Tests
             Model(screen, "Model/Left");
             Model(screen, "Model/Right");
             Prefab("GUI/Panel_TankUpStarWin", typeof(UITankUpStarWin), "ani/Button");
-            Model((GameObject)Resources.Load("GUI/Panel_TankUpStarWin"), "ani/Tanks");
+            Model(Prefab("GUI/Panel_TankUpStarWin"), "ani/Tanks");
 
             Tank tank = God.Instance.tankM.GetTankInfo(TankKind.NaMiTK);
             tank.curStar = 1;
@@ -151,9 +140,8 @@ namespace Game.Tests
         public void TheTankFactoryLevelsUpForCoresAndGoldAndOpensATankAtItsPrice()
         {
             World.LogIn();
-            MenuSceneUIManager menu = Menu();
-            UITank ui = TankScreen(menu);
-            menu.gameObject.SetActive(true);
+            UITank ui = null;
+            MenuSceneUIManager menu = World.Menu(m => { Models(); ui = TankScreen(m); });
             ui.gameObject.SetActive(true);
             Tap(ui, "Container_down/Image Button_TankQiangHua");
 
@@ -251,7 +239,7 @@ namespace Game.Tests
             Assert.Equal(atk * 2 + hp, God.Instance.user.fightValue);
             WwwRequest report = Host.Requests.Last();
             Assert.EndsWith("/UserTankData/selectTank/" + ServerManager.UserID + "/1/" + (atk * 2 + hp) + "/" + Sign(ServerManager.UserID, 1, atk * 2 + hp), report.Url);
-            JsonData upload = JsonMapper.ToObject(Encoding.UTF8.GetString(Convert.FromBase64String(Field(report, "uploadData"))));
+            JsonData upload = JsonMapper.ToObject(Encoding.UTF8.GetString(Convert.FromBase64String(Form(report)["uploadData"])));
             Assert.Equal(atk * 2 + hp, (int)upload["fightValue"]);
             Assert.Equal("EQA001", upload["cannon"]["emailId"].ToString());
             World.RunUntil(() => ServerData.Instance.database.histroyFighting == 0);
@@ -288,7 +276,7 @@ namespace Game.Tests
             World.LogIn();
             ServerData.Instance.database.unLockLevel = 22;
             SystemRole.Instance.InitData(Drivers(new[] { 1, 0, 0, 0 }, 5, new[] { 20, 1, 30 }, new[] { 3, 1, 0 }));
-            Menu().gameObject.SetActive(true);
+            World.Menu(m => Models());
             UIRole ui = DriverScreen();
             ui.gameObject.SetActive(true);
 
@@ -313,8 +301,7 @@ namespace Game.Tests
             Assert.True(MenuSceneUIManager.Instance.lacekOfUpTimes.activeSelf);
             Assert.Equal(sent, Host.Requests.Count);
 
-            var item = (GameObject)Resources.Load("ItemPrefabOfDriverWarehouse");
-            Scene.Layout(item, "LabelName_warehouse:UILabel", "LabelAbout_warehouse:UILabel", "Ico/SpriteIco:UISprite", "ButtonState");
+            GameObject item = Prefab("ItemPrefabOfDriverWarehouse", "LabelName_warehouse:UILabel", "LabelAbout_warehouse:UILabel", "Ico/SpriteIco:UISprite", "ButtonState");
             Stars(item, "Stars");
             GameObject house = Scene.Build("Panel_DriverWarehouse", PublicUIManager.Instance.transform.GetChild(0).gameObject, typeof(UIDriverWarehouse));
             Scene.Layout(house, "Container_down/Image Button_Back", "Scroll View:UIScrollView", "Scroll View/Grid:UIGrid");
@@ -341,8 +328,7 @@ namespace Game.Tests
             World.LogIn();
             ServerData.Instance.database.unLockLevel = 22;
             SystemRole.Instance.InitData(Drivers(new[] { 1, 0, 0, 0 }, 11, new[] { 20, 1, 29 }, new[] { 3, 1, 0 }));
-            MenuSceneUIManager menu = Menu();
-            menu.gameObject.SetActive(true);
+            MenuSceneUIManager menu = World.Menu(m => Models());
             UIRole ui = DriverScreen();
             ui.gameObject.SetActive(true);
             Tap(ui, "TankInfo/jueSeData/Button");

@@ -3,6 +3,7 @@ using System.Linq;
 using LitJson;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
@@ -51,16 +52,16 @@ namespace Game.Tests
                 db.unLockLevel = pair.Value + 2;
                 Assert.True(user.UnlockGongNeng(pair.Key), pair.Key + " shut after level " + pair.Value + " was passed");
             }
-            Assert.Null(ShopPrefabs.Opened<UIPromptInfo_AutoHide>());
+            Assert.Null(Newest<UIPromptInfo_AutoHide>());
             db.unLockLevel = 7;
             Assert.False(user.UnlockGongNeng(GongNengType.EndlessLevel, true));
-            Assert.Equal("通关普通副本第6关后开启！", ShopPrefabs.Opened<UIPromptInfo_AutoHide>().textInfo.text);
+            Assert.Equal("通关普通副本第6关后开启！", Newest<UIPromptInfo_AutoHide>().textInfo.text);
 
             user.fightValueOfServer = 1199;
             ShopManager.Instance.PayFightFund(null);
             Host.RunSeconds(1f);
             Assert.DoesNotContain(Host.Requests, r => r.Url.Contains("/IAPManager/"));
-            Assert.Equal("战力不足1200，无法购买成长基金", ShopPrefabs.Opened<UIPromptInfo_AutoHide>().textInfo.text);
+            Assert.Equal("战力不足1200，无法购买成长基金", Newest<UIPromptInfo_AutoHide>().textInfo.text);
             user.fightValueOfServer = 1200;
             Assert.True(user.UnlockGongNeng(GongNengType.FightFund));
             World.AssertNoException();
@@ -124,7 +125,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Host.Requests, r => r.Url.Contains("/UserSystemData/refreshLottery/"));
             Host.RunSeconds(3f);
             World.RunUntil(() => lottery.freeRefreshTime == 2000000000);
-            Assert.Single(Host.Requests, r => r.Url.EndsWith(ShopPrefabs.Signed("/UserSystemData/refreshLottery/", ServerManager.UserID)));
+            Assert.Single(Host.Requests, r => r.Url.EndsWith(Signed("/UserSystemData/refreshLottery/", ServerManager.UserID)));
             World.AssertNoException();
         }
 

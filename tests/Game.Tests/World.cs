@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -57,10 +62,124 @@ namespace Game.Tests
             RunUntil(() => loaded);
         }
 
+        // Logged in as a player past every tutorial and unlock notice (job 41) who owns every gift pack (job 28).
+        public static void LogInVeteran()
+        {
+            LogIn();
+            God.Instance.user.buyed_gifts.AddRange(new[] { "gift_1", "gift_2", "gift_3", "gift_4", "gift_5", "firstGift" });
+            SystemTeach.Instance.teachProgressInfo.AddRange(SysTable.Datas<SysTable.TeachConf>().Keys.Select(int.Parse)
+                .Concat(Enum.GetValues(typeof(TeachStep)).Cast<int>()));
+        }
+
+        // The Main scene, switched on: tank preview (under UIModelRoot), UITeachSay, and blank panels setUp may script first.
+        public static MenuSceneUIManager Menu(Action<MenuSceneUIManager> setUp = null)
+        {
+            GameObject models = Scene.Build("UIModelRoot", null);
+            Scene.Build("TankModels", models, typeof(Tank2DModelManager)).SetActive(true);
+            models.SetActive(true);
+            var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
+            var teach = (UITeachSay)Scene.Add(menu.TeachSayGUI, typeof(UITeachSay));
+            teach.posObj = new[] { Scene.Build("pos0", menu.TeachSayGUI) };
+            setUp?.Invoke(menu);
+            menu.TeachSayGUI.SetActive(false); // hidden in the scene, so the manager's Awake wakes them
+            menu.AccountGUI.SetActive(false);
+            menu.gameObject.SetActive(true);
+            return menu;
+        }
+
         // Exceptions logged so far (the game logs some replies as errors on purpose).
         public static void AssertNoException()
         {
             Assert.DoesNotContain(Host.Errors, e => e.Contains("Exception"));
         }
+    }
+
+    // The small tools the test files share: signatures, forms, private calls, prefabs, screens and taps.
+    public static class Kit
+    {
+        static readonly string Key = (string)typeof(ServerManager).GetField("key", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        // The signature ServerManager puts on a request: the lower-case hex MD5 of its signing key and the parts.
+        public static string Sign(params object[] parts)
+        {
+            return Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(Key + string.Concat(parts))));
+        }
+
+        // A signed request path: path, the parts joined by "/", then their signature.
+        public static string Signed(string path, params object[] parts)
+        {
+            return path + string.Join("/", parts) + "/" + Sign(parts);
+        }
+
+        // The fields a request posted (the game posts the form's URL-encoded bytes).
+        public static NameValueCollection Form(WwwRequest request)
+        {
+            return System.Web.HttpUtility.ParseQueryString(request.Body);
+        }
+
+        // A method of the game's code, private or not, called as the engine, a button or a reply would.
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
+        }
+
+        // Resources.Load's placeholder for path given the scripts it lacks (fields filled, unless fill is false) and the layout.
+        public static GameObject Prefab(string path, params string[] layout) { return Prefab(path, new Type[0], layout); }
+
+        public static GameObject Prefab(string path, Type script, params string[] layout) { return Prefab(path, new[] { script }, layout); }
+
+        public static GameObject Prefab(string path, Type[] scripts, params string[] layout) { return Prefab(path, scripts, true, layout); }
+
+        public static GameObject Prefab(string path, Type[] scripts, bool fill, params string[] layout)
+        {
+            var prefab = (GameObject)Resources.Load(path);
+            foreach (Type script in scripts)
+                if (!Array.Exists(prefab.GetComponents<Component>(), script.IsInstanceOfType))
+                {
+                    if (fill)
+                        Scene.Add(prefab, script);
+                    else
+                        prefab.AddComponent(script);
+                }
+            Scene.Layout(prefab, layout);
+            return prefab;
+        }
+
+        // The auto-hiding prompt a locked feature or a lack shows.
+        public static void PromptPrefab() { Prefab("GUI/Panel_Prompt_AutoHide", typeof(UIPromptInfo_AutoHide)); }
+
+        // The screen InstantiateUI opened last (under PublicUIManager's first child), if it holds T.
+        public static T Opened<T>() where T : Component
+        {
+            Transform panel = PublicUIManager.Instance.transform.GetChild(0);
+            return panel.childCount == 0 ? null : panel.GetChild(panel.childCount - 1).GetComponent<T>();
+        }
+
+        // The screen InstantiateUI opened from the prefab of that name.
+        public static GameObject Opened(string prefab)
+        {
+            return PublicUIManager.Instance.transform.GetChild(0).Find(prefab + "(Clone)").gameObject;
+        }
+
+        // The newest of the screens there that holds T, or null.
+        public static T Newest<T>() where T : Component
+        {
+            Transform panel = PublicUIManager.Instance.transform.GetChild(0);
+            for (int i = panel.childCount - 1; i >= 0; i--)
+            {
+                T found = panel.GetChild(i).GetComponent<T>();
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // A tap on the child at path under root.
+        public static void Tap(Component root, string path) { UICamera.Tap(root.transform.Find(path).gameObject); }
+
+        public static void Tap(GameObject root, string path) { Tap(root.transform, path); }
+
+        // The player's gold.
+        public static int Gold { get { return ServerData.Instance.database.goldCount; } }
     }
 }

@@ -90,8 +90,10 @@ namespace UnityEngine
 
         // One frame: pending Starts, FixedUpdate, Update, coroutines and invokes that are due, LateUpdate,
         // then the end of the frame (destroys, WaitForEndOfFrame, destroys made meanwhile, scene loads).
+        // What a host call (a tap) destroyed between frames is gone first, as if it came in the last Update.
         public static void Step()
         {
+            ProcessDestroys();
             frameCount++;
             gameTime += FrameStep * timeScale;
             realTime += FrameStep;

@@ -53,8 +53,9 @@ namespace Game.Tests
     public class SocialTests : GameTest
     {
 
-        // Job 32: the system tab lists the mail from the main-info reply; tapping it opens the alert with its
-        // attachment; confirming deletes the mail on the server and saves the attachment (1000 gold).
+        // Job 32: the system tab lists the mail from the main-info reply, the private and request tabs theirs;
+        // tapping the system mail opens the alert with its attachment; confirming deletes the mail on the server
+        // and saves the attachment (1000 gold).
         [Fact]
         public void AMailIsOpenedItsAttachmentClaimedAndTheMailDeleted()
         {
@@ -62,18 +63,30 @@ namespace Game.Tests
             {
                 Scene.Add(m.emailGUI, typeof(UIScrollView), typeof(UIEmail));
                 Scene.Layout(m.emailGUI, "bt_System:UIToggle", "bt_Private:UIToggle", "bt_firends:UIToggle", "listParent:UIGrid");
+                foreach (string tab in new[] { "bt_System", "bt_Private", "bt_firends" })
+                    m.emailGUI.transform.Find(tab).GetComponent<UIToggle>().group = 1;
             });
             Prefab("ItemPrefabOfEmail", "title:UILabel", "content:UILabel", "time:UILabel", "ButtonLingQu");
             JsonData info = Menu.Json(World.Reply("UserData/getRefreshUIByUserId"));
+            info["data"]["mailList"].Add(Menu.Json("{\"_id\":\"mail2\",\"fromUserId\":\"u2\",\"messageTitle\":\"Hi\",\"messageTheme\":\"Hi\",\"timestamp\":1700000000}"));
+            info["data"]["freindAddMsg"].Add(Menu.Json("{\"_id\":\"req1\",\"fromUserId\":\"u3\",\"msgContent\":\"Be my wingman\",\"timestamp\":1700000000}"));
             ServerData.Instance.SetEmailInfo(info);
             ServerData.Instance.SetFirendAddEmail(info);
             int gold = Gold;
 
             menu.emailGUI.SetActive(true);
-            Host.RunFrames(3);
-            Transform row = menu.emailGUI.GetComponent<UIEmail>().listParent.transform.GetChild(0);
+            Host.RunSeconds(0.5f);
+            UIEmail email = menu.emailGUI.GetComponent<UIEmail>();
+            foreach (var (tab, text) in new[] { (email.bt_Private, "Hi"), (email.bt_firends, "Be my wingman"), (email.bt_System, "Welcome") })
+            {
+                UICamera.Tap(tab);
+                Host.RunFrames(1);
+                Assert.Equal(1, email.listParent.transform.childCount);
+                Assert.Equal(text, email.listParent.transform.GetChild(0).Find("content").GetComponent<UILabel>().text);
+            }
+            Transform row = email.listParent.transform.GetChild(0);
             Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
-            Assert.True(menu.emailGUI.GetComponent<UIEmail>().tanHao_System.activeSelf);
+            Assert.True(email.tanHao_System.activeSelf);
             UICamera.Tap(row.Find("0").gameObject);
             UIAlertView alert = Menu.Alert();
             Assert.Equal("Welcome, commander.", alert.abountLabel.text);
@@ -298,7 +311,7 @@ namespace Game.Tests
         }
 
         // Job 37: the activity centre as UIMain.OnActiveCallback opens it lists the running events from the server
-        // (the level events stay out); the daily lighting is claimed in place through ActiveSystem.GetActiveGift.
+        // (the level events stay out); the daily lighting is claimed in place through ActiveSystem.GetActiveGift, once.
         [Fact]
         public void TheActivityCentreListsTheEventsAndTheDailyLightingIsClaimed()
         {
@@ -328,7 +341,9 @@ namespace Game.Tests
                 Menu.Last("getUserActivityGift").Url);
             Assert.Equal(lighting + 20, ServerData.Instance.database.lightingCount);
             Assert.Equal("yilingquduihao", row.Find("btView/Background").GetComponent<UISprite>().spriteName);
+            UICamera.Tap(row.Find("btView").gameObject);
             World.RunUntil(() => Menu.Last("getUserActiveComplete") != null);
+            Assert.Single(Host.Requests, r => r.Url.Contains("getUserActivityGift"));
             World.AssertNoException();
         }
 

@@ -9,10 +9,13 @@ public class UICamera : MonoBehaviour
 
 	// Host call: taps go as a finger would. OnPress(true), OnPress(false) and OnClick are sent by SendMessage
 	// to the object's components (its UIEventListener and the scripts' own OnPress/OnClick), with
-	// hoveredObject set to go meanwhile. An object that is not active in the hierarchy cannot be touched.
+	// hoveredObject set to go meanwhile. An object that is not active in the hierarchy, or whose collider is
+	// switched off, cannot be touched.
 	public static void Tap(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return;
+		Collider collider = go.GetComponent<Collider>();
+		if (collider != null && !collider.enabled) return;
 		UIEventListener.Get(go); // a receiver for every message, as NGUI does not require one
 		GameObject previous = hoveredObject;
 		hoveredObject = go;

@@ -1,5 +1,5 @@
 // Stand-in for NGUI (Tasharen Entertainment): the controls (UIButton, UIToggle, UIInput, UIProgressBar,
-// UITextList). Each keeps the values the scripts give it.
+// UITextList). Each keeps the values the scripts give it; a toggle also answers a tap.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,8 +7,22 @@ public class UIButton : MonoBehaviour { }
 
 public class UIToggle : MonoBehaviour
 {
+	static readonly List<UIToggle> shown = new List<UIToggle>();
+
+	public int group; // set in the scene; 0: in no group
 	public bool startsActive;
 	public bool value { get; set; }
+
+	void OnEnable() { shown.Add(this); }
+	void OnDisable() { shown.Remove(this); }
+
+	// A tap switches a toggle of a group on and the others of its group off; one in no group flips.
+	void OnClick()
+	{
+		value = group == 0 ? !value : true;
+		foreach (UIToggle other in shown)
+			if (other != this && group != 0 && other.group == group) other.value = false;
+	}
 }
 
 public class UIInput : MonoBehaviour

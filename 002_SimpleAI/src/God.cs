@@ -565,9 +565,19 @@ public class God : MonoBehaviour
 		//挑战关卡 清空数据存储
 		challengeLevelM.ClearLevelInfo ();
 
+		ServerManager.Instance.HTTP_ConnectionServer (ServerManager.Port_GetCurrentTask (), FHttpCurrentTask);
+
 		if(userBasicInfo!=null)
 		{
 			userBasicInfo();
+		}
+	}
+
+	void FHttpCurrentTask (string _text)
+	{
+		JsonData jd = JsonMapper.ToObject (_text);
+		if (jd ["ret"].ToString () == "1000") {
+			ServerData.Instance.database.taskData = jd ["data"] ["userTask"];
 		}
 	}
 

@@ -186,6 +186,16 @@ public class UILogin : MonoBehaviour
         ActiveSystem.Instance.GetActiveInfo();
 
         ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_Notice(), GetConfigFinish);
+        ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_IsOpenCDKey(), FHttpOpenCDKey);
+    }
+
+    void FHttpOpenCDKey(string p_text)
+    {
+        JsonData data = JsonMapper.ToObject(p_text);
+        if (data["ret"].ToString() == "1000")
+        {
+            ServerData.Instance.database.openCDKey = (int)data["data"]["confData"]["code"] == 1;
+        }
     }
 
     void GetConfigFinish(string p_text)

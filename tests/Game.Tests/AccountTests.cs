@@ -125,7 +125,8 @@ namespace Game.Tests
         // Job 3: a channel login logs in only with a verified channel id. QQ and WeChat reach the sign-in stand-in,
         // which signs nobody in; XiaoMi verifies once both uid and session came, and the pay server refuses it; an
         // accepted errcode logs in as "XM"+uid, another opens the retry panel; an iOS channel's refused check does
-        // not log in; the account-switch prompt signs out, goes to the logout scene and signs in again.
+        // not log in; the device's QQ answer logs in with its id, and a WeChat answer then opens the account-switch
+        // prompt, which signs out, goes to the logout scene and signs in again.
         [Fact]
         public void AChannelLoginLogsInOnlyWithAVerifiedChannelId()
         {
@@ -160,9 +161,13 @@ namespace Game.Tests
             Assert.EndsWith("/PPHelperPurchaseVerify/verifySession/77", Host.Requests.Last().Url);
             Assert.Equal(logins, Host.Requests.Count(r => r.Url.Contains("/playerFastLogin/")));
 
-            UISDKLoginPrompt.Create(LoginPromptType.QQdifferentAccount);
+            Call(LeapSDKMananger.Instance, "LoginQQFinish", "q1");
+            Host.RunFrames(3);
+            Assert.EndsWith("/GamePlayer/playerFastLogin/q1", Host.Requests.Last(r => r.Url.Contains("/playerFastLogin/")).Url);
+            Call(LeapSDKMananger.Instance, "LoginWeiXinFinish", "w1");
             var prompt = Opened<UISDKLoginPrompt>().transform.Find("Ani");
-            Assert.StartsWith("此QQ帐号与当前游戏登录的QQ帐号不一致", prompt.Find("prompt").GetComponent<UILabel>().text);
+            Assert.StartsWith("此微信帐号与当前游戏登录的QQ帐号不一致", prompt.Find("prompt").GetComponent<UILabel>().text);
+            Assert.DoesNotContain(Host.Requests, r => r.Url.EndsWith("/playerFastLogin/w1"));
             UICamera.Tap(prompt.Find("ButtonYes").gameObject);
             Host.RunFrames(1);
             Assert.Equal("logout", Application.loadedLevelName);
@@ -211,9 +216,9 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 5: joining the zone (UIServerSelect) loads the activities, the config (UserData.SetAllConfig) and the
-        // player's data (God.FHttpUserBasicInfo); a returning player gets the account bar and, on a new day, the
-        // daily reward.
+        // Job 5: joining the zone (UIServerSelect) loads the activities, the config (UserData.SetAllConfig and the
+        // gift-code switch) and the player's data (God.FHttpUserBasicInfo); a returning player gets the account bar
+        // and, on a new day, the daily reward.
         [Fact]
         public void JoiningTheZoneLoadsThePlayerAndOpensTheDailyReward()
         {
@@ -225,6 +230,7 @@ namespace Game.Tests
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/Activity/getAllActivityConf"));
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/ServiceConf/getSystemShowConf/1"));
             Assert.Equal(5, ModelActiveness.Instance.activenessBounds.Count);
+            Assert.True(ServerData.Instance.database.openCDKey);
             Assert.Equal(10000, ServerData.Instance.database.goldCount);
             Assert.Equal(500, ServerData.Instance.database.diamondCount);
             Assert.Equal(100, ServerData.Instance.database.lightingCount);

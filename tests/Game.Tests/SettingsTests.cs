@@ -10,13 +10,13 @@ namespace Game.Tests
 {
     public class SettingsTests : GameTest
     {
-        // The settings panel shown (with the gift-code button, if cdKey).
+        // The settings panel shown (after the server's gift-code switch, if cdKey).
         static MenuSceneUIManager OpenSettings(bool cdKey = false)
         {
             MenuSceneUIManager menu = Menu.LogIn(m =>
             {
-                if (cdKey)
-                    ServerData.Instance.database.openCDKey = true;
+                if (cdKey) // the reply to the switch UILogin.InitBasicInfo asks for on joining the zone (job 5)
+                    Call(UILogin.Instance, "FHttpOpenCDKey", World.Reply("ServiceConf/getModelConf/YOUR_APP_ID/exCodeSwitch"));
                 Scene.Add(m.setGUI, typeof(UISet));
                 Scene.Layout(m.setGUI, "Child/Button_CDkey", "btUserCenter/Label:UILabel", "buttonMusic:UIToggle", "buttonSound:UIToggle");
                 Scene.Add(m.cdKeyGUI, typeof(CDKey));
@@ -25,8 +25,8 @@ namespace Game.Tests
             return menu;
         }
 
-        // Job 38: with the gift-code button on (nothing in the game turns it on: Port_IsOpenCDKey is never
-        // requested), a code is sent and its gifts saved (1000 gold); a refused code shows the failure panel.
+        // Job 38: the server's switch shows the gift-code button; a code is sent and its gifts saved (1000 gold);
+        // a refused code shows the failure panel.
         [Fact]
         public void AGiftCodeIsExchangedAndARefusedOneShowsTheFailurePanel()
         {

@@ -133,22 +133,26 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 34 (dormant: nothing fills the task): a finished daily task is claimed; its reward is saved and the
-        // panel shows the next task from the reply.
+        // Job 34: the task panel opened after login shows the server's task in progress; once it is finished it
+        // is claimed: its reward is saved and the panel shows the next task from the reply.
         [Fact]
-        public void AFinishedDailyTaskIsClaimedAndTheNextOneShown()
+        public void TheServersDailyTaskIsShownAndOnceFinishedClaimed()
         {
             MenuSceneUIManager menu = Menu.LogIn(m =>
             {
                 Scene.Add(m.taskGUI, typeof(UITaskGUI));
                 Scene.Layout(m.taskGUI, "bt_Get/Label:UILabel");
             });
-            ServerData.Instance.database.taskData = Menu.Json("{\"name\":\"Kill 5 tanks\",\"taskType\":\"killTank\",\"times\":5,\"count\":5,"
-                + "\"rewardId\":\"ME001\",\"rewardCount\":500,\"prompt\":\"\"}");
             int gold = Gold;
 
             menu.taskGUI.SetActive(true);
             var task = menu.taskGUI.GetComponent<UITaskGUI>();
+            Assert.StartsWith("Kill 5 tanks", task.la_Target.text);
+            Assert.EndsWith("(2/5)", task.la_Target.text);
+            Assert.Equal("前往", task.bt_Get.transform.Find("Label").GetComponent<UILabel>().text);
+            menu.taskGUI.SetActive(false);
+            ServerData.Instance.database.taskData["times"] = 5;
+            menu.taskGUI.SetActive(true);
             Assert.EndsWith("(5/5)", task.la_Target.text);
             UICamera.Tap(task.bt_Get);
             World.RunUntil(() => Menu.Alert() != null);

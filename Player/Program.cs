@@ -1,10 +1,12 @@
-// The start: does the Unity player's part for the game's first scene (the logo scene, which is not in the
-// repository), on the engine stand-in. It builds the scene from the game's real classes (jobs.md A1, A6):
+// The start: does the Unity player's part for the game's scenes (the logo scene and Main, which are not in the
+// repository), on the engine stand-in. It builds the logo scene from the game's real classes (jobs.md A1, A6):
 // the persistent Global object with the systems the later scenes reach through Instance, the PublicUIManager
-// root and the LogoUI object with its pieces; then it runs frames, taps Start once it shows, and ends when the
-// server's config has been applied and the Main scene is requested. Run it with GAME_SERVER set to the
-// server stand-in (README).
+// root and the LogoUI object with its pieces; then it runs frames and taps Start once it shows. When the game
+// loads Main it builds that scene (jobs.md A3, A5), whose entry flow logs in; it taps the day's reward where it
+// shows and ends once the main menu is up, printing what it shows. Run it with GAME_SERVER set to the server
+// stand-in (README).
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Player
@@ -106,11 +108,72 @@ public static class Player
         Scene.Add(panel, scripts);
     }
 
+    // The Main scene (jobs.md A3, A5): the tank preview and MenuSceneUIManager, its panels blank placeholders
+    // but for the scripts and named children the entry flow passes through: the login notice, UILogin, the
+    // daily reward (UILoginBounds with its seven days' labels and icons), the account bar (UIAccount), the
+    // notice board (UIGongGao), the main menu (UIMain with its buttons and the NoticeRoll banner), and the
+    // prefabs the flow loads (the zone select, the reward alert, the tank models). setUp adds the caller's own
+    // panels before the scene wakes.
+    public static MenuSceneUIManager BuildMainScene(Action<MenuSceneUIManager> setUp = null)
+    {
+        GameObject models = Scene.Build("UIModelRoot", null);
+        Scene.Build("TankModels", models, typeof(Tank2DModelManager)).SetActive(true);
+        models.SetActive(true);
+        foreach (TankProperty property in God.Instance.tankM.tankInfoList.SelectMany(t => t.propertyList))
+            Prefab("Models_Tank/" + property.tankModelId, typeof(Animation));
+        Prefab("GUI/Panel_ServerSelect", typeof(UIServerSelect), "ani/Button_JoinGame", "ani/Button_Back", "ani/abount:UILabel");
+        Prefab("Panel_Alert", typeof(UIAlertView));
+        Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
+
+        var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
+        var teach = (UITeachSay)Scene.Add(menu.TeachSayGUI, typeof(UITeachSay));
+        teach.posObj = new[] { Scene.Build("pos0", menu.TeachSayGUI) };
+        Panel(menu.loginNoticeGUI, typeof(UILoginNotice));
+        Panel(menu.loginGUI, typeof(UILogin));
+        Panel(menu.loginBoundsGUI, typeof(UILoginBounds));
+        Scene.Layout(menu.loginBoundsGUI, Enumerable.Range(0, 7).SelectMany(i => new[] { "day" + i + ":UILabel", "ico" + i + ":UISprite" }).ToArray());
+        var bounds = menu.loginBoundsGUI.GetComponent<UILoginBounds>();
+        bounds.boundAbouts = Enumerable.Range(0, 7).Select(i => menu.loginBoundsGUI.transform.Find("day" + i).GetComponent<UILabel>()).ToArray();
+        bounds.boundIco = Enumerable.Range(0, 7).Select(i => menu.loginBoundsGUI.transform.Find("ico" + i).GetComponent<UISprite>()).ToArray();
+        Panel(menu.AccountGUI, typeof(UIAccount));
+        Scene.Layout(menu.AccountGUI, "ButtonAdd01", "ButtonAdd02", "ButtonAdd03");
+        menu.AccountGUI.GetComponent<UIAccount>().buttonAdds = new[] { "ButtonAdd01", "ButtonAdd02", "ButtonAdd03" }
+            .Select(n => menu.AccountGUI.transform.Find(n).gameObject).ToArray();
+        Panel(menu.gongGaoGUI, typeof(UIGongGao), typeof(UIScrollView));
+        Scene.Add(menu.gongGaoGUI.GetComponent<UIGongGao>().parantTransform.gameObject, typeof(UIGrid));
+        Panel(menu.mainGUI, typeof(UIMain));
+        Scene.Layout(menu.mainGUI, "BTS/btEmail", "BTS/btActiveness", "BTS/btSet", "BTS/btTanSuo/lock", "BTS/btFriends",
+            "BTS/btActive", "BTS/btGift", "BTS/btVIP", "BTS/btShouChong", "BTS/btList", "BTS/btChengJiu", "BTS/btBianQiang",
+            "BTS/btShop", "Container_down/Image Button_TankBase/tanHao", "Container_down/Image Button_Pilot/lock",
+            "Container_down/Image Button_Pilot/tanHao", "Container_down/Image Button_LevelModel",
+            "Container_down/Image Button_InfiniteModel/lock", "Container_down/BT_PVP/lock", "NoticeRoll:NoticeRoll");
+        setUp?.Invoke(menu);
+        menu.TeachSayGUI.SetActive(false); // hidden in the scene, so the manager's Awake wakes them
+        menu.AccountGUI.SetActive(false);
+        menu.gameObject.SetActive(true);
+        return menu;
+    }
+
+    // Resources.Load's placeholder for path given the script the prefab holds and the named children it has.
+    static void Prefab(string path, Type script, params string[] layout)
+    {
+        var prefab = (GameObject)Resources.Load(path);
+        if (!Array.Exists(prefab.GetComponents<Component>(), script.IsInstanceOfType))
+            Scene.Add(prefab, script);
+        Scene.Layout(prefab, layout);
+    }
+
     // Runs the logo scene until the Main scene is requested; false if that does not happen within maxSeconds.
-    public static bool Run(float maxSeconds)
+    // When the game loads Main, loadMain (if given) builds it.
+    public static bool Run(float maxSeconds, Action loadMain = null)
     {
         string requested = null;
-        Host.SceneLoader = name => requested = name;
+        Host.SceneLoader = name =>
+        {
+            requested = name;
+            if (name == "Main")
+                loadMain?.Invoke();
+        };
         GameObject start = BuildLogoScene();
         bool tapped = false;
         return Host.RunUntil(() =>
@@ -124,13 +187,44 @@ public static class Player
         }, maxSeconds);
     }
 
+    // The start as a player goes: the logo scene, then the Main scene built when the game loads it, whose entry
+    // flow runs on its own (the tourist login, the recorded zone joined, the player's data loaded), the day's
+    // reward claimed with a tap where it shows, until the main menu is up. Null if that is not reached within
+    // maxSeconds of game time.
+    public static MenuSceneUIManager Play(float maxSeconds)
+    {
+        MenuSceneUIManager menu = null;
+        float begin = Time.realtimeSinceStartup;
+        if (!Run(maxSeconds, () => menu = BuildMainScene()))
+            return null;
+        GameObject claim = menu.loginBoundsGUI.GetComponent<UILoginBounds>().buttonLingQu;
+        bool tapped = false;
+        bool up = Host.RunUntil(() =>
+        {
+            if (!tapped && claim.activeInHierarchy)
+            {
+                UICamera.Tap(claim);
+                tapped = true;
+            }
+            return menu.mainGUI.activeInHierarchy;
+        }, maxSeconds - (Time.realtimeSinceStartup - begin));
+        return up ? menu : null;
+    }
+
     public static int Main()
     {
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")))
             Console.Error.WriteLine("GAME_SERVER is not set: requests go to the addresses in the code.");
-        bool reached = Run(60f);
-        Console.WriteLine(reached ? "Main requested: the start is done." : "Main was not requested within 60 s of game time.");
+        MenuSceneUIManager menu = Play(60f);
+        if (menu != null)
+        {
+            UIAccount account = menu.AccountGUI.GetComponent<UIAccount>();
+            Console.WriteLine("The main menu is up: " + account._labName.text + ", gold " + account.goldLabel.text
+                + ", diamonds " + account.diamondLabel.text + ", lighting " + account.lightlabel.text + ".");
+        }
+        else
+            Console.WriteLine("The main menu was not reached within 60 s of game time.");
         Console.WriteLine(Host.Errors.Count + " error(s) logged.");
-        return reached ? 0 : 1;
+        return menu != null ? 0 : 1;
     }
 }

@@ -12,36 +12,12 @@ namespace Game.Tests
     // Jobs 2 to 8: login, register, channel login, zone, player data, nickname and faction, daily reward, logout.
     public class AccountTests : GameTest
     {
-        // The Main scene after the start (jobs.md A5): every menu panel a blank placeholder, but the login panel
-        // holds UILogin and the daily reward panel UILoginBounds with its seven days' labels and icons; setUp adds
-        // the test's own panels.
-        static MenuSceneUIManager Menu(Action<MenuSceneUIManager> setUp = null)
-        {
-            World.Start();
-            return World.Menu(menu =>
-            {
-                Panel(menu.loginGUI, typeof(UILogin));
-                Panel(menu.loginBoundsGUI, typeof(UILoginBounds), Enumerable.Range(0, 7).SelectMany(i => new[] { "day" + i + ":UILabel", "ico" + i + ":UISprite" }).ToArray());
-                var bounds = menu.loginBoundsGUI.GetComponent<UILoginBounds>();
-                bounds.boundAbouts = Enumerable.Range(0, 7).Select(i => menu.loginBoundsGUI.transform.Find("day" + i).GetComponent<UILabel>()).ToArray();
-                bounds.boundIco = Enumerable.Range(0, 7).Select(i => menu.loginBoundsGUI.transform.Find("ico" + i).GetComponent<UISprite>()).ToArray();
-                setUp?.Invoke(menu);
-            });
-        }
-
         // A menu panel with its script, hidden as the scene holds it.
         static void Panel(GameObject panel, Type script, params string[] layout)
         {
             panel.SetActive(false);
             Scene.Add(panel, script);
             Scene.Layout(panel, layout);
-        }
-
-        // The login panel shown, as UILoginNotice does: the tourist login, then the zone list.
-        static void LogIn(MenuSceneUIManager menu)
-        {
-            menu.loginGUI.SetActive(true);
-            World.RunUntil(() => SystemServer.Instance.selectZong != null);
         }
 
         static string Prompt()
@@ -55,9 +31,8 @@ namespace Game.Tests
         [Fact]
         public void ATouristLogsInAndARegisteredAccountIsSavedAndLogsIn()
         {
-            var menu = Menu(m => Panel(m.registerGUI, typeof(UIRegister)));
+            var menu = World.LogIn(m => Panel(m.registerGUI, typeof(UIRegister)));
             Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
-            LogIn(menu);
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/GamePlayer/playerFastLogin/" + SystemInfo.deviceUniqueIdentifier));
             Assert.False(menu.loginGUI.activeSelf);
 
@@ -96,8 +71,7 @@ namespace Game.Tests
         [Fact]
         public void RefusedLoginsAndRegistrationsShowTheirPromptAndSaveNothing()
         {
-            var menu = Menu(m => Panel(m.registerGUI, typeof(UIRegister)));
-            LogIn(menu);
+            var menu = World.LogIn(m => Panel(m.registerGUI, typeof(UIRegister)));
             ServerManager.UserID = "";
             UILogin.Instance.LoginFinish("{\"ret\":\"-1014\",\"data\":{}}");
             Assert.StartsWith("您的账号已被封停", Prompt());
@@ -129,9 +103,8 @@ namespace Game.Tests
         [Fact]
         public void AChannelLoginLogsInOnlyWithAVerifiedChannelId()
         {
-            var menu = Menu();
+            var menu = World.LogIn();
             Prefab("GUI/Panel_SDKLoginPrompt", typeof(UISDKLoginPrompt), "Ani/ButtonCannel", "Ani/ButtonYes", "Ani/prompt:UILabel");
-            LogIn(menu);
             menu.resetLoginGameUI.SetActive(false);
             Host.Requests.Clear();
 
@@ -157,7 +130,7 @@ namespace Game.Tests
             int logins = Host.Requests.Count(r => r.Url.Contains("/playerFastLogin/"));
             Call(IOSSDKManager.Instance, "IOSBelveVelLoginCallBack", "77");
             Host.RunFrames(3);
-            Assert.EndsWith("/PPHelperPurchaseVerify/verifySession/77", Host.Requests.Last().Url);
+            Assert.EndsWith("/PPHelperPurchaseVerify/verifySession/77", Host.Requests.Last(r => r.Url.Contains("/verifySession/")).Url);
             Assert.Equal(logins, Host.Requests.Count(r => r.Url.Contains("/playerFastLogin/")));
 
             UISDKLoginPrompt.Create(LoginPromptType.QQdifferentAccount);
@@ -177,8 +150,7 @@ namespace Game.Tests
         [Fact]
         public void TheRecordedZoneIsChosenAndAZonePickedFromTheListMovesTheGameServer()
         {
-            var menu = Menu();
-            LogIn(menu);
+            World.LogIn();
             Assert.Equal(GameUI.ServerSelect, UIMananger.Instance.curUI);
             Assert.Equal("http://127.0.0.1:8100/home.php/", IDDataMananger.IPGameServer());
 
@@ -202,8 +174,8 @@ namespace Game.Tests
             Assert.Equal("http://127.0.0.1:8109/home.php/", IDDataMananger.IPGameServer());
             Assert.StartsWith("http://127.0.0.1:8109/home.php/UserData/getUserGameData/", ServerManager.Port_GetBasicInfo(9));
 
-            Prefab("GUI/Panel_ServerSelect", typeof(UIServerSelect), "ani/Button_JoinGame", "ani/Button_Back", "ani/abount:UILabel");
             Prefab("GUI/Panel_Prompt", typeof(UIPromptInfo));
+            Host.Requests.Clear();
             UICamera.Tap(list.transform.Find("Container_down/Image Button_Back").gameObject);
             Host.RunFrames(3);
             Assert.Equal("无法连接服务器，请稍后再试！", Opened<UIPromptInfo>().textInfo.text);
@@ -217,9 +189,7 @@ namespace Game.Tests
         [Fact]
         public void JoiningTheZoneLoadsThePlayerAndOpensTheDailyReward()
         {
-            var menu = Menu();
-            Prefab("GUI/Panel_ServerSelect", typeof(UIServerSelect), "ani/Button_JoinGame", "ani/Button_Back", "ani/abount:UILabel");
-            LogIn(menu);
+            var menu = World.LogIn();
             World.RunUntil(() => menu.loginBoundsGUI.activeSelf);
 
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/Activity/getAllActivityConf"));
@@ -239,17 +209,14 @@ namespace Game.Tests
         [Fact]
         public void ANewPlayerPicksANicknameAndAFaction()
         {
-            var menu = Menu(m =>
+            var menu = World.LogIn(m =>
             {
                 Panel(m.nickNameGUI, typeof(UINickName));
                 Panel(m.factionGUI, typeof(UISelectFaction), "Button_Left", "Button_Right");
             });
             Prefab("GUI/Panel_JoinFactionWin", typeof(UIJoinFaction));
-            LogIn(menu);
-            UserData.Instance.SetAllConfig(World.Reply("ServiceConf/getSystemShowConf"));
             var reply = JsonNode.Parse(World.Reply("UserData/getUserGameData"));
             reply["data"]["changeNickFlag"] = 0;
-            God.Instance.userBasicInfo += () => Call(UILogin.Instance, "FUserBasicInfo");
             Call(God.Instance, "FHttpUserBasicInfo", reply.ToJsonString());
             Assert.True(menu.nickNameGUI.activeSelf);
 
@@ -280,45 +247,46 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 7: the daily reward follows the server's calendar day (UTC+8): a second login that day opens the
-        // notice board instead; the first login of a new day opens it at that day (the seventh from then on, the
-        // days before marked claimed); the claim is sent once, the day's gold added and shown, then the notice
-        // board opens.
+        // Job 7: the daily reward follows the server's calendar day (UTC+8): the login opens it on a new day; the
+        // claim is sent once, the day's gold added and shown, then the notice board opens onto the main menu; a
+        // second login that day opens the notice board instead; the first login of a new day opens it at that day
+        // (the seventh from then on, the days before marked claimed).
         [Fact]
         public void TheDailyRewardComesOncePerServerDayAndIsClaimedOnce()
         {
-            var menu = Menu();
-            Prefab("Panel_Alert", typeof(UIAlertView));
-            Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
-            LogIn(menu);
-            LoginInfo info = God.Instance.user.loginInfo;
-            info.Init(JsonMapper.ToObject("{\"timestamp\":1700063940,\"data\":{\"lastLoginTime\":1699977660,\"landDayCount\":9}}"));
-            UILogin.Instance.LoginBounds();
-            Assert.True(menu.gongGaoGUI.activeSelf);
-            Assert.False(menu.loginBoundsGUI.activeSelf);
-
-            menu.gongGaoGUI.SetActive(false);
-            info.Init(JsonMapper.ToObject("{\"timestamp\":1700064060,\"data\":{\"lastLoginTime\":1700063940,\"landDayCount\":9}}"));
-            UILogin.Instance.LoginBounds();
+            var menu = World.LogInVeteran();
             var bounds = UILoginBounds.Instance;
-            Assert.True(menu.loginBoundsGUI.activeSelf);
-            Host.RunSeconds(1.1f);
-            Assert.Equal("已领取", bounds.boundAbouts[5].text);
-            Assert.Equal(7000, bounds.boundData.count);
-            Assert.EndsWith("x7000", bounds.boundAbouts[6].text);
+            World.RunUntil(() => bounds.buttonLingQu.activeSelf);
+            Assert.EndsWith("x1000", bounds.boundAbouts[0].text);
 
             int gold = ServerData.Instance.database.goldCount;
             UICamera.Tap(bounds.buttonLingQu);
             UICamera.Tap(bounds.buttonLingQu);
-            World.RunUntil(() => menu.gongGaoGUI.activeSelf);
+            World.RunUntil(() => menu.mainGUI.activeSelf);
             Assert.EndsWith("/UserSystemData/seriesLoginReward/10001/" + Sign("10001"), Host.Requests.Single(r => r.Url.Contains("/seriesLoginReward/")).Url);
-            Assert.Equal(gold + 7000, ServerData.Instance.database.goldCount);
+            Assert.Equal(gold + 1000, ServerData.Instance.database.goldCount);
+            Assert.Equal((gold + 1000).ToString(), UIAccount.Instance.goldLabel.text);
             Assert.False(menu.loginBoundsGUI.activeSelf);
             var alert = PublicUIManager.Instance.gameObject.GetComponentInChildren<UIAlertView>();
             Assert.Equal("连续登录奖励", alert.messageLabel.text);
             Transform icon = alert.Bg.transform.GetChild(0);
             Assert.Equal(ServerData.Instance.GetItemIconName("ME001"), icon.GetComponent<UISprite>().spriteName);
-            Assert.Equal("7000", icon.GetChild(0).GetComponent<UILabel>().text);
+            Assert.Equal("1000", icon.GetChild(0).GetComponent<UILabel>().text);
+
+            LoginInfo info = God.Instance.user.loginInfo;
+            info.Init(JsonMapper.ToObject("{\"timestamp\":1700063940,\"data\":{\"lastLoginTime\":1699977660,\"landDayCount\":9}}"));
+            menu.mainGUI.SetActive(false);
+            UILogin.Instance.LoginBounds();
+            Assert.True(menu.mainGUI.activeSelf);
+            Assert.False(menu.loginBoundsGUI.activeSelf);
+
+            info.Init(JsonMapper.ToObject("{\"timestamp\":1700064060,\"data\":{\"lastLoginTime\":1700063940,\"landDayCount\":9}}"));
+            UILogin.Instance.LoginBounds();
+            Assert.True(menu.loginBoundsGUI.activeSelf);
+            Host.RunSeconds(1.1f);
+            Assert.Equal("已领取", bounds.boundAbouts[5].text);
+            Assert.Equal(7000, bounds.boundData.count);
+            Assert.EndsWith("x7000", bounds.boundAbouts[6].text);
             World.AssertNoException();
         }
 
@@ -328,8 +296,7 @@ namespace Game.Tests
         [Fact]
         public void LogoutLogsInAgainAndANetworkErrorRestartsFromTheLogoutScene()
         {
-            var menu = Menu(m => Panel(m.logoutGUI, typeof(UILogout)));
-            LogIn(menu);
+            var menu = World.LogIn(m => Panel(m.logoutGUI, typeof(UILogout)));
             GameObject screen = UIMananger.Instance.InstantiateUI(GameUI.Shop);
             int logins = Host.Requests.Count(r => r.Url.Contains("/playerFastLogin/"));
             menu.logoutGUI.SetActive(true);

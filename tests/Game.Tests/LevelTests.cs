@@ -52,15 +52,14 @@ namespace Game.Tests
         [Fact]
         public void LevelSelectOpensTheDetailOfAnOpenLevelAndGatesOneByStars()
         {
-            World.LogInVeteran();
-            ServerData.Instance.database.unLockLevel = 17;
-            MenuSceneUIManager menu = World.Menu(m =>
+            MenuSceneUIManager menu = World.LogInVeteran(m =>
             {
                 Scene.Add(m.lackOfStarGUI, typeof(UILackOfStar));
                 Scene.Layout(m.lackOfStarGUI, "ani/Label_title:UILabel", "ani/Label_startCount:UILabel", "ani/Buttons/Image Button_Close",
                     "ani/ButtonBuy/LabelPrice:UILabel");
                 m.lackOfStarGUI.SetActive(false);
             });
+            ServerData.Instance.database.unLockLevel = 17;
             UILevelSelect select = LevelSelect(menu, 0, 1, 16, 17);
             LevelDetailPrefab();
             God.Instance.levelDataM.curKind = LevelKind.puTongLevel;
@@ -145,8 +144,7 @@ namespace Game.Tests
         [Fact]
         public void SweepAndResetNeedStarsTicketsAndVipAndApplyTheReply()
         {
-            World.LogInVeteran();
-            MenuSceneUIManager menu = World.Menu();
+            MenuSceneUIManager menu = World.LogInVeteran();
             PromptPrefab();
             LevelDetailPrefab();
             Scene.Add(Prefab("GUI/Panel_SaoDang", "ani/closeButton", "ani/sweepOneButton", "ani/sweepTenButton/Label:UILabel",

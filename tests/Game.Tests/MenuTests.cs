@@ -8,30 +8,14 @@ namespace Game.Tests
 {
     public class MenuTests : GameTest
     {
-        // The main menu panel with UIMain, the buttons it finds by name, and the tank model its preview loads.
-        internal static UIMain MainMenu(MenuSceneUIManager menu)
-        {
-            Tank tank = God.Instance.tankM.GetTankInfo(God.Instance.tankM.curSelectTank);
-            Prefab("Models_Tank/" + tank.getProperty(tank.curLv, tank.curStar).tankModelId, typeof(Animation));
-            var main = (UIMain)Scene.Add(menu.mainGUI, typeof(UIMain));
-            Scene.Layout(menu.mainGUI, "BTS/btEmail", "BTS/btActiveness", "BTS/btSet", "BTS/btTanSuo/lock", "BTS/btFriends",
-                "BTS/btActive", "BTS/btGift", "BTS/btVIP", "BTS/btShouChong", "BTS/btList", "BTS/btChengJiu", "BTS/btBianQiang",
-                "BTS/btShop", "Container_down/Image Button_TankBase/tanHao", "Container_down/Image Button_Pilot/lock",
-                "Container_down/Image Button_Pilot/tanHao", "Container_down/Image Button_LevelModel",
-                "Container_down/Image Button_InfiniteModel/lock", "Container_down/BT_PVP/lock");
-            return main;
-        }
-
         // Job 9: the main menu asks for its info and the marquee list; the mail lights the email badge, the
         // broadcast message scrolls in the notice banner, and the level button opens level select.
         [Fact]
         public void TheMainMenuShowsBadgesAndTheMarqueeAndOpensLevelSelect()
         {
-            World.LogInVeteran();
-            MenuSceneUIManager menu = World.Menu();
-            UIMain main = MainMenu(menu);
-            var roll = (NoticeRoll)Scene.Add(Scene.Build("NoticeRoll", menu.mainGUI), typeof(NoticeRoll));
-            roll.gameObject.SetActive(true);
+            MenuSceneUIManager menu = World.LogInVeteran();
+            UIMain main = menu.mainGUI.GetComponent<UIMain>();
+            var roll = menu.mainGUI.transform.Find("NoticeRoll").GetComponent<NoticeRoll>();
 
             menu.mainGUI.SetActive(true);
             World.RunUntil(() => roll.GGLabel.text != "");
@@ -56,9 +40,7 @@ namespace Game.Tests
         [Fact]
         public void TheGetStrongerGuideListsItsTabsAndGoesToTheChosenScreen()
         {
-            World.LogInVeteran();
-            MenuSceneUIManager menu = World.Menu();
-            MainMenu(menu);
+            MenuSceneUIManager menu = World.LogInVeteran();
             GameObject guide = Prefab("GUI/Panel_TE_BianQiang", "Scroll View_Desc:UIScrollView", "Scroll View_Desc/UIGrid:UIGrid",
                 "Container_down/Image Button_Back");
             Scene.Add(guide, typeof(UIBianQiang));
@@ -100,14 +82,8 @@ namespace Game.Tests
         [Fact]
         public void TheNoticeBoardClosesAtOnceAndItsDormantRefreshShowsTheNotices()
         {
-            World.LogInVeteran();
-            UIGongGao board = null;
-            MenuSceneUIManager menu = World.Menu(m =>
-            {
-                board = (UIGongGao)Scene.Add(m.gongGaoGUI, typeof(UIGongGao), typeof(UIScrollView));
-                Scene.Add(board.parantTransform.gameObject, typeof(UIGrid));
-                m.gongGaoGUI.SetActive(false);
-            });
+            MenuSceneUIManager menu = World.LogInVeteran();
+            var board = menu.gongGaoGUI.GetComponent<UIGongGao>();
             menu.gongGaoGUI.SetActive(true); // as UISet.BT_GongGaoCallback and UILogin.LoginBounds do
             Assert.Equal((false, true), (menu.gongGaoGUI.activeSelf, menu.mainGUI.activeSelf));
 
@@ -129,15 +105,8 @@ namespace Game.Tests
         [Fact]
         public void GoldAndLightingBoughtWithDiamondsComeOnlyFromASuccessReply()
         {
-            World.LogInVeteran();
-            UIAccount account = null;
-            MenuSceneUIManager menu = World.Menu(m =>
-            {
-                account = (UIAccount)Scene.Add(m.AccountGUI, typeof(UIAccount));
-                Scene.Layout(m.AccountGUI, "ButtonAdd01", "ButtonAdd02", "ButtonAdd03");
-                account.buttonAdds = new[] { "ButtonAdd01", "ButtonAdd02", "ButtonAdd03" }
-                    .Select(n => m.AccountGUI.transform.Find(n).gameObject).ToArray();
-            });
+            MenuSceneUIManager menu = World.LogInVeteran();
+            var account = menu.AccountGUI.GetComponent<UIAccount>();
             menu.AccountGUI.SetActive(true);
             Host.Step();
             UICamera.Tap(account.buttonAdds[0]);

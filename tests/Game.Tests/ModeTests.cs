@@ -28,7 +28,6 @@ namespace Game.Tests
         {
             World.LogIn();
             ServerData.Instance.database.unLockLevel = passed + 2;
-            ActiveSystem.Instance.GetActiveInfo();
             World.RunUntil(() => ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveType.GoldLevel) != null);
             Battle.Prepare(enemies, waves);
         }
@@ -182,7 +181,6 @@ namespace Game.Tests
                 "ani/SpriteTag01:UISprite", "ani/SpriteTag02:UISprite", "ani/icoLeft:UISprite", "ani/icoRight:UISprite", "ani/Label_mName:UILabel",
                 "ani/Label_itName:UILabel", "ani/TitleBg", "ani/materialIco/points:UISprite", "ani/materialIco/points/Label:UILabel",
                 "ani/materialIco/money:UISprite", "ani/materialIco/money/Label:UILabel");
-            Scene.Build("AccountGUI", null, typeof(UIAccount)).SetActive(true);
             PVPIInfo pvp = God.Instance.pvpInfo;
             string uid = ServerManager.UserID;
 

@@ -16,13 +16,10 @@ namespace Game.Tests
             "/priceObj/priceIco:UISprite", "/priceObj/priceLabel:UILabel", "/timeBg:UISprite", "/timeBg/descLabel:UILabel",
             "/timeBg/dayLabel:UILabel", "/limitBg:UISprite", "/limitBg/descLabel:UILabel", "/limitBg/dayLabel:UILabel", "/saleOver" };
 
-        // What every menu pop-up needs: the menu's tank models, the reward alert, the pack pop-up, the short prompt.
+        // What every menu pop-up needs beyond the Main scene: the pack pop-up, the short prompt.
         public static void Menu()
         {
             ResetGifts();
-            Scene.Build("Tank2DModelManager", null, typeof(Tank2DModelManager)).SetActive(true);
-            Prefab("Panel_Alert", typeof(UIAlertView));
-            Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
             Prefab("GUI/Panel_IAPGift", typeof(UIIAPGift), "ani/Button_Get/Label:UILabel", "ani/Button_Close",
                 "ani/Button_check", "ani/Image:UISprite");
             PromptPrefab();
@@ -243,20 +240,22 @@ namespace Game.Tests
         [Fact]
         public void AnExplorationDrawShowsTheItemWon()
         {
-            World.LogIn();
+            UITanSuo tanSuo = null;
+            UITanSuoOver over = null;
+            MenuSceneUIManager menu = World.LogIn(m =>
+            {
+                m.tanSuoGUI.SetActive(false);
+                m.tanSuoOverGUI.SetActive(false);
+                tanSuo = (UITanSuo)Scene.Add(m.tanSuoGUI, typeof(UITanSuo));
+                Scene.Layout(tanSuo.buttonOneTime, "Label:UILabel", "ico:UISprite");
+                Scene.Add(tanSuo.tansuoXingQiu, typeof(UITanSuoINg));
+                tanSuo.tansuoXingQiu.SetActive(false);
+                tanSuo.tansuoXingQiu.transform.parent = m.transform; // the draw plays while the panel is hidden
+                over = (UITanSuoOver)Scene.Add(m.tanSuoOverGUI, typeof(UITanSuoOver));
+                for (int i = 0; i < 5; i++)
+                    Scene.Layout(over.ItemsParent.gameObject, i + "/abount:UILabel", i + "/ico:UISprite", i + "/upEffect");
+            });
             ShopPrefabs.Menu();
-            var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
-            menu.tanSuoGUI.SetActive(false);
-            menu.tanSuoOverGUI.SetActive(false);
-            var tanSuo = (UITanSuo)Scene.Add(menu.tanSuoGUI, typeof(UITanSuo));
-            Scene.Layout(tanSuo.buttonOneTime, "Label:UILabel", "ico:UISprite");
-            Scene.Add(tanSuo.tansuoXingQiu, typeof(UITanSuoINg));
-            tanSuo.tansuoXingQiu.SetActive(false);
-            tanSuo.tansuoXingQiu.transform.parent = menu.transform; // the draw plays while the panel is hidden
-            var over = (UITanSuoOver)Scene.Add(menu.tanSuoOverGUI, typeof(UITanSuoOver));
-            for (int i = 0; i < 5; i++)
-                Scene.Layout(over.ItemsParent.gameObject, i + "/abount:UILabel", i + "/ico:UISprite", i + "/upEffect");
-            menu.gameObject.SetActive(true);
             Host.RunFrames(2);
             GameObject hub = ShopPrefabs.Screen(typeof(UIXunBao), "Item01/btJoin", "Item01/tanHao", "Item02/btJoin", "Item02/tanHao",
                 "Container_down/Image Button_Back");

@@ -15,16 +15,14 @@ namespace Game.Tests
         // indexes and the reward alert's prefabs; panels get their scripts (and layout) from attach.
         public static MenuSceneUIManager LogIn(Action<MenuSceneUIManager> attach = null)
         {
-            World.LogIn();
-            Prefab("Panel_Alert", typeof(UIAlertView), "buttonCancel/Label:UILabel", "buttonEnterLeft/Label:UILabel", "buttonEnterMid/Label:UILabel");
-            Prefab("AlertIconOfSmall", typeof(UISprite), "count:UILabel");
-            MenuSceneUIManager menu = World.Menu(m =>
+            MenuSceneUIManager menu = World.LogIn(m =>
             {
                 Scene.Add(m.gameObject, typeof(BtIndex_MenuScene), typeof(BtIndex_GameScene));
                 foreach (FieldInfo f in typeof(MenuSceneUIManager).GetFields())
                     (f.GetValue(m) as GameObject)?.SetActive(false);
                 attach?.Invoke(m);
             });
+            Prefab("Panel_Alert", "buttonCancel/Label:UILabel", "buttonEnterLeft/Label:UILabel", "buttonEnterMid/Label:UILabel");
             Host.RunFrames(2);
             return menu;
         }

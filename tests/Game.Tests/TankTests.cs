@@ -11,7 +11,7 @@ namespace Game.Tests
 {
     public class TankTests : GameTest
     {
-        // The tank model row UITank browses: eight model slots in the menu's Tank2DModelManager (a World.Menu set-up).
+        // The tank model row UITank browses: eight model slots in the menu's Tank2DModelManager (a World.LogIn set-up).
         internal static void Models()
         {
             Tank2DModelManager models = Tank2DModelManager.Instance;
@@ -20,13 +20,10 @@ namespace Game.Tests
                 tank.gameObject.AddComponent<ToolsMoveTo>();
         }
 
-        // A model slot (RaceTank holds no model until SetTank), and the tank models' art: each has its idle clip.
+        // A model slot (RaceTank holds no model until SetTank; the Main scene gives the models their idle clip).
         internal static RaceTank Model(GameObject root, string path)
         {
             Scene.Layout(root, path);
-            foreach (Tank tank in God.Instance.tankM.tankInfoList)
-                foreach (string id in tank.propertyList.Select(p => p.tankModelId).Distinct())
-                    Prefab("Models_Tank/" + id, typeof(Animation));
             return root.transform.Find(path).gameObject.AddComponent<RaceTank>();
         }
 
@@ -36,8 +33,7 @@ namespace Game.Tests
         [Fact]
         public void TheStarUpScreenShowsTheNextStarAndRaisesItFromTheReply()
         {
-            World.LogIn();
-            MenuSceneUIManager menu = World.Menu(m => Models());
+            MenuSceneUIManager menu = World.LogIn(m => Models());
             GameObject screen = menu.tankStarGUI;
             screen.SetActive(false);
             Scene.Add(screen, typeof(UIPanel), typeof(UITankStar));
@@ -139,9 +135,8 @@ namespace Game.Tests
         [Fact]
         public void TheTankFactoryLevelsUpForCoresAndGoldAndOpensATankAtItsPrice()
         {
-            World.LogIn();
             UITank ui = null;
-            MenuSceneUIManager menu = World.Menu(m => { Models(); ui = TankScreen(m); });
+            MenuSceneUIManager menu = World.LogIn(m => { Models(); ui = TankScreen(m); });
             ui.gameObject.SetActive(true);
             Tap(ui, "Container_down/Image Button_TankQiangHua");
 
@@ -273,10 +268,9 @@ namespace Game.Tests
         [Fact]
         public void TheDriverScreenLevelsADriverUpAndTheWarehouseSeatsOne()
         {
-            World.LogIn();
+            World.LogIn(m => Models());
             ServerData.Instance.database.unLockLevel = 22;
             SystemRole.Instance.InitData(Drivers(new[] { 1, 0, 0, 0 }, 5, new[] { 20, 1, 30 }, new[] { 3, 1, 0 }));
-            World.Menu(m => Models());
             UIRole ui = DriverScreen();
             ui.gameObject.SetActive(true);
 
@@ -325,10 +319,9 @@ namespace Game.Tests
         [Fact]
         public void TheDriverStarUpNeedsTheNextStarsChipsAndUpsTurnToGold()
         {
-            World.LogIn();
+            MenuSceneUIManager menu = World.LogIn(m => Models());
             ServerData.Instance.database.unLockLevel = 22;
             SystemRole.Instance.InitData(Drivers(new[] { 1, 0, 0, 0 }, 11, new[] { 20, 1, 29 }, new[] { 3, 1, 0 }));
-            MenuSceneUIManager menu = World.Menu(m => Models());
             UIRole ui = DriverScreen();
             ui.gameObject.SetActive(true);
             Tap(ui, "TankInfo/jueSeData/Button");

@@ -14,7 +14,7 @@ namespace Game.Tests
 {
     // The game as the jobs find it: the server stand-in running in this process (every WWW request goes to it
     // through GAME_SERVER), the Player's logo scene run until the server's config is applied and Main is
-    // requested, and a tourist logged in through the game's own login code.
+    // requested, and the Player's Main scene, whose entry flow logs a tourist in.
     public static class World
     {
         public static readonly string RepliesDir = Path.Combine(AppContext.BaseDirectory, "replies");
@@ -48,42 +48,26 @@ namespace Game.Tests
             Assert.True(Player.Run(60f), "the start did not reach the Main scene");
         }
 
-        // Start, then the tourist login: the login reply, the zone list, the system config and the player's data.
-        public static void LogIn()
+        // The start with the Player's Main scene built when the game loads it (setUp adds the test's own panels
+        // before it wakes), run until its entry flow has loaded the player: the tourist login, the zone list and
+        // the recorded zone joined, the system config and the player's data.
+        public static MenuSceneUIManager LogIn(Action<MenuSceneUIManager> setUp = null)
         {
-            Start();
-            var login = Scene.Build("loginGUI", null, typeof(UILogin)).GetComponent<UILogin>();
-            login.LoginFinish(Reply("GamePlayer/playerFastLogin"));
-            RunUntil(() => SystemServer.Instance.selectZong != null);
-            ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_Notice(), UserData.Instance.SetAllConfig);
+            MenuSceneUIManager menu = null;
+            Assert.True(Player.Run(60f, () => menu = Player.BuildMainScene(setUp)), "the start did not reach the Main scene");
             bool loaded = false;
             God.Instance.userBasicInfo += () => loaded = true;
-            God.Instance.GetUserBasicInfo();
             RunUntil(() => loaded);
+            return menu;
         }
 
         // Logged in as a player past every tutorial and unlock notice (job 41) who owns every gift pack (job 28).
-        public static void LogInVeteran()
+        public static MenuSceneUIManager LogInVeteran(Action<MenuSceneUIManager> setUp = null)
         {
-            LogIn();
+            MenuSceneUIManager menu = LogIn(setUp);
             God.Instance.user.buyed_gifts.AddRange(new[] { "gift_1", "gift_2", "gift_3", "gift_4", "gift_5", "firstGift" });
             SystemTeach.Instance.teachProgressInfo.AddRange(SysTable.Datas<SysTable.TeachConf>().Keys.Select(int.Parse)
                 .Concat(Enum.GetValues(typeof(TeachStep)).Cast<int>()));
-        }
-
-        // The Main scene, switched on: tank preview (under UIModelRoot), UITeachSay, and blank panels setUp may script first.
-        public static MenuSceneUIManager Menu(Action<MenuSceneUIManager> setUp = null)
-        {
-            GameObject models = Scene.Build("UIModelRoot", null);
-            Scene.Build("TankModels", models, typeof(Tank2DModelManager)).SetActive(true);
-            models.SetActive(true);
-            var menu = Scene.Build("Main", null, typeof(MenuSceneUIManager)).GetComponent<MenuSceneUIManager>();
-            var teach = (UITeachSay)Scene.Add(menu.TeachSayGUI, typeof(UITeachSay));
-            teach.posObj = new[] { Scene.Build("pos0", menu.TeachSayGUI) };
-            setUp?.Invoke(menu);
-            menu.TeachSayGUI.SetActive(false); // hidden in the scene, so the manager's Awake wakes them
-            menu.AccountGUI.SetActive(false);
-            menu.gameObject.SetActive(true);
             return menu;
         }
 

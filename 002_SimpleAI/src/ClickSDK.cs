@@ -13,7 +13,7 @@ public class ClickSDK : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        if (sdkType == ClickSDKType.HUAV || sdkType == ClickSDKType.VIVO || sdkType == ClickSDKType.TongYong)
+        if (sdkType == ClickSDKType.OPPO || sdkType == ClickSDKType.VIVO || sdkType == ClickSDKType.TongYong)
         {
             ADS_ACTIVE = true;
         }

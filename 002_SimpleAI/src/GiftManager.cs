@@ -66,10 +66,11 @@ public static class GiftManager {
 	}
 
 	/// <summary>
-	/// Opens a pack the server configures and the player has not bought yet.
+	/// Opens a pack the server configures and the player has not bought yet, while no pack pop-up
+	/// is open.
 	/// </summary>
 	private static bool Show(string p_giftId) {
-		if (!pkgShopConfList_dic.ContainsKey(p_giftId) || God.Instance.user.buyed_gifts.Contains(p_giftId)) {
+		if (UIIAPGift.Instance || !pkgShopConfList_dic.ContainsKey(p_giftId) || God.Instance.user.buyed_gifts.Contains(p_giftId)) {
 			return false;
 		}
 		UIIAPGift.Create(p_giftId);
@@ -104,7 +105,7 @@ public static class GiftManager {
 	/// either no first charge was made or its tank (HunDunZZ) is not owned yet.
 	/// </summary>
 	public static void ShowFirstGift() {
-		if (ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveType.ShouChongSongLi) == null) { return; }
+		if (UIIAPGift.Instance || ActiveSystem.Instance.GetActiveItemInfo(ActiveSystem.ActiveType.ShouChongSongLi) == null) { return; }
 		if (UserData.Instance.mShouChouData.isBuy && God.Instance.tankM.GetTankInfo(TankKind.HunDunZZ).curLv > 0) { return; }
 		UIIAPGift.Create("firstGift");
 	}

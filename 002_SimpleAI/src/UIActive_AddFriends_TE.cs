@@ -108,9 +108,9 @@ public class UIActive_AddFriends_TE : MonoBehaviourBase
     {
         while (true)
         {
-            // The event length is endTime minus startTime, taken as TimeSpan ticks. The seconds
-            // since app start are subtracted from it.
-            System.TimeSpan t_span = new System.TimeSpan(this.activeInfo.endTime - this.activeInfo.startTime);
+            // The event length is endTime minus startTime, in seconds. The seconds since app start
+            // are subtracted from it.
+            System.TimeSpan t_span = System.TimeSpan.FromSeconds(this.activeInfo.endTime - this.activeInfo.startTime);
             t_span = t_span.Subtract(new System.TimeSpan(0, 0, 0, (int)Time.realtimeSinceStartup));
             this.time.text = "距离活动结束还有：" + t_span.Days.ToString("00") + "天 " + t_span.Hours.ToString("00") + ":" + t_span.Minutes.ToString("00") + ":" + t_span.Seconds.ToString("00");
             yield return new WaitForSeconds(1);

@@ -97,7 +97,7 @@ public class UIActive_LeiJiChongZhi_TE : MonoBehaviourBase {
 
     IEnumerator TimeUpdate() {
         while (true) {
-            TimeSpan t_span = new TimeSpan(activeInfo.endTime - activeInfo.startTime);
+            TimeSpan t_span = TimeSpan.FromSeconds(activeInfo.endTime - activeInfo.startTime);
             // Time since the app started is taken off the event length, so the countdown measures
             // from launch rather than from the server clock.
             TimeSpan chazhi = new TimeSpan(0, 0, 0, (int)Time.realtimeSinceStartup);

@@ -95,7 +95,7 @@ public class UIActive_MeiRiChongZhi_TE : MonoBehaviourBase {
 
     IEnumerator TimeUpdate() {
         while (true) {
-            TimeSpan t_span = new TimeSpan(activeInfo.endTime - activeInfo.startTime);
+            TimeSpan t_span = TimeSpan.FromSeconds(activeInfo.endTime - activeInfo.startTime);
             // Seconds since app start are taken off the event length, so the countdown runs from
             // launch.
             TimeSpan chazhi = new TimeSpan(0, 0, 0, (int)Time.realtimeSinceStartup);

@@ -142,9 +142,6 @@ public class UIVIP : MonoBehaviour {
     }
     void RefreshInfo(int p_Vip)
     {
-        // The argument is overwritten, so every call fills page 1 (list index 0) with level 1
-        // data.
-        p_Vip = 1;
         int index = p_Vip - 1;
         UIVIPItem item = vipUIItemList[index];
         item.imageTitle.gameObject.SetActive(false);

@@ -46,9 +46,9 @@ namespace Game.Tests
         }
 
         // Job 13: level select opens on the newest open level; a level past the star gate opens the lack-of-stars
-        // prompt with its diamond price, whose purchase the server stand-in refuses and only a success reply
-        // grants; a locked level does nothing; an open level opens its detail, whose start plays the light
-        // sweep and shows the prop screen.
+        // prompt with its diamond price, whose purchase (paid in diamonds) the server's reply grants; a locked
+        // level does nothing; an open level opens its detail, whose start plays the light sweep and shows the prop
+        // screen.
         [Fact]
         public void LevelSelectOpensTheDetailOfAnOpenLevelAndGatesOneByStars()
         {
@@ -76,11 +76,9 @@ namespace Game.Tests
             Assert.True(PublicUIManager.Instance.LackOfDiamond.activeSelf);
             ServerData.Instance.SetDiamond(2000);
             Tap(menu.lackOfStarGUI, "ani/ButtonBuy");
-            Host.RunSeconds(2f);
+            World.RunUntil(() => !menu.lackOfStarGUI.activeSelf);
             string uid = ServerManager.UserID;
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyUnLockLevel/" + uid + "/16/50/0/" + Sign(uid + "16500")));
-            Assert.Equal((false, 2000, true), (LevelStarSystem.Instance.IsBuy("16"), ServerData.Instance.database.diamondCount, menu.lackOfStarGUI.activeSelf));
-            Call(UILackOfStar.Instance, "FHttpBuyCallback", "{\"ret\":\"1000\",\"data\":{\"buyUnlockLevel\":[{\"id\":16}],\"diamondCount\":500}}");
             Assert.Equal((true, 500, false), (LevelStarSystem.Instance.IsBuy("16"), ServerData.Instance.database.diamondCount, menu.lackOfStarGUI.activeSelf));
             Tap(map, "17/17");
             Assert.False(menu.lackOfStarGUI.activeSelf);
@@ -141,7 +139,8 @@ namespace Game.Tests
 
         // Job 19: sweeping needs 3 stars, tickets and (for ten at once) VIP; a sweep sends the signed request
         // and the reply's drops, tickets, gold and lighting are applied and listed. Resetting an elite level's
-        // tries is limited by VIP tier; a reset sends the signed request and applies the reply.
+        // tries is limited by VIP tier; a reset sends the signed request, and the reply gives the tries back and keeps
+        // the stars.
         [Fact]
         public void SweepAndResetNeedStarsTicketsAndVipAndApplyTheReply()
         {
@@ -193,6 +192,7 @@ namespace Game.Tests
             levels.curLevelIndex = 1;
             detail.GetComponent<LevelAbount>().OnEnable();
             ServerData.Instance.SetDiamond(1000);
+            db.elitePassNumber[0] = 3; // the day's three tries used
             Tap(detail, "ani/buttonAdd");
             Host.Step();
             GameObject reset = Opened("Panel_ChongZhi");
@@ -200,7 +200,7 @@ namespace Game.Tests
             Tap(reset, "ani/buyButton");
             Host.RunSeconds(2f);
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/Mission/resetMissionTimes/" + uid + "/1/2/" + Sign(uid + "12")));
-            Assert.Equal((500, 0), (db.diamondCount, levels.levelData_puTong[1].passStarLv));
+            Assert.Equal((500, 3, 3), (db.diamondCount, LevelData.OwnPassNumber(), levels.levelData_puTong[1].passStarLv));
             Assert.True(reset == null);
 
             levels.levelData_jingYing[0].resetMissionTimes = 1;

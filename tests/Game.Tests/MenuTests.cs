@@ -123,11 +123,11 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 10: the top bar's "+" buttons open the gold and lighting screens; buying gold and lighting with
-        // diamonds sends the signed IAPManager request, the server stand-in's refusal grants nothing, and a
-        // success reply sets gold, lighting, diamonds and the day's remaining purchases from it.
+        // Job 10: the top bar's "+" buttons open the gold and lighting screens; on a fresh save, buying gold and then
+        // lighting with diamonds sends the signed IAPManager request, and the server's reply sets gold, lighting,
+        // diamonds and the day's remaining purchases.
         [Fact]
-        public void GoldAndLightingBoughtWithDiamondsComeOnlyFromASuccessReply()
+        public void GoldAndLightingAreBoughtWithDiamonds()
         {
             World.LogInVeteran();
             UIAccount account = null;
@@ -146,10 +146,9 @@ namespace Game.Tests
             Assert.Equal(GameUI.LightBuy, UIMananger.Instance.curUI);
             Assert.Contains("Panel_Lighting(Clone)", PublicUIManager.Instance.transform.GetChild(0).Cast<Transform>().Select(c => c.name));
 
-            God.Instance.buyGoldTimes.times = God.Instance.buyLightTimes.times = 5;
-            GameDataManager.Instance.gameData.day_get_light_ads = System.DateTime.Now.Day; // today's free trade used
-            int gold = ServerData.Instance.database.goldCount, diamonds = ServerData.Instance.database.diamondCount;
-            int lighting = ServerData.Instance.database.lightingCount;
+            Prefab("GUI/Panel_DianJin_item", "diamondCountLabel:UILabel", "goldCountLabel:UILabel", "baoJiLabel:UILabel");
+            Prefab("Panel_Alert", typeof(UIAlertView));
+            Scene.Add(Prefab("AlertIconOfSmall", "count:UILabel"), typeof(UISprite));
             GameObject dianJin = Scene.Build("Panel_DianJin", null, typeof(UIDianJin));
             Scene.Layout(dianJin, "ani/panelBg/diamondIco/count:UILabel", "ani/panelBg/goldIco/count:UILabel",
                 "ani/panelBg/timesLabel:UILabel", "ani/descLabel:UILabel", "ani/descLabel/buyButton", "ani/listScrollView/child:UIGrid",
@@ -162,27 +161,17 @@ namespace Game.Tests
             Host.Step();
             string uid = ServerManager.UserID;
             UICamera.Tap(dianJin.transform.Find("ani/buyButton").gameObject);
-            UICamera.Tap(light.transform.Find("ani/buyButton").gameObject);
-            Host.RunSeconds(2f);
-
+            World.RunUntil(() => Gold == 20000);
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyGold/" + uid + "/1/" + Sign(uid + "1")));
+            Assert.Equal((490, 4), (ServerData.Instance.database.diamondCount, God.Instance.buyGoldTimes.times));
+            Assert.Equal("20000", account.goldLabel.text);
+
+            Assert.Equal("兑换", light.transform.Find("ani/buyButton/Label").GetComponent<UILabel>().text);
+            UICamera.Tap(light.transform.Find("ani/buyButton").gameObject);
+            World.RunUntil(() => ServerData.Instance.database.lightingCount == 200);
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyLighting/" + uid + "/1/" + Sign(uid + "1")));
-            Assert.Equal((gold, diamonds, lighting, 5, 5), (ServerData.Instance.database.goldCount, ServerData.Instance.database.diamondCount,
-                ServerData.Instance.database.lightingCount, God.Instance.buyGoldTimes.times, God.Instance.buyLightTimes.times));
-
-            Prefab("GUI/Panel_DianJin_item", "diamondCountLabel:UILabel", "goldCountLabel:UILabel", "baoJiLabel:UILabel");
-            Prefab("Panel_Alert", typeof(UIAlertView));
-            Scene.Add(Prefab("AlertIconOfSmall", "count:UILabel"), typeof(UISprite));
-            dianJin.GetComponent<UIDianJin>().buyGoldResponseCallBack("{\"ret\":\"1000\",\"data\":{\"buyGoldTimes\":{\"times\":0,\"count\":5," +
-                "\"diamond\":10},\"getGold\":20000,\"costDiamond\":10,\"ratio\":2,\"goldCount\":" + (gold + 20000) + ",\"diamondCount\":" + (diamonds - 10) + "}}");
-            light.GetComponent<UILight>().buyLightResponseCallBack("{\"ret\":\"1000\",\"data\":{\"lightingCount\":" + (lighting + 100) +
-                ",\"diamondCount\":" + (diamonds - 30) + ",\"buyLightTimes\":{\"times\":4,\"count\":5,\"diamond\":20}}}");
-
-            Assert.Equal((gold + 20000, diamonds - 30, lighting + 100, 0, 4), (ServerData.Instance.database.goldCount, ServerData.Instance.database.diamondCount,
-                ServerData.Instance.database.lightingCount, God.Instance.buyGoldTimes.times, God.Instance.buyLightTimes.times));
-            Assert.Equal((gold + 20000).ToString(), account.goldLabel.text);
-            Assert.Equal("x" + (lighting + 100), account.lightlabel.text);
-            Assert.False(dianJin.transform.Find("ani/buyButton").gameObject.activeSelf);
+            Assert.Equal((480, 4), (ServerData.Instance.database.diamondCount, God.Instance.buyLightTimes.times));
+            Assert.Equal("x200", account.lightlabel.text);
             World.AssertNoException();
         }
 

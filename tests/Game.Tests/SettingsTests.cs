@@ -265,8 +265,8 @@ namespace Game.Tests
         }
 
         // Job 43: what the game sends to the ad and analytics stand-ins: Umeng started with the channel, tank
-        // events on a level change only, a reward video asked for (it never pays out), no interstitial while ads
-        // are off, and the iOS ad calls skipped on Android.
+        // events on a level change only, ads off on the default channel, a reward video asked for where ads are on
+        // (it never pays out), no interstitial while ads are off, and the iOS ad calls skipped on Android.
         [Fact]
         public void TheGameReportsToAnalyticsAndAsksForAdsThatNeverPayOut()
         {
@@ -280,6 +280,8 @@ namespace Game.Tests
                 Host.Log.Where(l => l.StartsWith("Umeng.Analytics.Event(")));
 
             bool rewarded = false;
+            Assert.False(ClickSDK.ADS_ACTIVE); // HUAV has no ads
+            ClickSDK.ADS_ACTIVE = true; // as ClickSDK.Awake sets it on OPPO, VIVO and TongYong
             AndroidCallUnity.Instance.event_reward_vide_callback = () => rewarded = true;
             AndroidCallUnity.Instance.ShowRewardVideo(2, "激励视频_体力");
             Host.RunSeconds(5f);
@@ -288,7 +290,6 @@ namespace Game.Tests
             ClickSDK.ADS_ACTIVE = false;
             AndroidCallUnity.Instance.ShowInteractionAD(1, "插屏_体力");
             Assert.DoesNotContain(Host.Log, l => l.Contains("showInteractionAD"));
-            ClickSDK.ADS_ACTIVE = true;
 
             MIXAdapter.ShowMIX("app_launch");
             MIXAdapter.DismissMIX();

@@ -185,35 +185,52 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 28: a pack's buy button goes to the billing bridge. When the billing SDK reports success (only this
-        // test does), the client asks the server, which refuses the unpaid pack: nothing is granted. The paid reply
-        // (the test's own) grants the pack's configured items and marks it bought.
+        // Job 28: entering the lobby pops one pack up (the VIP pack, not the first-charge pack over it); its buy button
+        // goes to the billing bridge. When the billing SDK reports success (only this test does), the client asks the
+        // server, which refuses the unpaid pack: nothing is granted. The paid reply (the test's own) to the pop-up
+        // the player bought from grants that pack: its configured items, VIP 1, and the pack marked bought.
         [Fact]
-        public void AGiftPackIsGrantedOnlyByAPaidReply()
+        public void TheLobbysPackIsGrantedOnlyByAPaidReply()
         {
-            World.LogIn();
+            World.LogInVeteran();
+            God.Instance.user.buyed_gifts.Clear();
             ShopPrefabs.Menu();
             GiftManager.GetGiftConf();
-            World.RunUntil(() => GiftManager.pkgShopConfList_dic.ContainsKey("gift_3"));
+            World.RunUntil(() => GiftManager.pkgShopConfList_dic.ContainsKey("gift_1"));
+            ActiveSystem.Instance.mActives.Add(new ActiveSystem.ActiveItemInfo(JsonMapper.ToObject("{\"activeType\":\"005\",\"frameType\":\"001\","
+                + "\"name\":\"\",\"desc\":\"\",\"remark\":[],\"dayTime\":[],\"startTime\":1700000000,\"endTime\":2000000000,\"seriesDay\":\"0\","
+                + "\"hot\":{\"hot\":\"0\",\"new\":\"0\"},\"index\":9,\"_id\":\"a9\",\"iconUrl\":\"\",\"bannerUrl\":\"\"}")));
+            MenuSceneUIManager menu = World.Menu();
+            MenuTests.MainMenu(menu);
+            menu.mainGUI.SetActive(true);
+            Host.RunFrames(2);
+            UIIAPGift[] popups = PublicUIManager.Instance.transform.GetChild(0).Cast<Transform>().Select(t => t.GetComponent<UIIAPGift>())
+                .Where(g => g != null).ToArray();
+            Assert.Equal(new[] { "img_gift_vip" }, popups.Select(p => p.transform.Find("ani/Image").GetComponent<UISprite>().spriteName));
 
-            UIIAPGift.Create("gift_3");
-            UICamera.Tap(UIIAPGift.Instance.transform.Find("ani/Button_Get").gameObject);
+            UICamera.Tap(popups[0].transform.Find("ani/Button_Get").gameObject);
             Host.RunSeconds(2f);
-            Assert.Contains(Host.Log, l => l.Contains("currentActivity.Pay(gift_3, 财富大礼包, 财富大礼包, 4)"));
+            Assert.Contains(Host.Log, l => l.Contains("currentActivity.Pay(gift_1, 至尊礼包, 至尊礼包, 20)"));
             Assert.False(Sent("/IAPManager/"));
 
-            ClickSDK.Instance.SuccessPay("gift_3");
+            ClickSDK.Instance.SuccessPay("gift_1");
             World.RunUntil(() => Sent("/IAPManager/buyGiftPkg/"));
             Host.RunSeconds(1f);
-            Assert.Contains(Host.Requests, r => r.Url.EndsWith(Signed("/IAPManager/buyGiftPkg/", ServerManager.UserID, "", "gift_3")));
-            Assert.Equal(10000, Gold);
+            Assert.Contains(Host.Requests, r => r.Url.EndsWith(Signed("/IAPManager/buyGiftPkg/", ServerManager.UserID, "", "gift_1")));
+            Assert.Equal((10000, 0), (Gold, UserData.Instance.mVIPInfo.vipLv));
             Assert.Empty(God.Instance.user.buyed_gifts);
 
-            UIIAPGift.Create("gift_3");
-            UIIAPGift.Instance.OnBuySuccess("{\"ret\":\"1000\",\"data\":{\"buyGiftPkg\":[{\"id\":\"gift_3\"}]},\"timestamp\":1800000000}");
+            menu.mainGUI.SetActive(false);
+            menu.mainGUI.SetActive(true);
             Host.RunFrames(2);
-            Assert.Equal(20000, Gold);
-            Assert.Equal(new[] { "gift_3" }, God.Instance.user.buyed_gifts);
+            UICamera.Tap(Newest<UIIAPGift>().transform.Find("ani/Button_Get").gameObject);
+            JsonData paid = JsonMapper.ToObject(World.Reply("UserData/getUserGameData"));
+            paid["data"]["buyGiftPkg"] = JsonMapper.ToObject("[{\"id\":\"gift_1\"}]");
+            paid["data"]["openDriverSeat"] = JsonMapper.ToObject("[1,1,0,0]");
+            UIIAPGift.Instance.OnBuySuccess(paid.ToJson());
+            Host.RunFrames(2);
+            Assert.Equal((20000, 1), (Gold, UserData.Instance.mVIPInfo.vipLv));
+            Assert.Equal(new[] { "gift_1" }, God.Instance.user.buyed_gifts);
             World.AssertNoException();
         }
 
@@ -283,15 +300,27 @@ namespace Game.Tests
             return "{\"startTime\":" + start + ",\"endTime\":" + (start + 30 * 86400) + ",\"months\":[" + string.Join(",", months) + "]}";
         }
 
-        // Job 31: the month card. Unbought, its button asks the server to buy it (the Test channel's direct request,
-        // nothing paid), which refuses: nothing is granted. Once paid (the test's own reply to the purchase callback)
-        // the card shows its days (claimed, missed, today); today's claim asks the server, and its reply's
-        // diamonds and claimed day hide the button.
+        // Job 31: the VIP screen fills a page per tier with its number and perks. The month card: unbought, its
+        // button asks the server to buy it (the Test channel's direct request, nothing paid), which refuses: nothing
+        // is granted. Once paid (the test's own reply to the purchase callback) the card shows its days (claimed,
+        // missed, today); today's claim asks the server, and its reply's diamonds and claimed day hide the button.
         [Fact]
-        public void TheMonthCardIsBoughtOnlyByAPaidReplyAndClaimsToday()
+        public void TheVipPagesShowTheirTiersAndTheMonthCardIsBoughtOnlyByAPaidReply()
         {
             World.LogIn();
             ShopPrefabs.Menu();
+            Prefab("GUI/ItemPrefabOfVIP", new[] { "tagEnable", "Button_Get", "Button_UpGrade", "vipLv:UILabel", "nextVipInfo:UILabel",
+                "LabelHas:UILabel", "powerTextScrollView:UIScrollView", "powerTextScrollView/UIGrid:UIGrid", "titleIco:UISprite", "titleLv:UISprite",
+                "bar:UISprite" }.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "powerTextScrollView/UIGrid/" + i + "/ico:UISprite",
+                "powerTextScrollView/UIGrid/" + i + "/text:UILabel", "bounds/" + i + "/bg:UISprite", "bounds/" + i + "/bg/count:UILabel" })).ToArray());
+            GameObject vip = Scene.Build("Panel_VIP", PublicUIManager.Instance.transform.GetChild(0).gameObject, typeof(UIVIP), typeof(UIScrollView));
+            Scene.Layout(vip, "ani/Button_ArrowLeft", "ani/Button_ArrowRight", "Container_down/Image Button_Back", "Scroll View:UIPanel");
+            Scene.Add(vip.GetComponent<UIVIP>().parentTransform.gameObject, typeof(UIGrid));
+            vip.SetActive(true);
+            Transform page = vip.GetComponent<UIVIP>().parentTransform.Find("2");
+            Assert.Equal(new[] { "3", "Free stamina gifts per day: 3" }, new[] { "vipLv", "powerTextScrollView/UIGrid/0/text" }
+                .Select(n => page.Find(n).GetComponent<UILabel>().text));
+            UIMananger.Instance.DestroyUI(vip);
             GameObject cell = Prefab("GUI/ActiveUI/cardMonth_Item", "date:UILabel", "tag", "bg:UISprite", "effect");
             cell.transform.Find("tag").gameObject.SetActive(false);
             cell.transform.Find("effect").gameObject.SetActive(false);

@@ -298,7 +298,8 @@ namespace Game.Tests
         }
 
         // Job 37: the activity centre as UIMain.OnActiveCallback opens it lists the running events from the server
-        // (the level events stay out); the daily lighting is claimed in place through ActiveSystem.GetActiveGift.
+        // (the level events stay out); the daily lighting is claimed in place through ActiveSystem.GetActiveGift; an
+        // event's screen counts down its length in seconds (here 2 days 1 hour) less the time since the start.
         [Fact]
         public void TheActivityCentreListsTheEventsAndTheDailyLightingIsClaimed()
         {
@@ -329,6 +330,13 @@ namespace Game.Tests
             Assert.Equal(lighting + 20, ServerData.Instance.database.lightingCount);
             Assert.Equal("yilingquduihao", row.Find("btView/Background").GetComponent<UISprite>().spriteName);
             World.RunUntil(() => Menu.Last("getUserActiveComplete") != null);
+
+            ActiveSystem.Instance.mActives.Add(new ActiveSystem.ActiveItemInfo(Menu.Json("{\"activeType\":\"015\",\"frameType\":\"001\","
+                + "\"name\":\"\",\"desc\":\"\",\"remark\":[],\"dayTime\":[],\"startTime\":1700000000,\"endTime\":1700176400,\"seriesDay\":\"0\","
+                + "\"hot\":{\"hot\":\"0\",\"new\":\"0\"},\"index\":9,\"_id\":\"a9\",\"iconUrl\":\"\",\"bannerUrl\":\"\"}")));
+            GameObject friends = ShopPrefabs.Screen(typeof(UIActive_AddFriends_TE), "Container_down/Image Button_Back", "Banner:UITexture",
+                "time:UILabel", "Scroll View:UIScrollView", "Scroll View/Grid:UIGrid");
+            Assert.Matches("^距离活动结束还有：02天 00:[0-5][0-9]:[0-5][0-9]$", friends.transform.Find("time").GetComponent<UILabel>().text);
             World.AssertNoException();
         }
 

@@ -269,7 +269,8 @@ namespace Game.Tests
         // Job 24, drivers: UIRole shows the main driver at its level cap (20 a star) ready to star up, and the next
         // driver's level-up priced in diamonds while the day's ups are few; the level-up goes out as updateDriver and
         // the reply's driver data and balances are taken; with no ups left nothing is sent. UIDriverWarehouse lists
-        // the owned drivers not in the chosen seat and seats the one picked (setDriverSeat).
+        // the owned drivers not in the chosen seat and seats the one picked (setDriverSeat). A locked driver, as the
+        // server sends it, is unlocked (openDriver) with the chips the screen asks for.
         [Fact]
         public void TheDriverScreenLevelsADriverUpAndTheWarehouseSeatsOne()
         {
@@ -316,6 +317,13 @@ namespace Game.Tests
             Call(house.GetComponent<UIDriverWarehouse>(), "FHttpChuZhan", Drivers(new[] { 1, 2, 0, 0 }, 0, new[] { 20, 1, 30 }, new[] { 4, 1, 0 }).ToJson());
             Assert.Equal(RoleIndex.MrB, SystemRole.Instance.Driver02);
             Assert.Equal(GameUI.Driver, UIMananger.Instance.curUI);
+
+            SystemRole.Instance.InitData(JsonMapper.ToObject(World.Reply("GameDriver")));
+            SystemRole.Instance.SetChipCount(RoleIndex.MrC, 12);
+            Tap(ui, "ButtonRight");
+            Assert.Equal("(12/10)", Text(ui, "TankInfo/jueSeData/bar/count"));
+            Tap(ui, "TankInfo/ButtonUp");
+            Assert.EndsWith(Signed("/GameDriver/openDriver/", ServerManager.UserID, 3), Host.Requests.Last().Url);
             World.AssertNoException();
         }
 

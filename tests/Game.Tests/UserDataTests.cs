@@ -23,12 +23,13 @@ namespace Game.Tests
             var shown = new List<string>();
             foreach (Transform child in panel)
             {
-                if (child.GetComponent<UIIAPGift>() != null && child.gameObject.activeSelf)
+                if (child.GetComponent<UIIAPGift>() != null)
                 {
                     shown.Add(child.Find("ani/Image").GetComponent<UISprite>().spriteName);
-                    child.gameObject.SetActive(false);
+                    Tap(child, "ani/Button_Close");
                 }
             }
+            Host.Step();
             return string.Join(",", shown);
         }
 
@@ -148,8 +149,8 @@ namespace Game.Tests
             Assert.Equal("命运抽奖", bound.LastAbount());
         }
 
-        // Which pack pops up: only packs the server configures and the player has not bought; the VIP pack for a
-        // player without VIP while VIP is on; the tank pack once a battle asked for it, in the lobby; the material
+        // Which pack pops up: only packs the server configures and the player has not bought, and none while one is
+        // open; the VIP pack for a player without VIP while VIP is on; the tank pack once a battle asked for it, in the lobby; the material
         // pack once per star-up screen; the gold pack once per screen; the first-charge pack while its activity runs,
         // unless it was bought and its tank is owned.
         [Fact]
@@ -160,6 +161,7 @@ namespace Game.Tests
             GiftManager.GetGiftConf();
             World.RunUntil(() => GiftManager.pkgShopConfList_dic.ContainsKey("gift_1"));
 
+            GiftManager.ShowVipGift();
             GiftManager.ShowVipGift();
             Assert.Equal("img_gift_vip", Popped());
             UserData.Instance.mVIPInfo.vipLv = 1;
@@ -181,15 +183,17 @@ namespace Game.Tests
 
             GiftManager.ShowTankMaterialGift(false);
             Assert.True(GiftManager.ShowTankMaterialGift());
+            Assert.Equal("img_gift_material", Popped());
             Assert.False(GiftManager.ShowTankMaterialGift());
             GiftManager.ShowTankMaterialGift(false);
             Assert.True(GiftManager.ShowTankMaterialGift());
-            Assert.Equal("img_gift_material,img_gift_material", Popped());
+            Assert.Equal("img_gift_material", Popped());
 
             GiftManager.ShowMoneyGift(0);
+            Assert.Equal("img_gift_gold", Popped());
             GiftManager.ShowMoneyGift(0);
             GiftManager.ShowMoneyGift(1);
-            Assert.Equal("img_gift_gold,img_gift_gold", Popped());
+            Assert.Equal("img_gift_gold", Popped());
             GiftManager.pkgShopConfList_dic.Remove("gift_3");
             GiftManager.ShowMoneyGift(2);
             Assert.Equal("", Popped());
@@ -201,11 +205,13 @@ namespace Game.Tests
                 + "\"endTime\":2000000000,\"seriesDay\":\"0\",\"hot\":{\"hot\":\"0\",\"new\":\"0\"},\"index\":9,\"_id\":\"a9\","
                 + "\"iconUrl\":\"\",\"bannerUrl\":\"\"}")));
             GiftManager.ShowFirstGift();
+            Assert.Equal("img_gift_firstBuy", Popped());
             UserData.Instance.mShouChouData.isBuy = true;
             GiftManager.ShowFirstGift();
+            Assert.Equal("img_gift_firstBuy", Popped());
             ServerData.Instance.SetTankLevel(TankKind.HunDunZZ, 1);
             GiftManager.ShowFirstGift();
-            Assert.Equal("img_gift_firstBuy,img_gift_firstBuy", Popped());
+            Assert.Equal("", Popped());
             World.AssertNoException();
         }
 

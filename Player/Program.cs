@@ -144,7 +144,7 @@ public static class Player
         Panel(menu.mainGUI, typeof(UIMain));
         Scene.Layout(menu.mainGUI, "BTS/btEmail", "BTS/btActiveness", "BTS/btSet", "BTS/btTanSuo/lock", "BTS/btFriends",
             "BTS/btActive", "BTS/btGift", "BTS/btVIP", "BTS/btShouChong", "BTS/btList", "BTS/btChengJiu", "BTS/btBianQiang",
-            "BTS/btShop", "Container_down/Image Button_TankBase/tanHao", "Container_down/Image Button_Pilot/lock",
+            "BTS/btShop", "BTS/btTask", "Container_down/Image Button_TankBase/tanHao", "Container_down/Image Button_Pilot/lock",
             "Container_down/Image Button_Pilot/tanHao", "Container_down/Image Button_LevelModel",
             "Container_down/Image Button_InfiniteModel/lock", "Container_down/BT_PVP/lock", "NoticeRoll:NoticeRoll");
         setUp?.Invoke(menu);
@@ -190,12 +190,12 @@ public static class Player
     // The start as a player goes: the logo scene, then the Main scene built when the game loads it, whose entry
     // flow runs on its own (the tourist login, the recorded zone joined, the player's data loaded), the day's
     // reward claimed with a tap where it shows, until the main menu is up. Null if that is not reached within
-    // maxSeconds of game time.
-    public static MenuSceneUIManager Play(float maxSeconds)
+    // maxSeconds of game time. setUp (if given) adds panels to Main before it wakes, as BuildMainScene's does.
+    public static MenuSceneUIManager Play(float maxSeconds, Action<MenuSceneUIManager> setUp = null)
     {
         MenuSceneUIManager menu = null;
         float begin = Time.realtimeSinceStartup;
-        if (!Run(maxSeconds, () => menu = BuildMainScene()))
+        if (!Run(maxSeconds, () => menu = BuildMainScene(setUp)))
             return null;
         GameObject claim = menu.loginBoundsGUI.GetComponent<UILoginBounds>().buttonLingQu;
         bool tapped = false;

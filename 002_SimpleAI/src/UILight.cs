@@ -164,9 +164,9 @@ public class UILight : MonoBehaviour {
 			UIAlertView alert = PublicUIManager.Instance.CreateAlertView ();
 			alert.SetLabelText ("购买成功");
 			alert.SetAbount ("恭喜您！购买成功，请收好您的物品！");
-            // The amount is read before today is stored: if the free trade was already used this
-            // is a paid trade of 100, else the free one of 50.
-            alert.SetItems(new AlertItem[] { new AlertItem("resources_lightning", GameDataManager.Instance.gameData.day_get_light_ads == DateTime.Now.Day ? 100 : 50, "-1") }, UIAlertView.DisplayType.smallIco);
+            // The amount is read before today is stored, by OnEnable's rule: the free trade of 50 while
+            // today's is unused and ads are on, else a paid trade of 100.
+            alert.SetItems(new AlertItem[] { new AlertItem("resources_lightning", GameDataManager.Instance.gameData.day_get_light_ads != DateTime.Now.Day && ClickSDK.ADS_ACTIVE ? 50 : 100, "-1") }, UIAlertView.DisplayType.smallIco);
             // Marks today's free trade as used after any successful trade, paid or free.
             GameDataManager.Instance.gameData.day_get_light_ads = DateTime.Now.Day;
             GameDataManager.Instance.Save();

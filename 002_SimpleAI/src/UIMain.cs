@@ -206,6 +206,7 @@ public class UIMain : MonoBehaviour
         UIEventListener.Get(btChengJiu).onClick = BtChengJiuCallback;
         UIEventListener.Get(btBianQiang).onClick = BtBianQiangCallback;
         UIEventListener.Get(btShop).onClick = BtShopCallback;
+        UIEventListener.Get(mTransform.FindChild("BTS").FindChild("btTask").gameObject).onClick = BT_TaskCallback;
 
         #endregion
 

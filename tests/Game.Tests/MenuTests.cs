@@ -101,7 +101,7 @@ namespace Game.Tests
 
         // Job 10: the top bar's "+" buttons open the gold and lighting screens; on a fresh save, buying gold and then
         // lighting with diamonds sends the signed IAPManager request, and the server's reply sets gold, lighting,
-        // diamonds and the day's remaining purchases.
+        // diamonds and the day's remaining purchases; with ads off the lighting alert shows the paid trade's 100.
         [Fact]
         public void GoldAndLightingAreBoughtWithDiamonds()
         {
@@ -141,6 +141,7 @@ namespace Game.Tests
             Assert.Contains(Host.Requests, r => r.Url.EndsWith("/IAPManager/buyLighting/" + uid + "/1/" + Sign(uid + "1")));
             Assert.Equal((480, 4), (ServerData.Instance.database.diamondCount, God.Instance.buyLightTimes.times));
             Assert.Equal("x200", account.lightlabel.text);
+            Assert.Equal("100", Menu.Alert().Bg.transform.GetChild(0).Find("count").GetComponent<UILabel>().text);
             World.AssertNoException();
         }
 

@@ -144,32 +144,36 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 34: the task panel opened after login shows the server's task in progress; once it is finished it
-        // is claimed: its reward is saved and the panel shows the next task from the reply.
+        // Job 34: after the start, the main menu's task button opens the panel, which shows the server's task in
+        // progress; once the server reports it finished it is claimed: its reward is saved and the panel shows the
+        // next task from the reply.
         [Fact]
         public void TheServersDailyTaskIsShownAndOnceFinishedClaimed()
         {
-            MenuSceneUIManager menu = Menu.LogIn(m =>
+            string finished = World.Reply("UserTask/getUserTask").Replace("\"times\":2", "\"times\":5");
+            MenuSceneUIManager menu = Player.Play(60f, m =>
             {
                 Scene.Add(m.taskGUI, typeof(UITaskGUI));
                 Scene.Layout(m.taskGUI, "bt_Get/Label:UILabel");
+                m.taskGUI.SetActive(false);
             });
+            Prefab("Panel_Alert", "buttonCancel/Label:UILabel", "buttonEnterLeft/Label:UILabel", "buttonEnterMid/Label:UILabel");
             int gold = Gold;
 
-            menu.taskGUI.SetActive(true);
+            Tap(menu.mainGUI, "BTS/btTask");
+            Assert.True(menu.taskGUI.activeSelf);
             var task = menu.taskGUI.GetComponent<UITaskGUI>();
             Assert.StartsWith("Kill 5 tanks", task.la_Target.text);
             Assert.EndsWith("(2/5)", task.la_Target.text);
             Assert.Equal("前往", task.bt_Get.transform.Find("Label").GetComponent<UILabel>().text);
             menu.taskGUI.SetActive(false);
-            ServerData.Instance.database.taskData["times"] = 5;
-            menu.taskGUI.SetActive(true);
+            Call(God.Instance, "FHttpCurrentTask", finished); // the server's reply once the task is done
+            Tap(menu.mainGUI, "BTS/btTask");
             Assert.EndsWith("(5/5)", task.la_Target.text);
             UICamera.Tap(task.bt_Get);
-            World.RunUntil(() => Menu.Alert() != null);
+            World.RunUntil(() => task.la_Target.text == "Pass a level");
 
             Assert.Equal(gold + 500, Gold);
-            Assert.Equal("Pass a level", task.la_Target.text);
             Assert.Equal("前往", task.bt_Get.transform.Find("Label").GetComponent<UILabel>().text);
             World.AssertNoException();
         }

@@ -157,7 +157,6 @@ namespace Game.Tests
                 Scene.Layout(m.taskGUI, "bt_Get/Label:UILabel");
                 m.taskGUI.SetActive(false);
             });
-            Prefab("Panel_Alert", "buttonCancel/Label:UILabel", "buttonEnterLeft/Label:UILabel", "buttonEnterMid/Label:UILabel");
             int gold = Gold;
 
             Tap(menu.mainGUI, "BTS/btTask");

@@ -1127,7 +1127,7 @@ public class KongZhiTa : MonoBehaviour
 				{
 					timer = 0;
 					AudioManager.Instance.Play(Resources.Load("Audio/cbt_ready") as AudioClip,transform, false).Play();
-					for (int i = 0; i < atkLib.Count; i++)
+					for (int i = atkLib.Count - 1; i >= 0; i--)
 					{
 						if (atkLib[i] == null || !atkLib[i].activeSelf)
 						{

@@ -75,11 +75,11 @@ public class Bomber : MonoBehaviour
 				//飞机行走.
 				bombers.transform.Translate(Vector3.forward*15*Time.deltaTime);
 			
-				// A bullet is dropped once every 20 frames, at a random x offset from -7 to 6
-				// relative to the planes.
+				// Up to four bullets are dropped once every 20 frames, each at a random x offset
+				// from -7 to 6 relative to the planes.
 				if( Time.frameCount%20 == 0 ) {
 					int l=0;
-					for( int i=0 ; i<1 ; i ++ ) {
+					for( int i=0 ; i<bulletLib.Count ; i ++ ) {
 						if( !bulletLib[i].activeSelf){
 							bulletLib[i].transform.localPosition = new Vector3(bombers.transform.position.x + UnityEngine.Random.Range(minK,maxk) , 9.5f , bombers.transform.position.z);
 							bulletLib[i].SetActive(true);

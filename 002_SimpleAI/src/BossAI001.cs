@@ -55,6 +55,9 @@ public class BossAI001 : MonoBehaviour {
         } else {  
             // Lerp factor 0.1 per frame closes a tenth of the remaining angle each frame, so turn
             // speed depends on frame rate.
+            if (HeroManager.Instance.mainHero == null) {
+                return;
+            }
             _transform.rotation = Quaternion.Lerp(_transform.rotation, Quaternion.LookRotation(HeroManager.Instance.mainHero.transform.position - _transform.position), 0.1f);  
         }
 	}

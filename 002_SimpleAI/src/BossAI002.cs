@@ -50,6 +50,9 @@ public class BossAI002 : MonoBehaviour {
                 iTween.RotateBy(gameObject, iTween.Hash("y", 1.5f, "easeType", iTween.EaseType.linear, "time", 2, "oncomplete", "SkilOver"));  
             }
 
+            if (HeroManager.Instance.mainHero == null) {
+                return;
+            }
             _ai.nma.SetDestination(HeroManager.Instance.mainHero.transform.position);  
             // remainingDistance is read right after SetDestination, and may still reflect the
             // previous path while the new one is computed.

@@ -41,6 +41,9 @@ public class BossAI003 : MonoBehaviour {
                 StartCoroutine(AIOfFire());
             }
 
+            if (HeroManager.Instance.mainHero == null) {
+                return;
+            }
             _ai.nma.SetDestination(HeroManager.Instance.mainHero.transform.position);  
             if (_ai.nma.remainingDistance < 6) {  
                 if (!_openFrie) {  
@@ -58,14 +61,11 @@ public class BossAI003 : MonoBehaviour {
                     fireTimer = 0;  
                     _ai.bulletPoint.localRotation = Quaternion.identity;  
                     Vector3 euler = _ai.bulletPoint.rotation.eulerAngles;  
-                    // The first shot uses the reset facing; the next two aim 15° left, then back
-                    // to the facing, since euler.y is changed in place.
+                    // The first shot uses the reset facing; the next two aim 15° left and 15° right.
                     _ai.OpenFire();  
-                    // `-=` stores the new value in euler.y, so the next line's +15 returns to 0
-                    // offset, not +15.
-                    _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y -= 15, euler.z));  
+                    _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y - 15, euler.z));  
                     _ai.OpenFire();  
-                    _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y += 15, euler.z));  
+                    _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y + 15, euler.z));  
                     _ai.OpenFire();  
                 }  
             }

@@ -79,6 +79,9 @@ public class BossAI005 : MonoBehaviour {
 
             // The agent also steers toward the hero, competing with the Translate patrol in
             // AIOfMove.
+            if (HeroManager.Instance.mainHero == null) {
+                return;
+            }
             _ai.nma.SetDestination(HeroManager.Instance.mainHero.transform.position);  
             if (_ai.nma.remainingDistance < 6) {  
                 if (!_openFrie) {  
@@ -97,9 +100,9 @@ public class BossAI005 : MonoBehaviour {
                     _ai.bulletPoint.localRotation = Quaternion.identity;  
                     Vector3 euler = _ai.bulletPoint.rotation.eulerAngles;  
                     _ai.OpenFire();  
-                    _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y -= 15, euler.z));  
+                    _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y - 15, euler.z));  
                     _ai.OpenFire();  
-                    _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y += 15, euler.z));  
+                    _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y + 15, euler.z));  
                     _ai.OpenFire();  
                 }  
             }

@@ -28,6 +28,9 @@ public class BossAI012 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+        if (HeroManager.Instance.mainHero == null) {
+            return;
+        }
         _transform.rotation = Quaternion.Lerp(_transform.rotation, Quaternion.LookRotation(HeroManager.Instance.mainHero.transform.position - _transform.position), 0.1f);  
         timer += Time.deltaTime;
 	    if(timer>Jtimer)

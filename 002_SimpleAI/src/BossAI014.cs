@@ -43,6 +43,9 @@ public class BossAI014 : MonoBehaviour {
     }
 
     private void Update() {
+        if (HeroManager.Instance.mainHero == null) {
+            return;
+        }
         // Faces the main hero directly, while the distance check uses _ai.HeroPos.
         _transform.rotation = Quaternion.Lerp(_transform.rotation, Quaternion.LookRotation(HeroManager.Instance.mainHero.transform.position - _transform.position), 0.1f);
         if (Vector3.Distance(_ai.HeroPos, base.transform.position) > 5f) {

@@ -78,7 +78,7 @@ public class BossAI006 : MonoBehaviour {
             _ai.OpenFire();  
             _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y -= 15, euler.z));  
             _ai.OpenFire();  
-            _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y += 15, euler.z));  
+            _ai.bulletPoint.rotation = Quaternion.Euler(new Vector3(euler.x, euler.y += 30, euler.z));  
             _ai.OpenFire();  
         }
 	}

@@ -32,6 +32,9 @@ public class BossAI011 : MonoBehaviour {
             _ai.nma.Stop();  
         }  
         _ai.curState = p_state;  
+        if (p_state == AIState.DiRenTaoTuo) {
+            _ai.nma.Resume();
+        }
     }  
 
     void AtkRangeEnter(Collider p_other) {  

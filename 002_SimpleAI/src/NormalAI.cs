@@ -145,6 +145,8 @@ public class NormalAI : MonoBehaviour {
         else {
             _ai.curState = p_state;
         }
+        if (_ai.curState == AIState.DiRenTaoTuo)
+            _ai.nma.Resume();
     }
 
     private void AtkRangeEnter(Collider p_other) {

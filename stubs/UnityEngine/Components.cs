@@ -196,10 +196,16 @@ namespace UnityEngine
             return true;
         }
 
-        // Clears the path: the agent stands until the next SetDestination.
+        // Halts on the path: the agent stands until Resume or the next SetDestination.
         public void Stop()
         {
             moving = false;
+        }
+
+        // Goes on along the path that Stop left.
+        public void Resume()
+        {
+            moving = remaining > stoppingDistance;
         }
 
         // Called by the frame loop after Update: one frame of straight movement, facing the way it goes.

@@ -52,7 +52,7 @@ public class Bullet : MonoBehaviour
 			// Multi-shot volleys scatter the aim point up to 2 units in x and z so the bullets do
 			// not all land on one spot.
 			if(p_info.row!=1 || p_info.column!=1)
-				targetPointOfHuoJian = atkTarget.transform.position + new Vector3(Random.Range(-2f,2f),atkTarget.transform.position.y,Random.Range(-2f,2f));
+				targetPointOfHuoJian = atkTarget.transform.position + new Vector3(Random.Range(-2f,2f),0f,Random.Range(-2f,2f));
 			else
 				targetPointOfHuoJian = atkTarget.transform.position;
 			// Starting distance is kept so Straight_Bullet can scale its pitch by the remaining

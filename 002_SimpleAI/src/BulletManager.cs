@@ -339,7 +339,7 @@ public class Straight_Bullet : Bullet
         // While the gcxGuo skill is active for the firing side, only the map border stops the
         // bullet, so it passes through everything else.
         if(SkillSystem.Instance.CurSkillState_Hero==SkillSystem.SkillType.gcxGuo&&soure==EnumData.BulletSource.friendly
-        ||SkillSystem.Instance.CurSkillState_Npc==SkillSystem.SkillType.gcxGuo&&soure==EnumData.BulletSource.thirdParty)
+        ||SkillSystem.Instance.CurSkillState_Npc==SkillSystem.SkillType.gcxGuo&&soure==EnumData.BulletSource.enemy)
         {
         	if(_other.CompareTag("MapBorder"))
 	        {

@@ -230,7 +230,7 @@ public class Global : MonoBehaviour {
     //游戏的数据
     public string controlModel
     {
-        get { return UserData.Instance.controlType[1]; }
+        get { return data.DataReadString("controlModel", UserData.Instance.controlType[1]); }
         set
         {
             data.DataWrite("controlModel", value);
@@ -630,7 +630,6 @@ public class Global : MonoBehaviour {
 
     public EnumData.MiliRank GetJunXian(int _xunzhangCount)
     {
-        _xunzhangCount = 0;
         // The checks run from the highest rank down, so the first threshold reached is the result.
         // Inserting a rank out of this descending order would return a lower rank than earned.
         if (_xunzhangCount >= XunZhangCountOfJunXian(EnumData.MiliRank.YuanShuai)) return EnumData.MiliRank.YuanShuai;

@@ -68,7 +68,8 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // The control mode: the joystick (and with it the fire button) until the player picks touch; a pick is saved.
+        // The control mode: the joystick (and with it the fire button) until the player picks touch; a pick is saved
+        // and read back at the next start.
         [Fact]
         public void TheControlModeFollowsThePlayersPick()
         {
@@ -79,6 +80,7 @@ namespace Game.Tests
             user.controlModel = user.controlType[0];
             Assert.False(user.IsJoystickControl() || user.IsButtonATK());
             Assert.Equal("touch", new DataAccess().DataReadString("controlModel"));
+            Assert.Equal("touch", Global.Instance.controlModel); // what the next start reads
             user.controlModel = user.controlType[1];
             Assert.True(user.IsJoystickControl() && user.IsButtonATK());
         }

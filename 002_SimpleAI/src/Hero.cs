@@ -50,6 +50,7 @@ public class Hero : Biont
 
     int _atk;
     GameObject _objAtkAdd;
+    Coroutine _atkAddRoutine;
 	
 	void Awake(){
         // Targets farther than this distance are never picked and are dropped once they move out
@@ -579,10 +580,13 @@ public class Hero : Biont
             _atk = 0;
         }
 
-        // StopCoroutine with a new enumerator does not stop the running buff, and the reset above
-        // only undoes a buff that is still active.
-        StopCoroutine(AtkAdd(p_multiple, p_time));
-        StartCoroutine(AtkAdd(p_multiple, p_time));
+        // The reset above undoes a buff that is still active, and its running coroutine is stopped
+        // here.
+        if (_atkAddRoutine != null)
+        {
+            StopCoroutine(_atkAddRoutine);
+        }
+        _atkAddRoutine = StartCoroutine(AtkAdd(p_multiple, p_time));
 
     }
     IEnumerator AtkAdd(float p_multiple, float p_time)

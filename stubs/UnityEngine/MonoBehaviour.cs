@@ -139,6 +139,11 @@ namespace UnityEngine
             Host.StopCoroutines(this, c => c.routine == routine);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            Host.StopCoroutines(this, c => c == routine);
+        }
+
         public void StopAllCoroutines()
         {
             Host.StopCoroutines(this, null);

@@ -168,8 +168,9 @@ namespace Game.Tests
         static State Now { get { return GameingDataSystem.Instance.mGameingState; } }
 
         // Job 14: the level starts from the prop panel, the battle scene is loaded and the fight begins once the
-        // intro is tapped; the hero's bullets wear an enemy down and kill it; the timed map is won when its clock
-        // runs out, and the result screen opens.
+        // intro is tapped; the hero's bullets wear an enemy down and kill it; a second attack boost taken while the
+        // first lasts ends with the attack as it was; the timed map is won when its clock runs out, and the result
+        // screen opens.
         [Fact]
         public void ALevelStartsTheHeroShootsAnEnemyDeadAndTheTimedMapEndsInAWin()
         {
@@ -192,6 +193,12 @@ namespace Game.Tests
             Assert.Equal(1, GameManager.Instance.objStatistics["target105"]);
             Assert.Equal(1, LevelData.TaskRecord_TankCount);
             Assert.Equal(1, GameingDataSystem.Instance.mNpcSurplusCount);
+            int baseAtk = hero.atk;
+            hero.SetAtkAdd(2f, 2f);
+            Host.RunSeconds(1f);
+            hero.SetAtkAdd(2f, 2f);
+            Host.RunSeconds(3f);
+            Assert.Equal(baseAtk, hero.atk);
 
             Assert.True(Host.RunUntil(() => Now == State.Overing, 125f));
             Assert.InRange(GameingDataSystem.Instance.gameTime, 119f, 124f);

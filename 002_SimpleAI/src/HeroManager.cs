@@ -243,7 +243,7 @@ public class HeroManager : MonoBehaviour
         }
     }
 
-    void OnDistroy()
+    void OnDestroy()
     {
         ResetLianJISkill();
     }

@@ -179,6 +179,10 @@ public class IOSSDKManager : MonoBehaviour
                     break;
             }
         }
+        else
+        {
+            MenuSceneUIManager.Instance.resetLoginGameUI.SetActive(true);
+        }
     }
 
     /// <summary>

@@ -125,7 +125,7 @@ public class SDKMananger : MonoBehaviour
     {
         Debuger.Log("FHttpVerify<<" + p_text);
         JsonData jd = JsonMapper.ToObject(p_text);
-        // "1000" is the server's success code; any other value is ignored and no UI is shown.
+        // "1000" is the server's success code; any other value opens the reset-login UI.
         if (jd["ret"].ToString() == "1000")
         {
             string winId = string.Empty;
@@ -141,6 +141,10 @@ public class SDKMananger : MonoBehaviour
 
                     break;
             }
+        }
+        else
+        {
+            MenuSceneUIManager.Instance.resetLoginGameUI.SetActive(true);
         }
     }
 

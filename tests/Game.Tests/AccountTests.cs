@@ -99,7 +99,7 @@ namespace Game.Tests
         // Job 3: a channel login logs in only with a verified channel id. QQ and WeChat reach the sign-in stand-in,
         // which signs nobody in; XiaoMi verifies once both uid and session came, and the pay server refuses it; an
         // accepted errcode logs in as "XM"+uid, another opens the retry panel; an iOS channel's refused check does
-        // not log in; the device's QQ answer logs in with its id, and a WeChat answer then opens the account-switch
+        // not log in and opens the retry panel; the device's QQ answer logs in with its id, and a WeChat answer then opens the account-switch
         // prompt, which signs out, goes to the logout scene and signs in again.
         [Fact]
         public void AChannelLoginLogsInOnlyWithAVerifiedChannelId()
@@ -128,10 +128,12 @@ namespace Game.Tests
             Assert.True(menu.resetLoginGameUI.activeSelf);
 
             IDDataMananger.mChannel = ChannelType.PPHelper;
+            menu.resetLoginGameUI.SetActive(false);
             int logins = Host.Requests.Count(r => r.Url.Contains("/playerFastLogin/"));
             Call(IOSSDKManager.Instance, "IOSBelveVelLoginCallBack", "77");
             Host.RunFrames(3);
             Assert.EndsWith("/PPHelperPurchaseVerify/verifySession/77", Host.Requests.Last(r => r.Url.Contains("/verifySession/")).Url);
+            World.RunUntil(() => menu.resetLoginGameUI.activeSelf);
             Assert.Equal(logins, Host.Requests.Count(r => r.Url.Contains("/playerFastLogin/")));
 
             Call(LeapSDKMananger.Instance, "LoginQQFinish", "q1");

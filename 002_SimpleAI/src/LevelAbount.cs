@@ -166,7 +166,6 @@ public class LevelAbount : MonoBehaviour {
 		if (t_levelIndex == 0)
 		{
 			OnStartCallback(this.gameObject);
-			Destroy(this.gameObject);
 		}
 	}
 	

@@ -48,7 +48,7 @@ namespace Game.Tests
         // Job 13: level select opens on the newest open level; a level past the star gate opens the lack-of-stars
         // prompt with its diamond price, whose purchase (paid in diamonds) the server's reply grants; a locked
         // level does nothing; an open level opens its detail, whose start plays the light sweep and shows the prop
-        // screen.
+        // screen; the tutorial level 0 starts so at once.
         [Fact]
         public void LevelSelectOpensTheDetailOfAnOpenLevelAndGatesOneByStars()
         {
@@ -93,6 +93,13 @@ namespace Game.Tests
             Host.RunSeconds(1.5f);
             Assert.Equal((false, true), (menu.levelSelectGUI.activeSelf, menu.propGUI.activeSelf));
             Assert.True(detail == null);
+
+            menu.propGUI.SetActive(false);
+            menu.levelSelectGUI.SetActive(true);
+            Host.RunSeconds(1f);
+            Tap(map, "0/0");
+            Host.RunSeconds(1.5f);
+            Assert.Equal((false, true), (menu.levelSelectGUI.activeSelf, menu.propGUI.activeSelf));
             World.AssertNoException();
         }
 

@@ -231,11 +231,11 @@ public class LevelStarSystem : MonoBehaviour
 
     /// <summary>
     /// Returns the 1-based level after the first uncleared entry, skipping index 0. If every entry
-    /// is cleared it stays 1.
+    /// is cleared it is the highest level.
     /// </summary>
     public int UnlockLevelOfJingYing()
     {
-        int result = 1;
+        int result = ServerData.Instance.database.elitePassOfFirst.Length;
         for (int i = 1; i < ServerData.Instance.database.elitePassOfFirst.Length; i++)
         {
             UnityEngine.Debug.Log("ServerData.Instance.database.elitePassOfFirst[i]<<" + i + "<<" + ServerData.Instance.database.elitePassOfFirst[i]);
@@ -249,11 +249,11 @@ public class LevelStarSystem : MonoBehaviour
     }
 
     /// <summary>
-    /// Same scan for hell levels, but the fallback is 0 instead of 1 when everything is cleared.
+    /// Same scan for hell levels; the fallback is the highest level when everything is cleared.
     /// </summary>
     public int UnlockLevelDiYu()
     {
-        int result = 0;
+        int result = ServerData.Instance.database.hellPassOfFirst.Length;
         for (int i = 1; i < ServerData.Instance.database.hellPassOfFirst.Length; i++)
         {
             if (ServerData.Instance.database.hellPassOfFirst[i] == 0)

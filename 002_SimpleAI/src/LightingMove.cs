@@ -34,7 +34,7 @@ public class LightingMove : MonoBehaviour {
 	void Update () {
 		if (move)
 		{
-			myTransform.Translate(direction * speed * Time.deltaTime);
+			myTransform.Translate(direction.normalized * speed * Time.deltaTime);
 			// Arrival is when the remaining distance drops below one frame's step, which stops
 			// overshoot from being missed.
 			if (Vector3.Distance(myTransform.position,new Vector3(targetPoint.position.x,targetPoint.position.y,myTransform.position.z)) < speed * Time.deltaTime)

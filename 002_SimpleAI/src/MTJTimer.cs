@@ -16,9 +16,9 @@ public struct MTJTimer
     public static MTJTimer cmpDownTime(long startTime, long endTime)
     {
         // num is in seconds. Example: 90061 gives 1 day, 1 hour, 1 minute, 1 second.
-        long num = endTime - startTime;
+        long num = Math.Abs(endTime - startTime);
         MTJTimer timer = new MTJTimer();
-        // Math.Abs makes each field non-negative when endTime is before startTime.
+        // num is the span's size, so each field is non-negative when endTime is before startTime.
         timer.day = Math.Abs(num / 60 / 60 / 24);
         timer.hour = Math.Abs(num / 60 / 60 - 24 * timer.day);
         timer.minute = Math.Abs(num / 60 - 60 * timer.hour - (60 * 24) * timer.day);

@@ -323,6 +323,10 @@ public class NpcAI : NpcBasic {
 	}
 
 	public void TimeStopStart() {
+		if(IsInvoking("StopCD")) {
+			CancelInvoke("StopCD");
+			StopCD();
+		}
 		t_state = curState;
 		curState = AIState.Pause;
 		// stopCdSpeed holds the speed saved by the last hit knockback, or 0 if there has been

@@ -137,7 +137,7 @@ public class NpcBasic : MonoBehaviour {
 			}
 		}
 
-		if(_equipSkills.ContainsKey(SkillType.killHpReturn) && unusualState) {
+		if(_equipSkills.ContainsKey(SkillType.killHpReturn) && unusualState && Hp <= 0) {
 			SkillData t_data = _equipSkills[SkillType.killHpReturn];
 			if(Random.Range(0, 1f) < t_data.pr) {
 				Debug.Log("触发击杀血量回复。。。" + t_data.pr + "<<" + t_data.addval);

@@ -252,7 +252,7 @@ public class NpcInitPoint : MonoBehaviour {
 		if (initM != null) {
 			initM.currentCount--;
 		}
-		if (npcLib.Count <= 0) {
+		if (npcLib.Count <= 0 && IsInvoking ("UpdateNpc") == false) {
 			for (int i = 0; i < npcTrash.Count; i++) {
 				if(npcTrash[i]!=null && npcTrash[i].activeSelf==true){
 					return;

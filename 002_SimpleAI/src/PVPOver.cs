@@ -55,11 +55,7 @@ public class PVPOver : MonoBehaviourBase {
 
         AudioManager.Instance.StopBG();
 
-        int succeed = 1;
         GetComponent<UIPanel>().alpha = 0.01f;
-
-        m_TalkingData.Instance.TD_passPKMission(God.Instance.pvpInfo.pvpLevelIndex, succeed);
-        ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_PVPOver(succeed), FHttpOver);
     }
 
     void FHttpOver(string p_text) {
@@ -118,6 +114,8 @@ public class PVPOver : MonoBehaviourBase {
         title.spriteName = "PVP_win_2";
         leftTag.spriteName = "PVP_win_1";
         rightTag.spriteName = "PVP_lose_1";
+        m_TalkingData.Instance.TD_passPKMission(God.Instance.pvpInfo.pvpLevelIndex, 1);
+        ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_PVPOver(1), FHttpOver);
         AudioManager.Instance.Play(Resources.Load("Audio/winOfPeople") as AudioClip, transform, false).Play();
         AudioManager.Instance.Play(Resources.Load("Audio/music_victory") as AudioClip, transform, false).Play();
     }
@@ -127,6 +125,8 @@ public class PVPOver : MonoBehaviourBase {
         title.spriteName = "PVP_lose_2";
         leftTag.spriteName = "PVP_lose_1";
         rightTag.spriteName = "PVP_win_1";
+        m_TalkingData.Instance.TD_passPKMission(God.Instance.pvpInfo.pvpLevelIndex, 0);
+        ServerManager.Instance.HTTP_ConnectionServer(ServerManager.Port_PVPOver(0), FHttpOver);
         AudioManager.Instance.Play(Resources.Load("Audio/music_lose") as AudioClip, transform, false).Play();
         AudioManager.Instance.Play(Resources.Load("Audio/failOfPeople") as AudioClip, transform, false).Play();
     }

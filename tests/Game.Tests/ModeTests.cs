@@ -165,8 +165,8 @@ namespace Game.Tests
 
         // Job 20, PVP: the lobby offers the gold tier free while a free entry is left; joining it opens the
         // matching screen, which asks the server for a rival a few seconds later, shows it and loads one of the
-        // four arenas. The result screen (which no code opens) reports a win and shows the points gained; the
-        // reply sets the PVP record; Continue goes back to Main.
+        // four arenas. The result screen (which no code opens) reports the outcome it is told, a win here, and
+        // shows the points gained; the reply sets the PVP record; Continue goes back to Main. A loss reports a loss.
         [Fact]
         public void PvpMatchesARivalLoadsAnArenaAndTheResultCreditsItsPoints()
         {
@@ -197,6 +197,7 @@ namespace Game.Tests
             Assert.Contains(Battle.Loads[0], new[] { "PVP_1", "PVP_2", "PVP_3", "PVP_4" });
 
             GameObject result = UIMananger.Instance.InstantiateUI(GameUI.PvpStatistics);
+            PVPOver.Instance.Win();
             Assert.EndsWith("/passPVP/" + uid + "/1/" + Sign(uid, 1), Battle.Request("/passPVP/").Url);
             GameObject continueButton = result.transform.Find("ani/ButtonContinue").gameObject;
             World.RunUntil(() => pvp.totalTimes == 1);
@@ -208,6 +209,10 @@ namespace Game.Tests
             Assert.Equal(new[] { 1, 1, 0, 10 }, new[] { pvp.totalTimes, pvp.winTimes, pvp.freeTimes, pvp.bounsPoint });
             UICamera.Tap(continueButton);
             World.RunUntil(() => Battle.Loads.Contains("Main"));
+
+            UIMananger.Instance.InstantiateUI(GameUI.PvpStatistics);
+            PVPOver.Instance.Fail();
+            Assert.EndsWith("/passPVP/" + uid + "/0/" + Sign(uid, 0), Battle.Request("/passPVP/" + uid + "/0/").Url);
             World.AssertNoException();
         }
     }

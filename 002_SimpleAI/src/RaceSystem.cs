@@ -167,8 +167,6 @@ public class RaceSystem : MonoBehaviour
     /// <returns></returns>
     static string GetTankModelPath(TankKind p_tank, int p_index)
     {
-        p_index = 1;
-        
         // If the kind matches no case, or the index falls outside 1 to 5, the empty string is
         // returned. Callers that load from this path get nothing.
         string path = string.Empty;
@@ -358,7 +356,7 @@ public class RaceSystem : MonoBehaviour
                 }
                 else if (p_index == 5)
                 {
-                    path = path_huJia_GangTieXia_04;
+                    path = path_huJia_GangTieXia_05;
                 }
                 break;
 

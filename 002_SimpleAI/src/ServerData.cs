@@ -50,7 +50,8 @@ public class ServerData : UnityEngine.MonoBehaviour
 
         if ((instance != null) && (instance != this))
         {
-            UnityEngine.Object.Destroy(instance);
+            UnityEngine.Object.Destroy(this.gameObject);
+            return;
         }
         else
         {
@@ -411,6 +412,11 @@ public class ServerData : UnityEngine.MonoBehaviour
             
         }
         God.Instance.tankM.GetTankInfo(_tank).curLv = _lv;
+    }
+
+    private void OpenTankOfReward(TankKind _tank)
+    {
+        SetTankLevel(_tank, Math.Max(1, God.Instance.tankM.GetTankInfo(_tank).curLv));
     }
     #endregion
 
@@ -855,14 +861,14 @@ public class ServerData : UnityEngine.MonoBehaviour
             case "CP005": SystemRole.Instance.SetChipCount(RoleIndex.MrMaKuSi, SystemRole.Instance.GetChipCount(RoleIndex.MrMaKuSi) + _count); break;
             case "CP006": SystemRole.Instance.SetChipCount(RoleIndex.MrShanDian, SystemRole.Instance.GetChipCount(RoleIndex.MrShanDian) + _count); break;
             //坦克
-            case "TK001": SetTankLevel(TankKind.JiDongZS, 1); break;
-            case "TK002": SetTankLevel(TankKind.HunDunFY, 1); break;
-            case "TK003": SetTankLevel(TankKind.NaMiTK, 1); break;
-            case "TK004": SetTankLevel(TankKind.ShengHuaZZ, 1); break;
-            case "TK005": SetTankLevel(TankKind.HuanYingJG, 1); break;
-            case "TK006": SetTankLevel(TankKind.GangTieYX, 1); break;
-            case "TK007": SetTankLevel(TankKind.HunDunZZ, 1); break;
-            case "TK008": SetTankLevel(TankKind.HeJinDT, 1); break;
+            case "TK001": OpenTankOfReward(TankKind.JiDongZS); break;
+            case "TK002": OpenTankOfReward(TankKind.HunDunFY); break;
+            case "TK003": OpenTankOfReward(TankKind.NaMiTK); break;
+            case "TK004": OpenTankOfReward(TankKind.ShengHuaZZ); break;
+            case "TK005": OpenTankOfReward(TankKind.HuanYingJG); break;
+            case "TK006": OpenTankOfReward(TankKind.GangTieYX); break;
+            case "TK007": OpenTankOfReward(TankKind.HunDunZZ); break;
+            case "TK008": OpenTankOfReward(TankKind.HeJinDT); break;
         }
         for (int i = 0; i < _wareHouseIDs.Length; i++)
         {

@@ -392,8 +392,8 @@ namespace Game.Tests
         }
 
         // SaveBoundsObjects credits each reward by its item id (gold, diamonds, medals, PVP points, challenge
-        // coins, lighting, keys, sweep and search tickets, exp balls) and finishes at once; equipment makes it
-        // reload the warehouse list first.
+        // coins, lighting, keys, sweep and search tickets, exp balls) and finishes at once; a tank already owned keeps
+        // its level; equipment makes it reload the warehouse list first.
         [Fact]
         public void RewardsAreCreditedByItemIdAndEquipmentReloadsTheWarehouse()
         {
@@ -411,6 +411,9 @@ namespace Game.Tests
 
             Assert.Equal("", done);
             Assert.Equal(Enumerable.Range(1, 10), counts().Zip(before, (a, b) => a - b));
+            God.Instance.tankM.GetTankInfo(TankKind.NaMiTK).curLv = 10;
+            ServerData.Instance.SaveBoundsObjects("TK003", 1, null);
+            Assert.Equal(10, God.Instance.tankM.GetTankInfo(TankKind.NaMiTK).curLv);
             int sent = Host.Requests.Count;
             done = null;
             ServerData.Instance.SaveBoundsObjects(JsonMapper.ToObject("[{\"attachType\":\"EQA001\",\"attachCount\":1}]"), t => done = t);

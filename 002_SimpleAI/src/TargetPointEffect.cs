@@ -13,9 +13,9 @@ public class TargetPointEffect : MonoBehaviour {
 
         mTransform = transform;
         effect = mTransform.GetChild(0).gameObject;
-        // Assigns the singleton, then hides the root; SetPosition only turns on the child, so the
-        // marker stays hidden until the root is activated.
-        gameObject.SetActive(false);
+        // Assigns the singleton, then hides the marker child; SetPosition turns the child on
+        // when a target point is shown.
+        effect.SetActive(false);
 	}
 
     /// <summary>

@@ -168,9 +168,9 @@ namespace Game.Tests
         static State Now { get { return GameingDataSystem.Instance.mGameingState; } }
 
         // Job 14: the level starts from the prop panel, the battle scene is loaded and the fight begins once the
-        // intro is tapped; the hero's bullets wear an enemy down and kill it; a second attack boost taken while the
-        // first lasts ends with the attack as it was; the timed map is won when its clock runs out, and the result
-        // screen opens.
+        // intro is tapped, with the move marker shown; the hero's bullets wear an enemy down and kill it; a second
+        // attack boost taken while the first lasts ends with the attack as it was; the timed map is won when its
+        // clock runs out, and the result screen opens.
         [Fact]
         public void ALevelStartsTheHeroShootsAnEnemyDeadAndTheTimedMapEndsInAWin()
         {
@@ -180,6 +180,7 @@ namespace Game.Tests
             Assert.Equal(State.Gameing, Now);
             Hero hero = HeroManager.Instance.mainHero;
             Assert.Equal(God.Instance.tankM.curSelectTank, hero.tankInfo.kind);
+            Assert.True(TargetPointEffect.Instance.transform.GetChild(0).gameObject.activeInHierarchy);
             NpcAI npc = Battle.Enemy();
             float full = npc.Hp;
             Battle.HoldFire();

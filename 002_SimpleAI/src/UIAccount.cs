@@ -86,6 +86,12 @@ public class UIAccount : MonoBehaviour
         RefrshData();
     }
 
+    void OnDestroy()
+    {
+        if (God.Instance != null)
+            God.Instance.expBallUpdate -= RefreshExpBall;
+    }
+
     public void RefreshLightingDisplay()
     {
         time.text = string.Empty;

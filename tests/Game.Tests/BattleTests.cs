@@ -215,6 +215,7 @@ namespace Game.Tests
         public void AWonLevelIsSettledSignedAndReadBackAndTheWinPanelLeadsToMain()
         {
             Battle.EnterLevel(1);
+            Assert.Null(God.Instance.expBallUpdate); // the menu's account bar, gone with Main, no longer listens
             UIOver over = PublicUIManager.Instance.uiOver;
             Scene.Add(over.winGUI, typeof(UIOverSuccessForLevel));
             Scene.Layout(over.winGUI, "SpriteStar01", "SpriteStar02", "SpriteStar03", "prefect02:UILabel", "prefect02/Sprite",

@@ -128,6 +128,6 @@ public class UIActive_AddFriends_TE : MonoBehaviourBase
     void BT_ViewCallback(GameObject p_bt)
     {
         ActiveSystem.Instance.SetBT_ActiveYiLingQu(p_bt);
-        ActiveSystem.Instance.GetActiveGift(this.activeInfo.Info[int.Parse(p_bt.transform.parent.name)],ActiveSystem.ActiveType.LeiJiChongZhi);
+        ActiveSystem.Instance.GetActiveGift(this.activeInfo.Info[int.Parse(p_bt.transform.parent.name)],ActiveSystem.ActiveType.AddFriends);
     }
 }

@@ -104,13 +104,16 @@ public class UIActive_FightFund_TE : MonoBehaviourBase
     void GetFinish(string p_text)
     {
         Debuger.Log("GetFinish<<" + p_text);
-        m_TalkingData.Instance.TD_productDiamond("战力基金领取钻石", Diamonds[t_boundsIndex]);
-        UIAlertView t_alert = PublicUIManager.Instance.CreateAlertView();
-        t_alert.SetLabelText(string.Empty);
-        t_alert.SetAbount("恭喜您！获得战力钻石奖励！");
-        var items = new AlertItem[1];
-        items[0] = new AlertItem("IapDiamond_smal", Diamonds[t_boundsIndex], "-1");
-        t_alert.SetItems(items, UIAlertView.DisplayType.smallIco);
+        if (t_boundsIndex < Diamonds.Length)
+        {
+            m_TalkingData.Instance.TD_productDiamond("战力基金领取钻石", Diamonds[t_boundsIndex]);
+            UIAlertView t_alert = PublicUIManager.Instance.CreateAlertView();
+            t_alert.SetLabelText(string.Empty);
+            t_alert.SetAbount("恭喜您！获得战力钻石奖励！");
+            var items = new AlertItem[1];
+            items[0] = new AlertItem("IapDiamond_smal", Diamonds[t_boundsIndex], "-1");
+            t_alert.SetItems(items, UIAlertView.DisplayType.smallIco);
+        }
         JsonData t_data = LitJson.JsonMapper.ToObject(p_text);
         // Fund state and diamonds are updated from the response before the refresh.
         UserData.Instance.InitFightFund(t_data);

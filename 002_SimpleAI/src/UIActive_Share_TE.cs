@@ -20,8 +20,8 @@ public class UIActive_Share_TE : MonoBehaviourBase {
 
     UITexture banner;
     /// <summary>
-    /// Holds the last record found that is complete but not yet claimed; the click handler marks it
-    /// as claimed.
+    /// Holds the last record found that is complete but not yet claimed; the click handler sets it to
+    /// the clicked row's record and marks it as claimed.
     /// </summary>
     public ActiveSystem.ActiveComplete curComplete;
     ActiveSystem.ActiveItemInfo activeInfo;
@@ -136,13 +136,17 @@ public class UIActive_Share_TE : MonoBehaviourBase {
 
     void BT_ViewCallback(GameObject p_bt) {
         ActiveSystem.Instance.SetBT_ActiveYiLingQu(p_bt);
-        // curComplete is set only when some row was complete and unclaimed; otherwise it stays
-        // null and this line throws.
+        int _idx = int.Parse(p_bt.transform.parent.name);
+        curComplete = null;
+        for (int j = 0; j < ActiveSystem.Instance.mCompletes.Count; j++) {
+            if (activeInfo.Info[_idx].id == ActiveSystem.Instance.mCompletes[j].id) curComplete = ActiveSystem.Instance.mCompletes[j];
+        }
+        // curComplete is the clicked row's record; without one it stays null and this line
+        // throws.
         curComplete.isGet = true;
-        // The screen is destroyed before the gift request; the claim uses the XinShouSongTank
-        // type, not ShareGift.
+        // The screen is destroyed before the gift request; the claim uses the ShareGift type.
         Destroy(gameObject);
-        ActiveSystem.Instance.GetActiveGift(activeInfo.Info[int.Parse(p_bt.transform.parent.name)], ActiveSystem.ActiveType.XinShouSongTank);
+        ActiveSystem.Instance.GetActiveGift(activeInfo.Info[int.Parse(p_bt.transform.parent.name)], ActiveSystem.ActiveType.ShareGift);
     }
     void BT_ExitCallback(GameObject p_bt) {
         UIMananger.Instance.DestroyUI(gameObject);

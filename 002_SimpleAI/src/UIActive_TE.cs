@@ -250,9 +250,8 @@ public class UIActive_TE : MonoBehaviourBase
 						btViews[j].SetActive(true);
 						ActiveSystem.Instance.SetBT_ActiveYiWanCheng(btViews[j]);
 					}
-					// The claimed check is not tied to this event's id: any claimed completion
-					// record marks the button as claimed.
-					if(ActiveSystem.Instance.mCompletes[mm].isGet)
+					// Only this event's own claimed completion record marks the button as claimed.
+					if(curActive[j].id==ActiveSystem.Instance.mCompletes[mm].id&&ActiveSystem.Instance.mCompletes[mm].isGet)
 					{
 						ActiveSystem.Instance.SetBT_ActiveYiLingQu(btViews[j]);
 					}

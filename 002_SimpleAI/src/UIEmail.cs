@@ -235,17 +235,18 @@ public class UIEmail : MonoBehaviour
 
     /// <summary>
     /// Sets the tab badges: a badge is on when that kind of mail exists. It runs before the data is
-    /// checked for null, so null emailInfo or firendsAddInfo throws here.
+    /// checked for null, so it skips null data and a non-list emailInfo itself.
     /// </summary>
     private void TanHao()
     {
         tanHao_Invite.SetActive(false);
         tanHao_System.SetActive(false);
         tanHao_Private.SetActive(false);
-        if (ServerData.Instance.database.firendsAddInfo.Count > 0)
+        if (ServerData.Instance.database.firendsAddInfo != null && ServerData.Instance.database.firendsAddInfo.Count > 0)
         {
             tanHao_Invite.SetActive(true);
         }
+        if (ServerData.Instance.database.emailInfo == null || !ServerData.Instance.database.emailInfo.IsArray) return;
         if (ServerData.Instance.database.emailInfo.Count == 0) return;
         for (int i = 0; i < ServerData.Instance.database.emailInfo.Count; ++i)
         {
@@ -262,7 +263,10 @@ public class UIEmail : MonoBehaviour
     void OnEnable()
     {
         // Display slides the panel in and then sets the System toggle. The list starts loading at
-        // the same time, using whatever toggle is on now.
+        // the same time, for the System tab, which is selected here first.
+        bt_System.GetComponent<UIToggle>().value = true;
+        bt_Private.GetComponent<UIToggle>().value = false;
+        bt_firends.GetComponent<UIToggle>().value = false;
         StartCoroutine("Display");
         StartCoroutine(InitListInfoIndex(CurShowEmailType()));
         TanHao();

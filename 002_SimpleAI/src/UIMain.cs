@@ -324,7 +324,7 @@ public class UIMain : MonoBehaviour
         if (jsonData["ret"].ToString() == "1000")
         {
             ServerData.Instance.SetEmailInfo(jsonData);
-            if (ServerData.Instance.database.emailInfo.Count > 0)
+            if (ServerData.Instance.database.emailInfo != null && ServerData.Instance.database.emailInfo.IsArray && ServerData.Instance.database.emailInfo.Count > 0)
             {
                 // This only switches the badge on. OnEnable switches every badge off before
                 // sending the request, so a stale badge is cleared there.
@@ -344,7 +344,7 @@ public class UIMain : MonoBehaviour
             ServerData.Instance.SetFirendAddEmail(jsonData);
             // Friend requests also light the email badge, so either mail or requests alone is
             // enough to show it.
-            if (ServerData.Instance.database.firendsAddInfo.Count > 0)
+            if (ServerData.Instance.database.firendsAddInfo != null && ServerData.Instance.database.firendsAddInfo.Count > 0)
             {
                 tanHaoOfEmail.SetActive(true);
             }

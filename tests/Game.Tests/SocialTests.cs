@@ -51,8 +51,8 @@ namespace Game.Tests
     public class SocialTests : GameTest
     {
 
-        // Job 32: the system tab lists the mail from the main-info reply, the private and request tabs theirs;
-        // tapping the system mail opens the alert with its attachment; confirming deletes the mail on the server
+        // Job 32: the system tab lists the mail from the main-info reply, the private and request tabs theirs; the
+        // panel reopens on the system tab, whichever was left; tapping the system mail opens the alert with its attachment; confirming deletes the mail on the server
         // and saves the attachment (1000 gold).
         [Fact]
         public void AMailIsOpenedItsAttachmentClaimedAndTheMailDeleted()
@@ -82,6 +82,11 @@ namespace Game.Tests
                 Assert.Equal(1, email.listParent.transform.childCount);
                 Assert.Equal(text, email.listParent.transform.GetChild(0).Find("content").GetComponent<UILabel>().text);
             }
+            UICamera.Tap(email.bt_Private);
+            Host.RunFrames(1);
+            UICamera.Tap(email.buttonBack);
+            menu.emailGUI.SetActive(true);
+            Host.RunSeconds(0.5f);
             Transform row = email.listParent.transform.GetChild(0);
             Assert.Equal("Welcome", row.Find("title").GetComponent<UILabel>().text);
             Assert.True(email.tanHao_System.activeSelf);

@@ -237,6 +237,7 @@ public class UIGame : MonoBehaviour
         if (instance != null && instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         else
         {
@@ -799,6 +800,7 @@ public class UIGame : MonoBehaviour
 
      void OnEnable()
     {
+        if (instance != this) return;
         InitShowInfo();
 
         if (God.Instance.levelDataM.IsMaterialLevel)

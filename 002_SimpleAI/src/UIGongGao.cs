@@ -168,8 +168,10 @@ public class UIGongGao : MonoBehaviour {
 		textures.gameObject.SetActive(false);
 		fontLabel.gameObject.SetActive(false);
 		if (_gongGaoInfo["data"]["content"][count]["showType"].ToString()=="1") {
-			textures.gameObject.SetActive(true);
-			StartCoroutine(LoadLocalImage(ImagePath[count],textures));
+			if (count < ImagePath.Length) {
+				textures.gameObject.SetActive(true);
+				StartCoroutine(LoadLocalImage(ImagePath[count],textures));
+			}
 		}else {
 			fontLabel.gameObject.SetActive(true);
 			fontLabel.Clear();

@@ -81,7 +81,7 @@ public class UIInfiniteSettleM : MonoBehaviour {
 		Debuger.Log("挑战模式结算>>"+p_text);
 		JsonData result= JsonMapper.ToObject(p_text);
 	
-		// "1000" is the success code; on any other code nothing is shown and neither panel opens.
+		// "1000" is the success code; on any other code the summary panel opens with no drops.
 		if(result["ret"].ToString()=="1000")
 		{
 			
@@ -114,6 +114,10 @@ public class UIInfiniteSettleM : MonoBehaviour {
 			ServerData.Instance.SetLastRecoverLightTime(result);
 			ServerData.Instance.SetReviveTime(result);
 			God.Instance.user.SetChallengeCoin(result);
+		}
+		else
+		{
+			_settle.SetActive(true);
 		}
 		
 	}

@@ -110,7 +110,7 @@ namespace Game.Tests
         // Job 17, endless mode: the challenge map asks the server for the run's level grid and marks the current
         // level; the run loads its map (as the helper list's start does); clearing it moves on to the next map;
         // quitting from the pause screen ends the run, settles it (signed) and uploads the score to the rank,
-        // then the score panel shows the best score and Continue goes back to Main.
+        // then the score panel shows the best score (a refused settlement opens it too) and Continue goes back to Main.
         [Fact]
         public void AnEndlessRunMovesFromMapToMapAndSettlesItsScoreAndRank()
         {
@@ -155,6 +155,8 @@ namespace Game.Tests
             Assert.Equal(score, (int)LitJson.JsonMapper.ToObject(System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(upload)))["score"]);
             UIInfiniteSettleM settle = Newest<UIInfiniteSettleM>();
             GameObject panel = settle.transform.Find("Container_settle").gameObject;
+            Call(settle, "FHttpInfiniteCallback", "{\"ret\":\"-1\"}");
+            Assert.True(panel.activeSelf);
             World.RunUntil(() => panel.activeSelf);
             Assert.Equal(score, ServerData.Instance.database.maxScore);
             UICamera.Tap(panel.transform.Find("ButtonContinue").gameObject);

@@ -543,9 +543,7 @@ public class UIList : MonoBehaviour
                     {
                         System.DateTime nowTime = ServerManager.GetServerDate(ServerData.Instance.database.nowServerTime);
                         System.DateTime giveTime = ServerManager.GetServerDate(long.Parse(ServerData.Instance.database.giveLightTime[b].time));
-                        // TimeSpan.Hours is only the hours part of the difference, not its total
-                        // length.
-                        if ((nowTime - giveTime).Hours < 1)
+                        if ((nowTime - giveTime).TotalHours < 3d)
                         {
                             light[a].gameObject.SetActive(false);
                             lightTime[a].gameObject.SetActive(true);

@@ -145,6 +145,10 @@ public class UISaoDang : MonoBehaviour
                 }
             }
         }
+        else if ((int)God.Instance.levelDataM.curKind != 0 && LevelData.OwnPassNumber() > 0 && tempSweepCount > LevelData.OwnPassNumber())
+        {
+            tempSweepCount = LevelData.OwnPassNumber();
+        }
 
         // Only one prompt is shown: lack of energy comes first, then lack of tickets, then lack of
         // passes.
@@ -370,6 +374,10 @@ public class UISaoDang : MonoBehaviour
 
             destoryTransformChildren(_list.transform);
             StartCoroutine(updateSweepList(jd));
+        }
+        else
+        {
+            StartCoroutine(DelayShowSweepButton(true, Time.deltaTime));
         }
    }
 }

@@ -144,9 +144,9 @@ namespace Game.Tests
         }
 
         // Job 19: sweeping needs 3 stars, tickets and (for ten at once) VIP; a sweep sends the signed request
-        // and the reply's drops, tickets, gold and lighting are applied and listed. Resetting an elite level's
-        // tries is limited by VIP tier; a reset sends the signed request, and the reply gives the tries back and keeps
-        // the stars.
+        // and the reply's drops, tickets, gold and lighting are applied and listed; a refused one gives the sweep
+        // buttons back. Resetting an elite level's tries is limited by VIP tier; a reset sends the signed request,
+        // and the reply gives the tries back and keeps the stars.
         [Fact]
         public void SweepAndResetNeedStarsTicketsAndVipAndApplyTheReply()
         {
@@ -192,6 +192,10 @@ namespace Game.Tests
             Transform row = sweep.transform.Find("ani/giftListScrollView/child/item0");
             Assert.Equal(("第 1 战", "100"), (row.Find("titleBg/titleLabel").GetComponent<UILabel>().text,
                 row.Find("iconList").GetChild(0).Find("count").GetComponent<UILabel>().text));
+            Call(sweep.GetComponent<UISaoDang>(), "showSweepButton", false);
+            sweep.GetComponent<UISaoDang>().responseServerCallBack("{\"ret\":\"-3003\",\"data\":{}}");
+            Host.RunFrames(2);
+            Assert.True(sweep.transform.Find("ani/sweepOneButton").gameObject.activeSelf); // a refused sweep gives the buttons back
 
             levels.curKind = LevelKind.jingYingLevel;
             levels.curLevelIndex = 1;

@@ -148,10 +148,15 @@ public class UIShop : MonoBehaviour
 		t_tranArr.Clear();
 		
 		Transform t_item01 = Items.transform.FindChild("Item01");
+		icos.Clear();
+		Counts.Clear();
+		freeCounts.Clear();
+		prices.Clear();
+		buyButtons.Clear();
 		for(int i = 0; i < t_item01.childCount; i++)
 		{
-			// These lists are never cleared, so each call appends; the loops below index them from
-			// 0.
+			// These lists are cleared before this loop, so each call refills them; the loops below
+			// index them from 0.
 			icos.Add(t_item01.GetChild(i).FindChild("ico").GetComponent<UISprite>());
 			Counts.Add(t_item01.GetChild(i).FindChild("count").GetComponent<UILabel>());
 			freeCounts.Add(t_item01.GetChild(i).FindChild("tag").GetComponent<UILabel>());

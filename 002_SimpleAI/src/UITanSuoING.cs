@@ -32,11 +32,13 @@ public class UITanSuoINg : MonoBehaviour {
         if (_index == 0)
         {
             red.gameObject.SetActive(false);
+            blue.gameObject.SetActive(true);
             blue.Play(true);
         }
         else if (_index == 1)
         {
             blue.gameObject.SetActive(false);
+            red.gameObject.SetActive(true);
             red.Play(true);
         }
         else
@@ -90,6 +92,8 @@ public class UITanSuoINg : MonoBehaviour {
     void OnHide()
     {
         UIMananger.Instance.DestroyUI(btSkip);
+        if (effect)
+            Destroy(effect);
 
         gameObject.SetActive(false);
 		MenuSceneUIManager.Instance.tanSuoOverGUI.SetActive(true);

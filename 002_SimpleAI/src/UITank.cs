@@ -1102,6 +1102,7 @@ public class UITank : MonoBehaviour {
 		SetShowUI (2);
 		SetModule (Model_UITank._module_tank);
 		_curShowTank = _curShowTank;
+		RefreshTankShow ();
 
 		SystemTeach.Instance.ShowTeach (enGameSceneID.k_scene_eauip_lvup, 0);
 	}

@@ -213,9 +213,8 @@ public class UITankStar : MonoBehaviour {
             UIMananger.Instance.InstantiateUI(GameUI.Panel_Prompt_AutoHide).GetComponent<UIPromptInfo_AutoHide>().SetPrompt(PromptInfo.maxStarLv);
             return;
         }
-        // Only the first three material slots are checked here; the fourth slot's alpha does not
-        // block the request.
-        if (caiLiao01.alpha != 1.0f || caiLiao02.alpha != 1.0f || caiLiao03.alpha != 1.0f) {
+        // All four material slots are checked here; any slot below alpha 1 blocks the request.
+        if (caiLiao01.alpha != 1.0f || caiLiao02.alpha != 1.0f || caiLiao03.alpha != 1.0f || caiLiao04.alpha != 1.0f) {
             // At star 1, or when no gift offer is shown, the lack-of-material popup opens instead.
             if (_tank.curStar == 1 || !GiftManager.ShowTankMaterialGift()) {
                 lackOfCaiLiao.SetActive(true);

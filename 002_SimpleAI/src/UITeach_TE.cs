@@ -336,6 +336,11 @@ public class UITeach_TE : MonoBehaviour
             arrowObj = null;
         }
 
+        StopAllCoroutines();
+        if (talkSound != null)
+        {
+            Destroy(talkSound);
+        }
         // Removes by reference, so the same TeachInfo queued twice loses only one copy per call.
         teachInfoList.Remove(curTeachInfo);
         if (teachInfoList.Count > 0)
@@ -350,10 +355,6 @@ public class UITeach_TE : MonoBehaviour
             {
                 GameingDataSystem.Instance.SetGameingState(GameingDataSystem.GameingState.Gameing);
             }
-        }
-        if (talkSound != null)
-        {
-            Destroy(talkSound);
         }
         // Called even when more entries are still queued.
         SystemTeach.Instance.ShowNextTeach();

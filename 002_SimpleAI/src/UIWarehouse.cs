@@ -922,6 +922,7 @@ public class UIWarehouse : MonoBehaviour
                 break;
             case DisplayType.ChuShou://出售界面返回
                 Instance.ClearSelect();
+                sellList.Clear();
                 type = DisplayType.Normal;
                 buttonSell.SetActive(true);
                 buttonQueRen.SetActive(false);

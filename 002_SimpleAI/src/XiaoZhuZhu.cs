@@ -25,7 +25,7 @@ public class XiaoZhuZhu : MonoBehaviour {
         if (_move)
         {
             // _target stays null if there were no enemies when GetDir ran.
-            if (_target.gameObject.activeSelf)
+            if (_target != null && _target.gameObject.activeSelf)
             {
                 transform.LookAt(_target);
             }

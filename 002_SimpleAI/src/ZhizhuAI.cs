@@ -22,7 +22,7 @@ public class ZhizhuAI : StraightBulletManager
          _transform.rotation = Quaternion.Lerp(_transform.rotation, Quaternion.LookRotation(HeroManager.Instance.mainHero.transform.position - _transform.position), 0.1f);
         // The enemy stops closing in within 3 units but keeps turning toward the hero.
         if (Vector3.Distance(HeroManager.Instance.mainHero.transform.position, transform.position) > 3)
-            _transform.Translate(_transform.forward * 5 * Time.deltaTime);
+            _transform.Translate(_transform.forward * 5 * Time.deltaTime, Space.World);
 
         timer += Time.deltaTime;
         // An attack runs every Jtimer seconds (0.5).

@@ -20,7 +20,7 @@ public class ZibaoAI : MonoBehaviour
               _transform.rotation = Quaternion.Lerp(_transform.rotation, Quaternion.LookRotation(HeroManager.Instance.mainHero.transform.position - _transform.position), 0.1f);
         else
             return;
-        _transform.Translate(_transform.forward * 5 * Time.deltaTime);
+        _transform.Translate(_transform.forward * 5 * Time.deltaTime, Space.World);
         if (Vector3.Distance(_transform.position, _ai.HeroPos) < 3)
         {
             StartCoroutine("Baozha");

@@ -168,8 +168,9 @@ namespace Game.Tests
         static State Now { get { return GameingDataSystem.Instance.mGameingState; } }
 
         // Job 14: the level starts from the prop panel, the battle scene is loaded and the fight begins once the
-        // intro is tapped; the hero's bullets wear an enemy down and kill it; the timed map is won when its clock
-        // runs out, and the result screen opens.
+        // intro is tapped, with the move marker shown; the hero's bullets wear an enemy down and kill it; a second
+        // attack boost taken while the first lasts ends with the attack as it was; the timed map is won when its
+        // clock runs out, and the result screen opens.
         [Fact]
         public void ALevelStartsTheHeroShootsAnEnemyDeadAndTheTimedMapEndsInAWin()
         {
@@ -179,6 +180,7 @@ namespace Game.Tests
             Assert.Equal(State.Gameing, Now);
             Hero hero = HeroManager.Instance.mainHero;
             Assert.Equal(God.Instance.tankM.curSelectTank, hero.tankInfo.kind);
+            Assert.True(TargetPointEffect.Instance.transform.GetChild(0).gameObject.activeInHierarchy);
             NpcAI npc = Battle.Enemy();
             float full = npc.Hp;
             Battle.HoldFire();
@@ -192,6 +194,12 @@ namespace Game.Tests
             Assert.Equal(1, GameManager.Instance.objStatistics["target105"]);
             Assert.Equal(1, LevelData.TaskRecord_TankCount);
             Assert.Equal(1, GameingDataSystem.Instance.mNpcSurplusCount);
+            int baseAtk = hero.atk;
+            hero.SetAtkAdd(2f, 2f);
+            Host.RunSeconds(1f);
+            hero.SetAtkAdd(2f, 2f);
+            Host.RunSeconds(3f);
+            Assert.Equal(baseAtk, hero.atk);
 
             Assert.True(Host.RunUntil(() => Now == State.Overing, 125f));
             Assert.InRange(GameingDataSystem.Instance.gameTime, 119f, 124f);
@@ -207,6 +215,7 @@ namespace Game.Tests
         public void AWonLevelIsSettledSignedAndReadBackAndTheWinPanelLeadsToMain()
         {
             Battle.EnterLevel(1);
+            Assert.Null(God.Instance.expBallUpdate); // the menu's account bar, gone with Main, no longer listens
             UIOver over = PublicUIManager.Instance.uiOver;
             Scene.Add(over.winGUI, typeof(UIOverSuccessForLevel));
             Scene.Layout(over.winGUI, "SpriteStar01", "SpriteStar02", "SpriteStar03", "prefect02:UILabel", "prefect02/Sprite",
@@ -385,8 +394,8 @@ namespace Game.Tests
         }
 
         // SaveBoundsObjects credits each reward by its item id (gold, diamonds, medals, PVP points, challenge
-        // coins, lighting, keys, sweep and search tickets, exp balls) and finishes at once; equipment makes it
-        // reload the warehouse list first.
+        // coins, lighting, keys, sweep and search tickets, exp balls) and finishes at once; a tank already owned keeps
+        // its level; equipment makes it reload the warehouse list first.
         [Fact]
         public void RewardsAreCreditedByItemIdAndEquipmentReloadsTheWarehouse()
         {
@@ -404,6 +413,9 @@ namespace Game.Tests
 
             Assert.Equal("", done);
             Assert.Equal(Enumerable.Range(1, 10), counts().Zip(before, (a, b) => a - b));
+            God.Instance.tankM.GetTankInfo(TankKind.NaMiTK).curLv = 10;
+            ServerData.Instance.SaveBoundsObjects("TK003", 1, null);
+            Assert.Equal(10, God.Instance.tankM.GetTankInfo(TankKind.NaMiTK).curLv);
             int sent = Host.Requests.Count;
             done = null;
             ServerData.Instance.SaveBoundsObjects(JsonMapper.ToObject("[{\"attachType\":\"EQA001\",\"attachCount\":1}]"), t => done = t);

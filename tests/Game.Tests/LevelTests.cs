@@ -48,7 +48,7 @@ namespace Game.Tests
         // Job 13: level select opens on the newest open level; a level past the star gate opens the lack-of-stars
         // prompt with its diamond price, whose purchase (paid in diamonds) the server's reply grants; a locked
         // level does nothing; an open level opens its detail, whose start plays the light sweep and shows the prop
-        // screen.
+        // screen; the tutorial level 0 starts so at once.
         [Fact]
         public void LevelSelectOpensTheDetailOfAnOpenLevelAndGatesOneByStars()
         {
@@ -93,6 +93,13 @@ namespace Game.Tests
             Host.RunSeconds(1.5f);
             Assert.Equal((false, true), (menu.levelSelectGUI.activeSelf, menu.propGUI.activeSelf));
             Assert.True(detail == null);
+
+            menu.propGUI.SetActive(false);
+            menu.levelSelectGUI.SetActive(true);
+            Host.RunSeconds(1f);
+            Tap(map, "0/0");
+            Host.RunSeconds(1.5f);
+            Assert.Equal((false, true), (menu.levelSelectGUI.activeSelf, menu.propGUI.activeSelf));
             World.AssertNoException();
         }
 
@@ -137,9 +144,9 @@ namespace Game.Tests
         }
 
         // Job 19: sweeping needs 3 stars, tickets and (for ten at once) VIP; a sweep sends the signed request
-        // and the reply's drops, tickets, gold and lighting are applied and listed. Resetting an elite level's
-        // tries is limited by VIP tier; a reset sends the signed request, and the reply gives the tries back and keeps
-        // the stars.
+        // and the reply's drops, tickets, gold and lighting are applied and listed; a refused one gives the sweep
+        // buttons back. Resetting an elite level's tries is limited by VIP tier; a reset sends the signed request,
+        // and the reply gives the tries back and keeps the stars.
         [Fact]
         public void SweepAndResetNeedStarsTicketsAndVipAndApplyTheReply()
         {
@@ -185,6 +192,10 @@ namespace Game.Tests
             Transform row = sweep.transform.Find("ani/giftListScrollView/child/item0");
             Assert.Equal(("第 1 战", "100"), (row.Find("titleBg/titleLabel").GetComponent<UILabel>().text,
                 row.Find("iconList").GetChild(0).Find("count").GetComponent<UILabel>().text));
+            Call(sweep.GetComponent<UISaoDang>(), "showSweepButton", false);
+            sweep.GetComponent<UISaoDang>().responseServerCallBack("{\"ret\":\"-3003\",\"data\":{}}");
+            Host.RunFrames(2);
+            Assert.True(sweep.transform.Find("ani/sweepOneButton").gameObject.activeSelf); // a refused sweep gives the buttons back
 
             levels.curKind = LevelKind.jingYingLevel;
             levels.curLevelIndex = 1;

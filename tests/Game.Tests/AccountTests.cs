@@ -25,7 +25,7 @@ namespace Game.Tests
             return UIFriendlyPrompt.Instance.prompt.text;
         }
 
-        // Job 2: the login panel sends the tourist login with the device id and hides; registering checks the name
+        // The login panel sends the tourist login with the device id and hides; registering checks the name
         // (InputValidation) before it sends, saves the name and key to save.xml, and the success prompt's OK logs in
         // with them.
         [Fact]
@@ -96,7 +96,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 3: a channel login logs in only with a verified channel id. QQ and WeChat reach the sign-in stand-in,
+        // A channel login logs in only with a verified channel id. QQ and WeChat reach the sign-in stand-in,
         // which signs nobody in; XiaoMi verifies once both uid and session came, and the pay server refuses it; an
         // accepted errcode logs in as "XM"+uid, another opens the retry panel; an iOS channel's refused check does
         // not log in and opens the retry panel; the device's QQ answer logs in with its id, and a WeChat answer then opens the account-switch
@@ -151,7 +151,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 4: the zone the login recorded is chosen and the game server moved to it; the zone list pages the
+        // The zone the login recorded is chosen and the game server moved to it; the zone list pages the
         // zones by eight, a zone picked there moves the game server, and joining a zone under maintenance is
         // refused with a prompt and loads nothing.
         [Fact]
@@ -190,7 +190,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 5: joining the zone (UIServerSelect) loads the activities, the config (UserData.SetAllConfig and the
+        // Joining the zone (UIServerSelect) loads the activities, the config (UserData.SetAllConfig and the
         // gift-code switch) and the player's data (God.FHttpUserBasicInfo); a returning player gets the account bar
         // and, on a new day, the daily reward.
         [Fact]
@@ -211,7 +211,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 6: a player without a nickname gets the nickname panel; the dice picks a name from the lists, the
+        // A player without a nickname gets the nickname panel; the dice picks a name from the lists, the
         // name is sent signed and the server's name kept; the faction chosen is sent, the reply's faction kept and
         // the welcome shown for it; its start button brings back the account bar and the daily reward.
         [Fact]
@@ -255,7 +255,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 7: the daily reward follows the server's calendar day (UTC+8): the login opens it on a new day; the
+        // The daily reward follows the server's calendar day (UTC+8): the login opens it on a new day; the
         // claim is sent once, the day's gold added and shown, then the notice board opens onto the main menu; a
         // second login that day opens the notice board instead; the first login of a new day opens it at that day
         // (the seventh from then on, the days before marked claimed).
@@ -298,7 +298,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 8: logging out signs out of the channel, closes the screens and shows the login panel, which logs in
+        // Logging out signs out of the channel, closes the screens and shows the login panel, which logs in
         // again; a request that keeps failing is tried 13 times, then every request stops and the network-error
         // prompt shows; its OK goes to the logout scene, whose WifiFail reloads Main from a fresh start.
         [Fact]

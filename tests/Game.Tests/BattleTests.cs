@@ -167,7 +167,7 @@ namespace Game.Tests
     {
         static State Now { get { return GameingDataSystem.Instance.mGameingState; } }
 
-        // Job 14: the level starts from the prop panel, the battle scene is loaded and the fight begins once the
+        // The level starts from the prop panel, the battle scene is loaded and the fight begins once the
         // intro is tapped, with the move marker shown; the hero's bullets wear an enemy down and kill it; a second
         // attack boost taken while the first lasts ends with the attack as it was; the timed map is won when its
         // clock runs out, and the result screen opens.
@@ -208,7 +208,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 15: the won level is settled with the server, signed as the code signs it, with the stars earned
+        // The won level is settled with the server, signed as the code signs it, with the stars earned
         // (both goals met: 3); the reply sets the player's currencies and the level's pass record; the win panel
         // shows three stars and Continue goes back to Main. A reply with drops credits them.
         [Fact]
@@ -256,7 +256,7 @@ namespace Game.Tests
 
         // The level's stars: 1, +1 when the time goal (within prefectTime) or the HP goal (above prefectHp %) is
         // met, +1 more when both are; the level keeps its best count, and a loss leaves it alone. The loss's
-        // panel (job 15) offers the recommended fighting value and sends the player on to the tank base.
+        // panel offers the recommended fighting value and sends the player on to the tank base.
         [Fact]
         public void StarsAreOneBasePlusOneForTheTimeOrHpGoalAndOneMoreForBoth()
         {
@@ -292,7 +292,7 @@ namespace Game.Tests
             typeof(GiftManager).GetField("tankGiftWaiting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false); // left waiting for the lobby (static)
         }
 
-        // Issue 4's SkillCDEffect under the special-attack button: the cool-down started when the HUD opened
+        // The SkillCDEffect under the special-attack button: the cool-down started when the HUD opened
         // keeps the button shut until its mask has emptied; then the tap opens the tank's special attack, which
         // closes after its time, and the cool-down starts again.
         [Fact]

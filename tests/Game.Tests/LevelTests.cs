@@ -45,7 +45,7 @@ namespace Game.Tests
             detail.transform.Find("ani/LightAnimation").gameObject.SetActive(false);
         }
 
-        // Job 13: level select opens on the newest open level; a level past the star gate opens the lack-of-stars
+        // Level select opens on the newest open level; a level past the star gate opens the lack-of-stars
         // prompt with its diamond price, whose purchase (paid in diamonds) the server's reply grants; a locked
         // level does nothing; an open level opens its detail, whose start plays the light sweep and shows the prop
         // screen; the tutorial level 0 starts so at once.
@@ -143,7 +143,7 @@ namespace Game.Tests
             Assert.Equal((true, true, false), (gates.IsBuy("26"), gates.IsBuy("36"), gates.IsBuy("46")));
         }
 
-        // Job 19: sweeping needs 3 stars, tickets and (for ten at once) VIP; a sweep sends the signed request
+        // Sweeping needs 3 stars, tickets and (for ten at once) VIP; a sweep sends the signed request
         // and the reply's drops, tickets, gold and lighting are applied and listed; a refused one gives the sweep
         // buttons back. Resetting an elite level's tries is limited by VIP tier; a reset sends the signed request,
         // and the reply gives the tries back and keeps the stars.
@@ -223,7 +223,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 16: the pause button freezes time and shows the level's task; continue resumes the battle; quit
+        // The pause button freezes time and shows the level's task; continue resumes the battle; quit
         // ends it as a loss and opens the result screen. The revive screen ends the run as a loss at once
         // (its paid revive is never offered).
         [Fact]
@@ -264,7 +264,7 @@ namespace Game.Tests
         }
 
         // The battle scene's managers mid-battle: GameManager's Start (camera, hero, bomber) has run, and
-        // HeroManager holds the hero with its tank's special attack (the hero's own set-up is job 14's).
+        // HeroManager holds the hero with its tank's special attack (the hero's own set-up is the battle tests').
         static GameManager NewBattle()
         {
             var go = new GameObject("GameManager");

@@ -8,7 +8,7 @@ namespace Game.Tests
 {
     public class MenuTests : GameTest
     {
-        // Job 9: the main menu asks for its info and the marquee list; the mail lights the email badge, the
+        // The main menu asks for its info and the marquee list; the mail lights the email badge, the
         // broadcast message scrolls in the notice banner, and the level button opens level select.
         [Fact]
         public void TheMainMenuShowsBadgesAndTheMarqueeAndOpensLevelSelect()
@@ -35,7 +35,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 11: the "get stronger" button opens the guide on its first tab; a tab lists SystemBianQiang's entries,
+        // The "get stronger" button opens the guide on its first tab; a tab lists SystemBianQiang's entries,
         // a locked entry only prompts, and an open one goes to its screen through UIMananger.UIGoTo.
         [Fact]
         public void TheGetStrongerGuideListsItsTabsAndGoesToTheChosenScreen()
@@ -77,7 +77,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 12: the notice board closes itself at once and shows the main menu; its dormant refresh builds a
+        // The notice board closes itself at once and shows the main menu; its dormant refresh builds a
         // button per notice entry from the notice config and shows the first entry's text.
         [Fact]
         public void TheNoticeBoardClosesAtOnceAndItsDormantRefreshShowsTheNotices()
@@ -99,7 +99,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 10: the top bar's "+" buttons open the gold and lighting screens; on a fresh save, buying gold and then
+        // The top bar's "+" buttons open the gold and lighting screens; on a fresh save, buying gold and then
         // lighting with diamonds sends the signed IAPManager request, and the server's reply sets gold, lighting,
         // diamonds and the day's remaining purchases; with ads off the lighting alert shows the paid trade's 100.
         [Fact]
@@ -184,7 +184,7 @@ namespace Game.Tests
             Assert.Equal(100, db.lightingCount);
         }
 
-        // NoticeRoll (issue 4): the text moves left at its speed, starts over once it has passed the banner's
+        // NoticeRoll: the text moves left at its speed, starts over once it has passed the banner's
         // width plus its own, and SetPrompt shows a new text from the start.
         [Fact]
         public void TheMarqueeScrollsLeftWrapsAndRestartsOnANewPrompt()

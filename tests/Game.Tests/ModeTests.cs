@@ -43,7 +43,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 18, gold level: its screen's first tier starts it on the server and loads a grass map; killing
+        // Gold level: its screen's first tier starts it on the server and loads a grass map; killing
         // every enemy wins it; the result screen reports the gold to the server, which sends the tries left and
         // the drops; Continue goes back to Main.
         [Fact]
@@ -76,7 +76,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 18, material levels: the screen's first tier starts the free mode on the server and loads its
+        // Material levels: the screen's first tier starts the free mode on the server and loads its
         // scene; once every enemy is dead the result screen reports the waves cleared, and the reply sets the
         // tries left.
         [Fact]
@@ -107,7 +107,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 17, endless mode: the challenge map asks the server for the run's level grid and marks the current
+        // Endless mode: the challenge map asks the server for the run's level grid and marks the current
         // level; the run loads its map (as the helper list's start does); clearing it moves on to the next map;
         // quitting from the pause screen ends the run, settles it (signed) and uploads the score to the rank,
         // then the score panel shows the best score (a refused settlement opens it too) and Continue goes back to Main.
@@ -165,7 +165,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 20, PVP: the lobby offers the gold tier free while a free entry is left; joining it opens the
+        // PVP: the lobby offers the gold tier free while a free entry is left; joining it opens the
         // matching screen, which asks the server for a rival a few seconds later, shows it and loads one of the
         // four arenas. The result screen (which no code opens) reports the outcome it is told, a win here, and
         // shows the points gained; the reply sets the PVP record; Continue goes back to Main. A loss reports a loss.

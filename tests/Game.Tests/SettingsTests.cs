@@ -15,7 +15,7 @@ namespace Game.Tests
         {
             MenuSceneUIManager menu = Menu.LogIn(m =>
             {
-                if (cdKey) // the reply to the switch UILogin.InitBasicInfo asks for on joining the zone (job 5)
+                if (cdKey) // the reply to the switch UILogin.InitBasicInfo asks for on joining the zone
                     Call(UILogin.Instance, "FHttpOpenCDKey", World.Reply("ServiceConf/getModelConf/YOUR_APP_ID/exCodeSwitch"));
                 Scene.Add(m.setGUI, typeof(UISet));
                 Scene.Layout(m.setGUI, "Child/Button_CDkey", "btUserCenter/Label:UILabel", "buttonMusic:UIToggle", "buttonSound:UIToggle");
@@ -25,7 +25,7 @@ namespace Game.Tests
             return menu;
         }
 
-        // Job 38: the server's switch shows the gift-code button; a code is sent and its gifts saved (1000 gold);
+        // The server's switch shows the gift-code button; a code is sent and its gifts saved (1000 gold);
         // a refused code shows the failure panel.
         [Fact]
         public void AGiftCodeIsExchangedAndARefusedOneShowsTheFailurePanel()
@@ -49,7 +49,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 39 and issue 4: the music and sound switches (saved in save.xml), the background music that
+        // The music and sound switches (saved in save.xml), the background music that
         // follows them, silent sounds while sound is off, graphics quality and the control mode.
         [Fact]
         public void TheSwitchesAreSavedAndTheMusicAndSoundsFollowThem()
@@ -126,7 +126,7 @@ namespace Game.Tests
             Assert.Equal(-1, reread.DataReadInt("noticeVersion", -1));
         }
 
-        // Rule (issue 4, GameDataManager): the data is saved as XML and loaded back on this device; a save file
+        // Rule (GameDataManager): the data is saved as XML and loaded back on this device; a save file
         // from another device is ignored and the defaults kept.
         [Fact]
         public void TheGameDataIsSavedAndLoadedBackOnlyOnTheSameDevice()
@@ -147,7 +147,7 @@ namespace Game.Tests
             Assert.Same(third, GameDataManager.Instance);
         }
 
-        // Job 40: the device's Back button opens the quit dialog; No closes it, Yes quits.
+        // The device's Back button opens the quit dialog; No closes it, Yes quits.
         [Fact]
         public void BackOpensTheQuitDialogAndYesQuits()
         {
@@ -169,7 +169,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 41: in the main menu the first tutorial step (9, from TeachConf) is shown by UITeach_TE and
+        // In the main menu the first tutorial step (9, from TeachConf) is shown by UITeach_TE and
         // reported; a tap on the overlay ends it and the game runs again.
         [Fact]
         public void TheFirstTutorialStepIsShownAndATapEndsIt()
@@ -218,7 +218,7 @@ namespace Game.Tests
             Assert.False(teach.ShowTeach(enGameSceneID.k_scene_email));
         }
 
-        // Job 42: a material's tooltip shows its name and icon from GoodsIDInfo, and its "collect" button goes to
+        // A material's tooltip shows its name and icon from GoodsIDInfo, and its "collect" button goes to
         // level select; a box's tooltip shows its eight possible rewards, each with a tooltip of its own.
         [Fact]
         public void ItemAndBoxTooltipsShowTheirGoods()
@@ -264,7 +264,7 @@ namespace Game.Tests
             return Enumerable.Range(0, ui.childCount).Select(ui.GetChild).Last(t => t.name == prefab + "(Clone)");
         }
 
-        // Job 43: what the game sends to the ad and analytics stand-ins: Umeng started with the channel, tank
+        // What the game sends to the ad and analytics stand-ins: Umeng started with the channel, tank
         // events on a level change only, ads off on the default channel, a reward video asked for where ads are on
         // (it never pays out), no interstitial while ads are off, and the iOS ad calls skipped on Android.
         [Fact]

@@ -94,7 +94,7 @@ namespace Game.Tests
             return Host.Requests.Any(r => r.Url.Contains(path));
         }
 
-        // Job 25: the shop's top-up tab lists the packs of the server's config; a pack goes to the Android billing
+        // The shop's top-up tab lists the packs of the server's config; a pack goes to the Android billing
         // bridge, which never answers, so no purchase request is sent and nothing is granted.
         [Fact]
         public void ADiamondPackGoesToTheBillingBridgeAndGrantsNothing()
@@ -118,7 +118,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 26: the prop shop's tab lists the server's offers; buying one for diamonds sends its index and mirrors
+        // The prop shop's tab lists the server's offers; buying one for diamonds sends its index and mirrors
         // the reply (gold, diamonds, then the bought items). A VIP offer above the player's tier is refused locally.
         [Fact]
         public void ThePropShopSellsAnOfferAndKeepsVipOffersForTheirTier()
@@ -154,7 +154,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 27: the score shop exchanges PVP points for its offer (the server's point count; the item mirrored)
+        // The score shop exchanges PVP points for its offer (the server's point count; the item mirrored)
         // and asks for its automatic refresh once six hours have passed since the last, on the game's clock.
         [Fact]
         public void TheScoreShopExchangesPointsAndRefreshesSixHoursAfterTheLast()
@@ -182,7 +182,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 28: entering the lobby pops one pack up (the VIP pack, not the first-charge pack over it); its buy button
+        // Entering the lobby pops one pack up (the VIP pack, not the first-charge pack over it); its buy button
         // goes to the billing bridge. When the billing SDK reports success (only this test does), the client asks the
         // server, which refuses the unpaid pack: nothing is granted. The paid reply (the test's own) to the pop-up
         // the player bought from grants that pack: its configured items, VIP 1, and the pack marked bought.
@@ -230,7 +230,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 29: a spin asks the server for the prize, turns the wheel onto it and saves it; the prize is doubled
+        // A spin asks the server for the prize, turns the wheel onto it and saves it; the prize is doubled
         // when the spin before won "double next" (IsDoubleBound_Last).
         [Fact]
         public void ALotterySpinLandsOnTheServersPrizeAndDoublesItAfterADoubleBound()
@@ -251,7 +251,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 30: from the treasure hub, an exploration draw (the day's free one) asks the server, plays the draw
+        // From the treasure hub, an exploration draw (the day's free one) asks the server, plays the draw
         // and shows the item won in the middle slot; the free draw is used up.
         [Fact]
         public void AnExplorationDrawShowsTheItemWon()
@@ -298,7 +298,7 @@ namespace Game.Tests
             return "{\"startTime\":" + start + ",\"endTime\":" + (start + 30 * 86400) + ",\"months\":[" + string.Join(",", months) + "]}";
         }
 
-        // Job 31: the VIP screen fills a page per tier with its number and perks. The month card: unbought, its
+        // The VIP screen fills a page per tier with its number and perks. The month card: unbought, its
         // button asks the server to buy it (the Test channel's direct request, nothing paid), which refuses: nothing
         // is granted. Once paid (the test's own reply to the purchase callback) the card shows its days (claimed,
         // missed, today); today's claim asks the server, and its reply's diamonds and claimed day hide the button.

@@ -51,7 +51,7 @@ namespace Game.Tests
     public class SocialTests : GameTest
     {
 
-        // Job 32: the system tab lists the mail from the main-info reply, the private and request tabs theirs; the
+        // The system tab lists the mail from the main-info reply, the private and request tabs theirs; the
         // panel reopens on the system tab, whichever was left; tapping the system mail opens the alert with its attachment; confirming deletes the mail on the server
         // and saves the attachment (1000 gold).
         [Fact]
@@ -102,7 +102,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 33: the power ranking from the server (the player's own row carries the server's rank and is
+        // The power ranking from the server (the player's own row carries the server's rank and is
         // selected, its tank shown), then a friend request by nickname and the server's answers to it.
         [Fact]
         public void TheRankingListsThePlayersAndAFriendRequestIsSentByName()
@@ -149,7 +149,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 34: after the start, the main menu's task button opens the panel, which shows the server's task in
+        // After the start, the main menu's task button opens the panel, which shows the server's task in
         // progress; once the server reports it finished it is claimed: its reward is saved and the panel shows the
         // next task from the reply.
         [Fact]
@@ -195,7 +195,7 @@ namespace Game.Tests
             return menu;
         }
 
-        // Job 35: with 20 points (the login data) the first reward is offered; claiming it saves activity1's
+        // With 20 points (the login data) the first reward is offered; claiming it saves activity1's
         // reward from the config (1000 gold) and the next tier waits for 40 points.
         [Fact]
         public void TheFirstActivenessRewardIsClaimedAt20Points()
@@ -266,7 +266,7 @@ namespace Game.Tests
             return Enumerable.Range(0, grid.childCount).Select(grid.GetChild).Where(r => r.gameObject.activeSelf && !r.name.EndsWith("(Clone)")).ToArray();
         }
 
-        // Job 36: the progress from the server shows the level achievements, the finished first one claimable;
+        // The progress from the server shows the level achievements, the finished first one claimable;
         // claiming it saves its reward (1000 gold) and the row leaves the list.
         [Fact]
         public void AFinishedAchievementIsClaimed()
@@ -320,7 +320,7 @@ namespace Game.Tests
             World.AssertNoException();
         }
 
-        // Job 37: the activity centre as UIMain.OnActiveCallback opens it lists the running events from the server
+        // The activity centre as UIMain.OnActiveCallback opens it lists the running events from the server
         // (the level events stay out); the daily lighting is claimed in place through ActiveSystem.GetActiveGift, once; an
         // event's screen counts down its length in seconds (here 2 days 1 hour) less the time since the start.
         [Fact]

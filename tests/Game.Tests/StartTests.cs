@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     public class StartTests : GameTest
     {
-        // Job 1 and the start: the Player's run against the server stand-in: the logo scene applies the server's
+        // The start: the Player's run against the server stand-in: the logo scene applies the server's
         // config and requests Main, whose entry flow logs the tourist in and loads the player; the day's reward is
         // claimed and the main menu shows the player's data from the reply.
         [Fact]

@@ -27,7 +27,7 @@ namespace Game.Tests
             return root.transform.Find(path).gameObject.AddComponent<RaceTank>();
         }
 
-        // Job 21, star-up: UITankStar shows the star rows, level cap and material counts of the shown tank, refuses
+        // Star-up: UITankStar shows the star rows, level cap and material counts of the shown tank, refuses
         // while a material or the diamond price is short, then sends updateTankStar and takes the star, diamonds and
         // materials from the reply, opening the success screen.
         [Fact]
@@ -128,7 +128,7 @@ namespace Game.Tests
             return ui.GetComponent<UITank>();
         }
 
-        // Job 21, level up and open: in the tank factory (UITank) the level-up costs the level's energy cores and gold,
+        // Level up and open: in the tank factory (UITank) the level-up costs the level's energy cores and gold,
         // each checked before the request; the server's level comes back. Browsing to a tank not yet owned shows its
         // price; buying it at the gold price opens it at level 1 and shows UIOpenTank. A tank at its star's level cap
         // (10 a star) shows the star-up panel instead, which leads to the star-up screen.
@@ -261,7 +261,7 @@ namespace Game.Tests
             return ui.GetComponent<UIRole>();
         }
 
-        // Job 24, drivers: UIRole shows the main driver at its level cap (20 a star) ready to star up, and the next
+        // Drivers: UIRole shows the main driver at its level cap (20 a star) ready to star up, and the next
         // driver's level-up priced in diamonds while the day's ups are few; the level-up goes out as updateDriver and
         // the reply's driver data and balances are taken; with no ups left nothing is sent. UIDriverWarehouse lists
         // the owned drivers not in the chosen seat and seats the one picked (setDriverSeat). A locked driver, as the

@@ -61,7 +61,7 @@ namespace Game.Tests
             return menu;
         }
 
-        // Logged in as a player past every tutorial and unlock notice (job 41) who owns every gift pack (job 28).
+        // Logged in as a player past every tutorial and unlock notice who owns every gift pack.
         public static MenuSceneUIManager LogInVeteran(Action<MenuSceneUIManager> setUp = null)
         {
             MenuSceneUIManager menu = LogIn(setUp);

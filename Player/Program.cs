@@ -1,8 +1,8 @@
 // The start: does the Unity player's part for the game's scenes (the logo scene and Main, which are not in the
-// repository), on the engine stand-in. It builds the logo scene from the game's real classes (jobs.md A1, A6):
+// repository), on the engine stand-in. It builds the logo scene from the game's real classes:
 // the persistent Global object with the systems the later scenes reach through Instance, the PublicUIManager
 // root and the LogoUI object with its pieces; then it runs frames and taps Start once it shows. When the game
-// loads Main it builds that scene (jobs.md A3, A5), whose entry flow logs in; it taps the day's reward where it
+// loads Main it builds that scene, whose entry flow logs in; it taps the day's reward where it
 // shows and ends once the main menu is up, printing what it shows. Run it with GAME_SERVER set to the server
 // stand-in (README).
 using System;
@@ -108,7 +108,7 @@ public static class Player
         Scene.Add(panel, scripts);
     }
 
-    // The Main scene (jobs.md A3, A5): the tank preview and MenuSceneUIManager, its panels blank placeholders
+    // The Main scene: the tank preview and MenuSceneUIManager, its panels blank placeholders
     // but for the scripts and named children the entry flow passes through: the login notice, UILogin, the
     // daily reward (UILoginBounds with its seven days' labels and icons), the account bar (UIAccount), the
     // notice board (UIGongGao), the main menu (UIMain with its buttons and the NoticeRoll banner), and the

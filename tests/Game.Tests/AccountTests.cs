@@ -9,7 +9,7 @@ using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
-    // Jobs 2 to 8: login, register, channel login, zone, player data, nickname and faction, daily reward, logout.
+    // Login, register, channel login, zone, player data, nickname and faction, daily reward, logout.
     public class AccountTests : GameTest
     {
         // A menu panel with its script, hidden as the scene holds it.

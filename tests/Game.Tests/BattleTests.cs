@@ -10,7 +10,7 @@ using State = GameingDataSystem.GameingState;
 
 namespace Game.Tests
 {
-    // The battle as the game plays it: the battle scene jobs.md §A3 reads off its Instance users, built by
+    // The battle as the game plays it: the battle scene read off its Instance users, built by
     // Host.SceneLoader when a map's scene is requested, and the prefabs it instantiates with the scripts and
     // children the code reads from them (Resources.Load keeps one placeholder per path: Prefab fills it in,
     // its scripts bare, their fields set here).

@@ -8,7 +8,7 @@ using static Game.Tests.Kit;
 
 namespace Game.Tests
 {
-    // The Main scene the social and settings jobs run in, and what their checks read.
+    // The Main scene the social and settings tests run in, and what their checks read.
     static class Menu
     {
         // Logged in, with the Main scene shown: every panel hidden (as the scene saves them), the tutorial button

@@ -7,9 +7,9 @@ namespace Game.Tests
     public class StartupTests : GameTest
     {
         // God.Awake, LevelStarSystem.Awake and InitGameData.Start read every table, with no error logged, and the
-        // lookups the jobs make find their rows.
+        // lookups the game makes find their rows.
         [Fact]
-        public void TheDataTablesLoadAtStartUpWithNoErrorAndServeTheJobsLookups()
+        public void TheDataTablesLoadAtStartUpWithNoErrorAndServeTheGamesLookups()
         {
             var global = new GameObject("Global");
             global.AddComponent<UserData>();

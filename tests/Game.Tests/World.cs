@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The game as the jobs find it: the server stand-in running in this process (every WWW request goes to it
+    // The game as the tests find it: the server stand-in running in this process (every WWW request goes to it
     // through GAME_SERVER), the Player's logo scene run until the server's config is applied and Main is
     // requested, and the Player's Main scene, whose entry flow logs a tourist in.
     public static class World

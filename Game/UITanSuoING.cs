@@ -81,11 +81,6 @@ public class UITanSuoINg : MonoBehaviour {
         // Cancels the pending OnHide and AudioOver calls after the manual hide.
         CancelInvoke();
 
-        if (effect)
-        {
-            Destroy(effect);
-        }
-
         UIMananger.Instance.DestroyUI(btSkip);
     }
 

@@ -146,7 +146,7 @@ public class UIActive_Share_TE : MonoBehaviourBase {
         curComplete.isGet = true;
         // The screen is destroyed before the gift request; the claim uses the ShareGift type.
         Destroy(gameObject);
-        ActiveSystem.Instance.GetActiveGift(activeInfo.Info[int.Parse(p_bt.transform.parent.name)], ActiveSystem.ActiveType.ShareGift);
+        ActiveSystem.Instance.GetActiveGift(activeInfo.Info[_idx], ActiveSystem.ActiveType.ShareGift);
     }
     void BT_ExitCallback(GameObject p_bt) {
         UIMananger.Instance.DestroyUI(gameObject);

@@ -108,10 +108,10 @@ public class UIActive_AddFriends_TE : MonoBehaviourBase
     {
         while (true)
         {
-            // The event length is endTime minus startTime, in seconds. The seconds since app start
-            // are subtracted from it.
-            System.TimeSpan t_span = System.TimeSpan.FromSeconds(this.activeInfo.endTime - this.activeInfo.startTime);
-            t_span = t_span.Subtract(new System.TimeSpan(0, 0, 0, (int)Time.realtimeSinceStartup));
+            // The time left is endTime minus the server clock: serverTime plus the seconds since
+            // it was read.
+            System.TimeSpan t_span = ServerManager.GetServerDate(this.activeInfo.endTime) - ServerManager.GetServerDate(ActiveSystem.Instance.serverTime);
+            t_span = t_span.Subtract(new System.TimeSpan(0, 0, 0, (int)(Time.realtimeSinceStartup - ActiveSystem.Instance.gameStartTime)));
             this.time.text = "距离活动结束还有：" + t_span.Days.ToString("00") + "天 " + t_span.Hours.ToString("00") + ":" + t_span.Minutes.ToString("00") + ":" + t_span.Seconds.ToString("00");
             yield return new WaitForSeconds(1);
         }

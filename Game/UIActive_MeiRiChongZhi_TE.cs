@@ -95,10 +95,10 @@ public class UIActive_MeiRiChongZhi_TE : MonoBehaviourBase {
 
     IEnumerator TimeUpdate() {
         while (true) {
-            TimeSpan t_span = TimeSpan.FromSeconds(activeInfo.endTime - activeInfo.startTime);
-            // Seconds since app start are taken off the event length, so the countdown runs from
-            // launch.
-            TimeSpan chazhi = new TimeSpan(0, 0, 0, (int)Time.realtimeSinceStartup);
+            TimeSpan t_span = ServerManager.GetServerDate(activeInfo.endTime) - ServerManager.GetServerDate(ActiveSystem.Instance.serverTime);
+            // The seconds since serverTime was read are taken off, so the countdown follows the
+            // server clock.
+            TimeSpan chazhi = new TimeSpan(0, 0, 0, (int)(Time.realtimeSinceStartup - ActiveSystem.Instance.gameStartTime));
             t_span = t_span.Subtract(chazhi);
 
             time.text = "距离活动结束还有：" + t_span.Days.ToString("00") + "天 " + t_span.Hours.ToString("00") + ":" + t_span.Minutes.ToString("00") + ":" + t_span.Seconds.ToString("00");

@@ -322,7 +322,7 @@ namespace Game.Tests
 
         // The activity centre as UIMain.OnActiveCallback opens it lists the running events from the server
         // (the level events stay out); the daily lighting is claimed in place through ActiveSystem.GetActiveGift, once; an
-        // event's screen counts down its length in seconds (here 2 days 1 hour) less the time since the start.
+        // event's screen counts down to its end on the server clock (here 2 days 30 minutes, a day after its start).
         [Fact]
         public void TheActivityCentreListsTheEventsAndTheDailyLightingIsClaimed()
         {
@@ -357,11 +357,12 @@ namespace Game.Tests
             Assert.Single(Host.Requests, r => r.Url.Contains("getUserActivityGift"));
 
             ActiveSystem.Instance.mActives.Add(new ActiveSystem.ActiveItemInfo(Menu.Json("{\"activeType\":\"015\",\"frameType\":\"001\","
-                + "\"name\":\"\",\"desc\":\"\",\"remark\":[],\"dayTime\":[],\"startTime\":1700000000,\"endTime\":1700176400,\"seriesDay\":\"0\","
+                + "\"name\":\"\",\"desc\":\"\",\"remark\":[],\"dayTime\":[],\"startTime\":" + (ActiveSystem.Instance.serverTime - 86400)
+                + ",\"endTime\":" + (ActiveSystem.Instance.serverTime + 174600) + ",\"seriesDay\":\"0\","
                 + "\"hot\":{\"hot\":\"0\",\"new\":\"0\"},\"index\":9,\"_id\":\"a9\",\"iconUrl\":\"\",\"bannerUrl\":\"\"}")));
             GameObject friends = ShopPrefabs.Screen(typeof(UIActive_AddFriends_TE), "Container_down/Image Button_Back", "Banner:UITexture",
                 "time:UILabel", "Scroll View:UIScrollView", "Scroll View/Grid:UIGrid");
-            Assert.Matches("^距离活动结束还有：02天 00:[0-5][0-9]:[0-5][0-9]$", friends.transform.Find("time").GetComponent<UILabel>().text);
+            Assert.Matches("^距离活动结束还有：02天 00:(29:[0-5][0-9]|30:00)$", friends.transform.Find("time").GetComponent<UILabel>().text);
             World.AssertNoException();
         }
 

@@ -377,12 +377,16 @@ public class UILottery_TE : MonoBehaviourBase
                     RefreshShow();
 
                     int t_count = UserData.Instance.mLotteryInfo.lotteryItemList[targetIndex].count;
-                    // The doubled reward is checked against the previous result, since
-                    // InitLotterLastBound already replaced the current bound before the spin
-                    // started.
+                    // The doubled or tripled reward is checked against the previous result,
+                    // since InitLotterLastBound already replaced the current bound before the
+                    // spin started.
                     if (UserData.Instance.mLastBound.IsDoubleBound_Last())
                     {
                         t_count = t_count * 2;
+                    }
+                    else if (UserData.Instance.mLastBound.IsSanBeiBound_Last())
+                    {
+                        t_count = t_count * 3;
                     }
                     ServerData.Instance.SaveBoundsObjects(UserData.Instance.mLotteryInfo.lotteryItemList[targetIndex].id, t_count, OnSaveDataFinish);
 

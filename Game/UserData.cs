@@ -1331,6 +1331,7 @@ public class LastBound
 	public bool IsDoubleBound() { return bound == 2; }
 	public bool IsSanBeiBound() { return bound == 3; }
 	public bool IsDoubleBound_Last() { return lastBound == 2; }
+	public bool IsSanBeiBound_Last() { return lastBound == 3; }
 
 	public string LastAbount()
 	{

@@ -231,9 +231,9 @@ namespace Game.Tests
         }
 
         // A spin asks the server for the prize, turns the wheel onto it and saves it; the prize is doubled
-        // when the spin before won "double next" (IsDoubleBound_Last).
+        // or tripled when the spin before won "double next" or "triple next".
         [Fact]
-        public void ALotterySpinLandsOnTheServersPrizeAndDoublesItAfterADoubleBound()
+        public void ALotterySpinLandsOnTheServersPrizeAndMultipliesItAfterADoubleOrTripleBound()
         {
             World.LogIn();
             ShopPrefabs.Menu();
@@ -248,6 +248,11 @@ namespace Game.Tests
             Assert.Equal(12000, Gold);
             Assert.Equal(500, Diamonds);
             Assert.Equal(string.Empty, lottery.transform.Find("Bounds/5/Label").GetComponent<UILabel>().text);
+
+            UserData.Instance.mLastBound.bound = 3;
+            UICamera.Tap(lottery.transform.Find("ButtonLottery").gameObject);
+            World.RunUntil(() => Gold != 12000);
+            Assert.Equal(15000, Gold);
             World.AssertNoException();
         }
 

@@ -6,7 +6,7 @@ public class NpcHome : NpcBasic {
 	public GameObject hpBar;
 
 	private HpBar hpValue;
-	private int hp;
+	private float hp;
 	private NpcInfo _npcInfo;
 	private Property _levelInfo;
 	private int temp;
@@ -37,10 +37,9 @@ public class NpcHome : NpcBasic {
 		}
 	}
 	/// <summary>
-	/// This hides NpcBasic.Hp, so burn damage from the base class goes through the base property,
-	/// not here.
+	/// Overrides NpcBasic.Hp, so burn damage and the kill checks in the base class use the home's Hp.
 	/// </summary>
-	public int Hp {
+	public override float Hp {
 		get{ return hp;}
 		set{
 			hp = value;

@@ -146,7 +146,7 @@ namespace Game.Tests
         }
 
         // The next bullet the hero fires meets the enemy: the triggers the physics engine would send to both.
-        public static int Hit(NpcAI npc)
+        public static int Hit(NpcBasic npc)
         {
             Straight_Bullet bullet = null;
             World.RunUntil(() => (bullet = GameObject.FindGameObjectsWithTag("BulletStraight").Select(b => b.GetComponent<Straight_Bullet>())
@@ -168,7 +168,8 @@ namespace Game.Tests
         static State Now { get { return GameingDataSystem.Instance.mGameingState; } }
 
         // The level starts from the prop panel, the battle scene is loaded and the fight begins once the
-        // intro is tapped, with the move marker shown; the hero's bullets wear an enemy down and kill it; a second
+        // intro is tapped, with the move marker shown; the hero's bullets wear an enemy down and kill it, and a
+        // burning bullet's burn wears down the home it hits; a second
         // attack boost taken while the first lasts ends with the attack as it was; the timed map is won when its
         // clock runs out, and the result screen opens.
         [Fact]
@@ -189,6 +190,18 @@ namespace Game.Tests
             Assert.Equal(full - atk, npc.Hp);
             while (npc.Hp > 0)
                 Battle.Hit(npc);
+            var skills = (Dictionary<SkillType, SkillData>)typeof(Biont).GetField("_equipSkills", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hero);
+            skills[SkillType.burn] = new SkillData { type = SkillType.burn, pr = 1f, time = 2f, addval = 1f };
+            Prefab("SkillEffect/effect_burn");
+            NpcHome home = Scene.Build("home", null, typeof(BoxCollider), typeof(NpcHome)).GetComponent<NpcHome>();
+            home.hpBar = hero.hpBar.gameObject;
+            home.gameObject.SetActive(true);
+            Host.RunFrames(1);
+            float homeFull = home.Hp;
+            int homeAtk = Battle.Hit(home);
+            Host.RunSeconds(1.5f);
+            Assert.Equal(homeFull - 3 * homeAtk, home.Hp);
+            skills.Remove(SkillType.burn);
             GameBTManager.Instance.buttonFire.SendMessage("OnPress", false);
             Assert.False(npc.gameObject.activeSelf);
             Assert.Equal(1, GameManager.Instance.objStatistics["target105"]);
